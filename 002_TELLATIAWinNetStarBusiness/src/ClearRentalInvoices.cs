@@ -1,0 +1,51 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using Csla;
+using System.Xml.Serialization;
+using TELLATIA.WinNetStar.CSLA;
+
+namespace TELLATIA.WinNetStar.Business
+{
+	/// <summary>
+	/// Runs the ClearRentalInvoices procedure for one company and returns no result.
+	/// </summary>
+	[Serializable]
+	public class ClearRentalInvoices : CommandBase
+	{
+		private int _companyID;
+
+
+		public int CompanyID
+		{
+			get { return _companyID; }
+
+		}
+		public ClearRentalInvoices(int companyid)
+		{
+			
+			_companyID = companyid;
+			
+		}
+		protected override void DataPortal_Execute()
+		{
+			using (var cmd = new SqlConnection(Database.WinNetStarAppConnection))
+			{
+				cmd.Open();
+
+				using (var CancelriegForeclosure = cmd.CreateCommand())
+				{
+					CancelriegForeclosure.CommandType = CommandType.StoredProcedure;
+					// A timeout of 0 means no limit, so a large clear is never cut off by ADO.NET.
+					CancelriegForeclosure.CommandTimeout = 0;
+					CancelriegForeclosure.CommandText = "ClearRentalInvoices";
+					
+					CancelriegForeclosure.Parameters.AddWithValue("@CompanyID", _companyID);
+
+					CancelriegForeclosure.ExecuteNonQuery();
+				}
+			}
+		}
+
+	}
+}
