@@ -30,7 +30,7 @@ namespace TELLATIA.WinNetStar.Business
     /// <summary>
     /// Audit fields default to the current user and today; they are not refreshed before a save.
     /// </summary>
-    private String _lastModifiedBy = ApplicationContext.User.Identity.Name;
+    private String _lastModifiedBy = Csla.ApplicationContext.User.Identity.Name;
 
     private SmartDate _lastModifiedDate = new SmartDate(DateTime.Today);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Csla;
-using TELLATIA.WinNetStar.Factory;
 using Csla.Core;
 using Csla.Rules;
 using Csla.Data;

@@ -4,7 +4,6 @@ using Csla.Data;
 using System.Data.SqlClient;
 using System.ComponentModel;
 using Csla.Validation;
-using TELLATIA.CommonClasses;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.Properties;
 using System.Web;
 using System.Windows.Forms;
 

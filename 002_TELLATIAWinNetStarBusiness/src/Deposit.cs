@@ -10,8 +10,6 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.Business.ExceptionHandling;
-using TELLATIA.WinNetStar.Business.Admin;
 using Csla.Validation;
 
 namespace TELLATIA.WinNetStar.Business

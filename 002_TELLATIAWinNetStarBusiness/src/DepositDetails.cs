@@ -9,8 +9,6 @@ using System;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.Business.ExceptionHandling;
-using TELLATIA.WinNetStar.Business.Admin;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -124,7 +124,7 @@ namespace TELLATIA.WinNetStar.Business
         /// The user name is captured when the object is built and is refreshed from the current
         /// user on every update.
         /// </summary>
-        private string _lastModifiedBy = ApplicationContext.User.Identity.Name;
+        private string _lastModifiedBy = Csla.ApplicationContext.User.Identity.Name;
         public string LastModifiedBy
         {
             get { return _lastModifiedBy; }
@@ -315,7 +315,7 @@ namespace TELLATIA.WinNetStar.Business
 
         private void ExecuteUpdate(SqlTransaction tr, IMasterDocument parent)
         {
-            _lastModifiedBy = ApplicationContext.User.Identity.Name;
+            _lastModifiedBy = Csla.ApplicationContext.User.Identity.Name;
             // Update stamps the current time, while a new object starts with today's date at
             // midnight.
             _lastModifiedDate = new SmartDate(DateTime.Now);

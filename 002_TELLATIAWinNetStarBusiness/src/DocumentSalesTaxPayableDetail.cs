@@ -2,7 +2,6 @@ using System;
 using Csla;
 using Csla.Data;
 using Csla.Validation;
-using TELLATIA.WinNetStar.Data.DataProxy;
 using System.Data;
 using System.Data.SqlClient;
 using Csla.Serialization;

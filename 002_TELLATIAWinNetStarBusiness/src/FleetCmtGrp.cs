@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.DataAccess;
 
 namespace TELLATIA.WinNetStar.Business
 {

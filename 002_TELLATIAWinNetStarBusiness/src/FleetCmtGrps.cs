@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.DataAccess;
 
 namespace TELLATIA.WinNetStar.Business
 {

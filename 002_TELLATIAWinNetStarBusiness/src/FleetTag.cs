@@ -6,7 +6,6 @@ using System.Security;
 using Csla;
 using Csla.Data;
 using System.ComponentModel;
-using TELLATIA.WinNetStar.DataAccess;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Security;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.DataAccess;
 
 namespace TELLATIA.WinNetStar.Business
 {

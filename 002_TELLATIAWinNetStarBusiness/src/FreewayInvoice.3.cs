@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TELLATIA.WinNetStar.DataAccess;
 using Csla;
 using Csla.Data;
 using Csla.Validation;

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 using TELLATIA.WinNetStar;
-using TELLATIA.WinNetStar.Business.Api;
 using Csla.Validation;
 
 namespace TELLATIA.WinNetStar.Business

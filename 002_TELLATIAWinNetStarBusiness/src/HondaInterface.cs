@@ -1,6 +1,5 @@
 using Csla;
 using System.Data.SqlClient;
-using TELLATIA.WinNetStar.DataAccess;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 namespace TELLATIA.WinNetStar.Business
 {
     using Csla;
+    using Csla.Data;
 
     [Serializable()]
     public partial class InventoryAdjustmentDetails : BusinessListBase<InventoryAdjustmentDetails, InventoryAdjustmentDetail>

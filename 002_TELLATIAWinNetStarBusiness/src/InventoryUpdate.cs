@@ -1,6 +1,4 @@
 using System;
-using TELLATIA.WinNetStar.DAL;
-using WinNetStar.DAL;
 
 using System.Data;
 using System.Data.SqlClient;

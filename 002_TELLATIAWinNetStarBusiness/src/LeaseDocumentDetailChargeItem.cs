@@ -7,7 +7,6 @@ using System.Data.SqlTypes;
 using Csla;
 using Csla.Data;
 using Csla.Security;
-using TELLATIA.WinNetStar.Business.SharedCommands;
 using static TELLATIA.WinNetStar.Business.GenericSalesTaxCalculator;
 
 namespace TELLATIA.WinNetStar.Business

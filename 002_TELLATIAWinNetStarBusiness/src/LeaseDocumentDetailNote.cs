@@ -12,13 +12,10 @@ using System.Windows;
 using System.Windows.Forms;
 using Csla;
 using TELLATIA.WinNetStar.Business;
-using WinNetStar.BusinessRules;
-using WinNetStar;
 using Csla.Security;
 using Csla.Data;
 using Csla.Validation;
 using Csla.Core;
-using Authorization = TELLATIA.WinNetStar.Business.Security.Authorization;
 using Csla.Serialization;
 
 #endregion

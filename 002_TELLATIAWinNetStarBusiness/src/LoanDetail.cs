@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using LWGlobalUtility;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -5,7 +5,6 @@ using Csla;
 using Csla.Data;
 using System.Text;
 using LOSB = TELLATIA.WinNetStar.Business;
-using LWGlobalUtility;
 
 
 namespace TELLATIA.WinNetStar.Business

@@ -1,7 +1,6 @@
 using System;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.ExceptionManager;
 using System.Data.SqlClient;
 
 namespace TELLATIA.WinNetStar.Business {

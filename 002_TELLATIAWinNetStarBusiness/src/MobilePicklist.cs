@@ -4,7 +4,6 @@ using Csla.Data;
 using Csla.Validation;
 using System.Data;
 using System.Data.SqlClient;
-using TELLATIA.WinNetStar.Admin;
 
 using Database = TELLATIA.WinNetStar.Admin.Database;
 

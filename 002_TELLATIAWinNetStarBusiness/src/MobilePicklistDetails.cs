@@ -3,8 +3,6 @@ using Csla;
 using Csla.Data;
 using Csla.Validation;
 using System.Data.SqlClient;
-using TELLATIA.WinNetStar.Data;
-using TELLATIA.WinNetStar.Data.Lookups;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -7,7 +7,6 @@ using Csla.Data;
 using Csla.Validation;
 using System.Data.SqlClient;
 using System.ComponentModel;
-using TELLATIA.WinNetStar.DataAccess;
 
 /// <summary>
 /// This is the .Net class that represents the NoteStatement table.

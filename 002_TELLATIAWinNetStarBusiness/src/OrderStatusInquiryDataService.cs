@@ -1,7 +1,6 @@
 using System;
 using Csla;
 using TELLATIA.WinNetStar.Business.CSPS.OrderStatusInquiry;
-using TELLATIA.WinNetStar.Validation;
 
 namespace TELLATIA.WinNetStar.Business
 {

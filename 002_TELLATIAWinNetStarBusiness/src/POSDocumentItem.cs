@@ -5,8 +5,6 @@ using Csla;
 using Csla.Data;
 using Newtonsoft.Json.Linq;
 using TELLATIA.WinNetStar;
-using TELLATIA.WinNetStar.FrameworkUtility;
-using TELLATIA.WinNetStar.Business.FrameworkUtility;
 
 
 namespace TELLATIA.WinNetStar.Business

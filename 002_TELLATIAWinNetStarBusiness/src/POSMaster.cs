@@ -9,8 +9,6 @@ using Csla.Data;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.SqlTypes;
-using TELLATIA.WinNetStar.Common;
-using SalesTaxEngine;
 using System.Collections.Generic;
 
 namespace TELLATIA.WinNetStar.Business

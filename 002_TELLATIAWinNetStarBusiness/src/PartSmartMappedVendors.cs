@@ -128,9 +128,9 @@ namespace TELLATIA.WinNetStar.Business
                     // New items are inserted and all other items are updated, whether or not they
                     // changed.
                     if (item.IsNew)
-                        item.Insert(cn);
+                        item.Insert(cn, this);
                     else
-                        item.Update(cn);
+                        item.Update(cn, this);
                 }
             }
             this.RaiseListChangedEvents = true;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.Resources;
 
 namespace TELLATIA.WinNetStar.Business
 {

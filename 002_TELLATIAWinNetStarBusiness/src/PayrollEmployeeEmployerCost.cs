@@ -5,7 +5,6 @@ using Csla.Data;
 using Csla.Validation;
 using Csla.Core;
 using System.ComponentModel;
-using TELLATIA.WinNetStar.Common;
 
 namespace TELLATIA.WinNetStar.Business {
     /// <summary>

@@ -8,7 +8,6 @@ using System.Linq;
 
 
 
-using TELLATIA.WinNetStar.DataAccess;
 
 using Csla;
 using Csla.Data;

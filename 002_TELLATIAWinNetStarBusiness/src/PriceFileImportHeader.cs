@@ -1,7 +1,6 @@
 using System;
 using Csla;
 using Csla.Data;
-using DRAMEVIA.NetStar.Shared.Auxiliary;
 using Csla.Validation;
 using System.Data.SqlClient;
 using System.Security;

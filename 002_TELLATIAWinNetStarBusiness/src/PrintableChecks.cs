@@ -2,8 +2,6 @@ using System;
 using System.Security.Principal;
 
 
-using TELLATIA.WinNetStar.CustomCsla.Authorization;
-using TELLATIA.WinNetStar.CustomCsla.Security;
 using Csla;
 using System.Security;
 using System.Security.Permissions;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml;
 using TELLATIA.WinNetStar.Business;
 using System.Windows.Forms;
-using TELLATIA.WinNetStar.DataAccess;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Security.Cryptography.X509Certificates;

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
+using Csla.Validation;
 using Microsoft.VisualBasic;
 
 namespace TELLATIA.WinNetStar.Business

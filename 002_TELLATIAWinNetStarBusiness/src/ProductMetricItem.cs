@@ -3,7 +3,6 @@ using Csla;
 using Csla.Data;
 using System.Data.SqlClient;
 using Csla.Core;
-using TELLATIA.WinNetStar.Business.Lookups;
 namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>

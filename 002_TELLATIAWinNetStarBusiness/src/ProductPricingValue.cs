@@ -4,7 +4,6 @@ using Csla;
 using Csla.Data;
 using Csla.Validation;
 using System.Windows.Forms;
-using TELLATIA.WinNetStar.Business.LocalProxies;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 using Csla.Validation;
-using TELLATIA.WinNetStar.Business.LocalProxies;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -3,9 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.Assets;
-using TELLATIA.WinNetStar.Common;
-using TELLATIA.WinNetStar.Common.DataValidation;
 
 namespace TELLATIA.WinNetStar.Business
 {

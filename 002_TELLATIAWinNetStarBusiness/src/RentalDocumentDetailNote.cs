@@ -4,9 +4,6 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 using Csla.Validation;
-using TELLATIA.WinNetStar.Assets;
-using TELLATIA.WinNetStar.Common;
-using TELLATIA.WinNetStar.Common.DataValidation;
 
 
 namespace TELLATIA.WinNetStar.Business

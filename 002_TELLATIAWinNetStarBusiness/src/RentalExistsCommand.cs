@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Csla;
 using System.Xml.Serialization;
-using TELLATIA.WinNetStar.CSLA;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -9,7 +9,6 @@ namespace TELLATIA.WinNetStar.Business
    using Csla.Core;
    using Csla.Serialization;
 
-   using SqlDataAccess;
 
    /// <summary>
    ///   This is a generated <see cref = "ServiceDocument" /> business object.

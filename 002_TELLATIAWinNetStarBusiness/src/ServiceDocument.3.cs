@@ -2,9 +2,7 @@ using System;
 using Csla;
 using Csla.Data;
 using Newtonsoft.Json;
-using TELLATIA.WinNetStar.DataAccess;
 using static TELLATIA.WinNetStar.Business.ServiceMaster;
-using static TELLATIA.WinNetStar.Business.ServicePart;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -1,5 +1,4 @@
 using Csla;
-using TELLATIA.WinNetStar.Configuration;
 using System;
 using System.Data.SqlTypes;
 

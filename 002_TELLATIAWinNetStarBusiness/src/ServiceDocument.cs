@@ -9,16 +9,9 @@ using Csla.Validation;
 using System.Text;
 using System.Linq;
 
-using TELLATIA.WinNetStar.Xml;
-using TELLATIA.WinNetStar.Utilities;
 using Newtonsoft.Json;
 
-using TELLATIA.WinNetStar.RestSharpModels;
 using TELLATIA.WinNetStar;
-using WinNetStarAPIInt = WinNetStar.API.Integration;
-using SharedTypes = WinNetStar.API.Integration.SharedTypes;
-using NetStarDataModels = WinNetStar.API.Data.Models;
-using NetStarCustomModels = WinNetStar.API.Entity.CustomModels;
 
 
 namespace TELLATIA.WinNetStar.Business

@@ -2,7 +2,6 @@ using System;
 using Csla;
 using Csla.Data;
 using Csla.Validation;
-using TELLATIA.WinNetStar.DataAccess.Properties;
 using System.Data.SqlClient;
 
 namespace TELLATIA.WinNetStar.Business

@@ -6,8 +6,6 @@ using Csla.Core;
 using Csla.Data;
 using Csla.Security;
 using Csla.Validation;
-using TELLATIA.WinNetStar.BusinessRules;
-using TELLATIA.WinNetStar.ProxyServer;
 
 namespace TELLATIA.WinNetStar.Business
 {

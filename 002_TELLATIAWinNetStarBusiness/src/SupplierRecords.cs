@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Csla;
-using TELLATIA.WinNetStar.ProxyServer;
-using TELLATIA.WinNetStar.BusinessRules;
 using Csla.Security;
 using Csla.Validation;
 using Csla.Core;

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.ProxyServer;
-using TELLATIA.WinNetStar.BusinessRules;
 using Csla.Security;
 using Csla.Validation;
 using Csla.Core;

@@ -7,8 +7,6 @@ using System.Text;
 using Csla;
 using Csla.Data;
 using Csla.Validation;
-using TELLATIA.WinNetStar.DataAccessLayer;
-using TELRETOR.Ensemble.DataAccessLayer;
 
 namespace TELLATIA.WinNetStar.Business
 {

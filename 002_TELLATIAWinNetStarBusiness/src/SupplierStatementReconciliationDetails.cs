@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.DataAccessLayer;
-using TELRETOR.Ensemble.DataAccessLayer;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 
-using TELLATIA.WinNetStar.DataAccess;
 
 namespace TELLATIA.WinNetStar.Business
 {

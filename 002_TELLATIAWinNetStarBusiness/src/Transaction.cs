@@ -8,12 +8,7 @@ using Csla;
 using Csla.Data;
 using Csla.Validation;
 using Csla.Security;
-using TELLATIA.WinNetStar.Components;
 using TELLATIA.Common;
-using SMRUCCWSCalls;
-using SMRUCCWSCalls.CSInfo;
-using SMRUCCWSCalls.Common.Interface;
-using SMRUCCWSCalls.Codes;
 
 
 namespace TELLATIA.WinNetStar.Business {

@@ -4,9 +4,6 @@ using Csla.Data;
 using System.Data.SqlClient;
 using System.Data;
 using Csla.Validation;
-using Info;
-using NetStar;
-using TELLATIA.WinNetStar.Utility;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Csla;
 using Csla.Data;
 using Csla.Validation;
-using WinNetStar.ListItems;
 namespace TELLATIA.WinNetStar.Business
 {
 	#region WholegoodCustomer Object

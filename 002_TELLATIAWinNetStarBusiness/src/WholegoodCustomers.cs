@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using WholegoodDALService;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
-using WinNetStar.ListItems;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
 using System.Text;
-using TELLATIA.Tools;
 
 namespace TELLATIA.WinNetStar.Business
 {

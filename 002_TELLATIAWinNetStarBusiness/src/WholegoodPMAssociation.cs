@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using Csla.Validation;
 using TELLATIA.WinNetStar.Business.Properties;
 using Csla.Core;
-using TELLATIA.Types;
 
 
 namespace TELLATIA.WinNetStar.Business

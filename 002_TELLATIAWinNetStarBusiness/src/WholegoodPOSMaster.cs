@@ -6,7 +6,6 @@ using System.Security;
 using System.Text;
 using Csla;
 using Csla.Data;
-using TELLATIA.WinNetStar.Utility;
 using System.Data.SqlClient;
 
 namespace TELLATIA.WinNetStar.Business

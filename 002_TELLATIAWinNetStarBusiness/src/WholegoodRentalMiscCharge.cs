@@ -4,7 +4,6 @@ using Csla.Data;
 using Csla.Validation;
 using Csla;
 using System.ComponentModel;
-using TELLATIA.WinNetStar.Interfaces;
 
 namespace TELLATIA.WinNetStar.Business
 {

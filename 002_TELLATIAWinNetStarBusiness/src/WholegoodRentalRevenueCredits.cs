@@ -1,6 +1,5 @@
 using System;
 using Csla.Data;
-using TELLATIA.WinNetStar.Interfaces;
 
 namespace TELLATIA.WinNetStar.Business
 {

@@ -1,5 +1,3 @@
-using UnitDALService;
-using WholegoodDALService;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -1,12 +1,9 @@
-using UnitDALService;
-using WholegoodDALService;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Csla;
 using Csla.Data;
-using Rules = WinNetStar.Rules;
 namespace TELLATIA.WinNetStar.Business
 {
 	#region Wholegood Trade In ID Command

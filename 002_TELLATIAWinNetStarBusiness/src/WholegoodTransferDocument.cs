@@ -7,8 +7,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using Csla.Data;
 using System.Data;
-using TELLATIA.WinNetStar.WSAccounting;
-using TELLATIA.WinNetStar.WSWholegood;
 
 
 namespace TELLATIA.WinNetStar.Business

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// AlertEmailAddress.cs - Provide methods to fetch alert email addresses
@@ -40,7 +40,7 @@ namespace TELLATIA.VelvoNex.Business
             // afterwards, and an exception leaves it writable.
             RaiseListChangedEvents = false;
             IsReadOnly = false;
-            using (SqlConnection cn = new SqlConnection(Database.VelvoNexAppConnection))
+            using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 ExecuteFetch(cn, criteria);

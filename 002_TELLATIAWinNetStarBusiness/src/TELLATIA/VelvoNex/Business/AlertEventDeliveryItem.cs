@@ -7,7 +7,7 @@ using Csla.Core;
 using Csla.Data;
 using Csla.Validation;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// AlertEventDeliveryItem Business Object (<see cref="BusinessBase"/>)

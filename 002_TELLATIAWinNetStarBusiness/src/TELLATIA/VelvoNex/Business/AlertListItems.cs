@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// AlertListItem - Provides a method to get alert information based on company, eligibility and the ability to limit the list to selected variables.   SQL Stored Procedure: GetAlertListItems
@@ -41,7 +41,7 @@ namespace TELLATIA.VelvoNex.Business
             // an exception occurs, the flags are not restored.
             RaiseListChangedEvents = false;
             IsReadOnly = false;
-            using (SqlConnection cn = new SqlConnection(Database.VelvoNexAppConnection))
+            using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 ExecuteFetch(cn, criteria);

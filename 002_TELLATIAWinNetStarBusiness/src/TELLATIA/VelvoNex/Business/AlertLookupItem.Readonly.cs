@@ -3,7 +3,7 @@ using System.ComponentModel;
 using Csla;
 using Csla.Data;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// AlertLookupItem (<see cref="ReadOnlyBase"/>)

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Data;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// AlertLookupItem.cs - Provider methods to get alert lookup items such as Alert Types, Eligibility Types, Variable Types, etc.
@@ -35,7 +35,7 @@ namespace TELLATIA.VelvoNex.Business
             // The list is writable only while loading.
             RaiseListChangedEvents = false;
             IsReadOnly = false;
-            using (SqlConnection cn = new SqlConnection(Database.VelvoNexAppConnection))
+            using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 ExecuteFetch(cn, criteria);

@@ -6,7 +6,7 @@ using Csla.Core;
 using Csla.Data;
 using Csla.Validation;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// AlertTypeItems Business Object (<see cref="BusinessListBase"/>)
@@ -78,7 +78,7 @@ namespace TELLATIA.VelvoNex.Business
         private void DataPortal_Fetch(FilterCriteria criteria)
         {
             RaiseListChangedEvents = false;
-            using (SqlConnection cn = new SqlConnection(Database.VelvoNexAppConnection))
+            using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 ExecuteFetch(cn, criteria);
@@ -114,7 +114,7 @@ namespace TELLATIA.VelvoNex.Business
         {
             RaiseListChangedEvents = false;
             // loop through any new or changed objects and call its Update()
-            using (SqlConnection cn = new SqlConnection(Database.VelvoNexAppConnection))
+            using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 foreach (AlertTypeItem item in this)

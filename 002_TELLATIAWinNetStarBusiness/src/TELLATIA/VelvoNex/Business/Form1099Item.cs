@@ -6,7 +6,7 @@ using Csla.Validation;
 using System.Data;
 using System.Data.SqlClient;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// Form1099Item (editable child object).

@@ -8,7 +8,7 @@ using Csla.Validation;
 
 #endregion
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// FreewayRespItemPromos (editable child collection).<br/>

@@ -8,7 +8,7 @@ using Csla.Validation;
 
 #endregion
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// FreewayRespItems (editable child collection).<br/>

@@ -9,7 +9,7 @@ using Csla.Validation;
 
 #endregion
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// FreewayRespSplit (editable child object).<br/>

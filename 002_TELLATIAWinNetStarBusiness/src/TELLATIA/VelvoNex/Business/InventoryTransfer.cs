@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 
-namespace TELLATIA.VelvoNex.Business
+namespace TELLATIA.WinNetStar.Business
 {
 	[Serializable()]
 	public class InventoryTransfer : BusinessBase<InventoryTransfer>

@@ -5,7 +5,7 @@ using Csla.Data;
 using Csla.Validation;
 using System.Data.SqlClient;
 
-namespace TELLATIA.WinTorleTia.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// DocumentSalesTaxPayableDetails (editable child list).<br/>

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 
-namespace TELLATIA.WinTorleTia.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// SalesTaxGroupType (editable child object).<br/>

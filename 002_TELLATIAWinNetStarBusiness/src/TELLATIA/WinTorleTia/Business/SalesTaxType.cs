@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 
-namespace TELLATIA.WinTorleTia.Business
+namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
     /// SalesTaxType (editable child object).<br/>
