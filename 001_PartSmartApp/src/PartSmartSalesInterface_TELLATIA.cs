@@ -241,8 +241,13 @@ namespace PartSmartApp
             {
                 // The data portal settings must be set before Login, because Login is the first
                 // business call and depends on them.
-                System.Configuration.ConfigurationManager.AppSettings.Set("CslaDataPortalUrl", sCslaDataPortalUrl);
-                System.Configuration.ConfigurationManager.AppSettings.Set("DatabaseName", sDatabaseName);
+                // Mono's AppSettings are read-only; the settings then stay as the config file has them.
+                try
+                {
+                    System.Configuration.ConfigurationManager.AppSettings.Set("CslaDataPortalUrl", sCslaDataPortalUrl);
+                    System.Configuration.ConfigurationManager.AppSettings.Set("DatabaseName", sDatabaseName);
+                }
+                catch (NotSupportedException e) { WriteLogFile(e.Message + "...at PartSmartApp.LoadConfiguration: AppSettings"); }
                 // If the config read failed, sLocationID is null and Parse throws here, which
                 // skips the login; later lookups then run without a user.
                 LocationID = Int32.Parse(sLocationID);

@@ -125,11 +125,18 @@ namespace Csla
                 TransactionalAttribute transactional = (TransactionalAttribute)Attribute.GetCustomAttribute(method, typeof(TransactionalAttribute));
                 if (transactional != null && transactional.TransactionType == TransactionalTypes.TransactionScope)
                 {
-                    using (TransactionScope scope = new TransactionScope())
+                    TransactionScope scope = new TransactionScope();
+                    try
                     {
                         method.Invoke(obj, args);
                         scope.Complete();
                     }
+                    catch
+                    {
+                        DisposeAfterFailure(scope);
+                        throw;
+                    }
+                    DisposeAfterCommit(scope);
                 }
                 else
                     method.Invoke(obj, args);
@@ -142,6 +149,32 @@ namespace Csla
             catch (Exception ex) when (ex is TransactionException || ex is MissingMethodException)
             {
                 throw new DataPortalException("DataPortal." + operation + " failed (" + ex.Message + ")", ex);
+            }
+        }
+
+        // Mono's SqlClient disposes its part of the transaction while committing or rolling back, and
+        // the scope's own Dispose then fails on it: after a commit that went through with a
+        // TransactionAbortedException, after a rollback with an ObjectDisposedException that would
+        // hide the method's own exception. The outcome the database already has stands.
+        private static void DisposeAfterCommit(TransactionScope scope)
+        {
+            try
+            {
+                scope.Dispose();
+            }
+            catch (TransactionAbortedException ex) when (ex.InnerException is ObjectDisposedException)
+            {
+            }
+        }
+
+        private static void DisposeAfterFailure(TransactionScope scope)
+        {
+            try
+            {
+                scope.Dispose();
+            }
+            catch (ObjectDisposedException)
+            {
             }
         }
 
