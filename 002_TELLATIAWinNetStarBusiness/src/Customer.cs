@@ -20,9 +20,9 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public enum LCustomerType
         {
+            Cash = 1,
             Internal = 2,
-            Warranty = 3,
-            Cash = 4
+            Warranty = 3
         }
 
         private int _partyId = 0;
