@@ -18,6 +18,8 @@ namespace TELLATIA.WinNetStar.Business
 
         private int _locationId = 0;
         private string _partNumber = string.Empty;
+        private string _oemVendorCode = string.Empty;
+        private string _oemDivision = string.Empty;
         private string _source = string.Empty;
         private string _description = string.Empty;
         private decimal _afs = 0;
@@ -29,6 +31,33 @@ namespace TELLATIA.WinNetStar.Business
         private decimal _special2StoreTotal = 0;
         private decimal _special3StoreTotal = 0;
         private string _primaryBin = string.Empty;
+
+        public string PartNumber
+        {
+            get
+            {
+                CanReadProperty("PartNumber", true);
+                return _partNumber;
+            }
+        }
+
+        public string OemVendorCode
+        {
+            get
+            {
+                CanReadProperty("OemVendorCode", true);
+                return _oemVendorCode;
+            }
+        }
+
+        public string OemDivision
+        {
+            get
+            {
+                CanReadProperty("OemDivision", true);
+                return _oemDivision;
+            }
+        }
 
         public string Source
         {
@@ -185,6 +214,7 @@ namespace TELLATIA.WinNetStar.Business
                     cm.Parameters.AddWithValue("@OEMVendorNumber", criteria.OEMVendor);
                     _locationId = criteria.LocationId;
                     _partNumber = criteria.ItemNumber;
+                    _oemVendorCode = criteria.OEMVendor;
                     using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
                     {
                         // No row leaves Source empty: the part is neither stocked nor in the catalog.
