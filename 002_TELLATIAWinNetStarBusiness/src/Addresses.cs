@@ -60,6 +60,15 @@ namespace TELLATIA.WinNetStar.Business
             return DataPortal.Fetch<Addresses>(new FilterCriteria(partyId));
         }
 
+        /// <summary>
+        /// Only the party's contact mechanisms of the given type and purpose, e.g. "Address",
+        /// "Bill To".
+        /// </summary>
+        public static Addresses GetAddresses(int partyId, string type, string purpose)
+        {
+            return DataPortal.Fetch<Addresses>(new FilterCriteria(partyId, type, purpose));
+        }
+
         private void DataPortal_Fetch(FilterCriteria criteria)
         {
             RaiseListChangedEvents = false;
@@ -70,8 +79,17 @@ namespace TELLATIA.WinNetStar.Business
                 {
                     cm.CommandType = CommandType.StoredProcedure;
                     cm.CommandTimeout = 0;
-                    cm.CommandText = "GetAddresses";
                     cm.Parameters.AddWithValue("@Party_ID", criteria.PartyId);
+                    if (criteria.Type == null)
+                    {
+                        cm.CommandText = "GetAddresses";
+                    }
+                    else
+                    {
+                        cm.CommandText = "GetAddressesByTypeAndPurpose";
+                        cm.Parameters.AddWithValue("@ContactMechanismType", criteria.Type);
+                        cm.Parameters.AddWithValue("@ContactMechanismPurpose", criteria.Purpose);
+                    }
                     using (var dr = new SafeDataReader(cm.ExecuteReader()))
                     {
                         while (dr.Read())
@@ -121,10 +139,19 @@ namespace TELLATIA.WinNetStar.Business
         private class FilterCriteria
         {
             public int PartyId;
+            public string Type;
+            public string Purpose;
 
             public FilterCriteria(int partyId)
             {
                 PartyId = partyId;
+            }
+
+            public FilterCriteria(int partyId, string type, string purpose)
+            {
+                PartyId = partyId;
+                Type = type;
+                Purpose = purpose;
             }
         }
         #endregion
