@@ -8,7 +8,6 @@ using Csla;
 using Csla.Data;
 using Csla.Validation;
 using Csla.Security;
-using TELLATIA.Common;
 
 
 namespace TELLATIA.WinNetStar.Business {
