@@ -133,7 +133,7 @@ namespace TELLATIA.WinNetStar.Business
     {
       if (!IsTemplate)
       {
-        SalesTaxItems taxItems = null;
+        SalesTaxTypes taxItems = null;
         int count;
 
         _document.PostedDate = _document.Date;
@@ -190,9 +190,9 @@ namespace TELLATIA.WinNetStar.Business
           {
             //add tax detail
             if (taxItems == null)
-              taxItems = SalesTaxItems.GetSalesTaxItems(CompanyID);
+              taxItems = SalesTaxTypes.GetSalesTaxTypes();
 
-            SalesTaxItem taxItem = taxItems.FindSalesTaxItemByID(jedtl.ReferencedAccountID);
+            SalesTaxType taxItem = taxItems.FindSalesTaxItemByID(jedtl.ReferencedAccountID);
 
             // A line whose referenced account is not a known tax item gets no tax line.
             if (taxItem != null)
@@ -202,12 +202,12 @@ namespace TELLATIA.WinNetStar.Business
               taxdtl.SurrogateIntegerKey = jedtl.SurrogateKey;
               taxdtl.DocumentType = "Journal Entry";
               taxdtl.LocationId = this.LocationID;
-              taxdtl.SalestaxitemId = taxItem.DatabaseID;
-              taxdtl.SalestaxitemDescription = taxItem.ItemName;
+              taxdtl.SalestaxitemId = taxItem.Id;
+              taxdtl.SalestaxitemDescription = taxItem.SalesTaxName;
               // The tax amount is credit minus debit, for example a credit of 50 gives 50 and a
               // debit of 50 gives -50.
               taxdtl.LineAmount = taxdtl.SalesTaxAmount = jedtl.AmountCredit - jedtl.AmountDebit;
-              taxdtl.SalestaxagencyId = taxItem.SalesTaxAgencyID;
+              taxdtl.SalestaxagencyId = taxItem.SupplierId;
               taxdtl.DueDateString = jedtl.DocumentDateString;
             }
           }

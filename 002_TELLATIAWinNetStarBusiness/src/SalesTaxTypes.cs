@@ -15,6 +15,25 @@ namespace TELLATIA.WinNetStar.Business
     {
         #region Existing Code
 
+        private enum CommandNumber
+        {
+            eGetTypesById,
+            eGetTypes,
+            eGetActiveTypesById,
+            eGetActiveTypes
+        }
+
+        /// <summary>
+        /// The tax type (sales tax item) with the given id, or null.
+        /// </summary>
+        public SalesTaxType FindSalesTaxItemByID(int id)
+        {
+            foreach (SalesTaxType item in this)
+                if (item.Id == id)
+                    return item;
+            return null;
+        }
+
         protected override object AddNewCore()
         {
             SalesTaxType item = SalesTaxType.NewSalesTaxType();
