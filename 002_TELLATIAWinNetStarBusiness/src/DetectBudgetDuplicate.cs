@@ -14,7 +14,7 @@ namespace TELLATIA.WinNetStar.Business
     /// This class is an item of <see cref="DetectBudgetDuplicates"/> collection.
     /// </remarks>
     [Serializable]
-    public class DetectBudgetDuplicate : ReadOnlyBase<DetectDuplicate>
+    public class DetectBudgetDuplicate : ReadOnlyBase<DetectBudgetDuplicate>
     {
         #region Business Properties
 

@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 namespace TELLATIA.WinNetStar.Business
 {
   [Serializable()]
-  public class DetectChecknumberDuplicate : Csla.ReadOnlyBase<DetectDuplicate>
+  public class DetectChecknumberDuplicate : Csla.ReadOnlyBase<DetectChecknumberDuplicate>
   {
     private int _paymentID;
     private string _paymentReference = string.Empty;

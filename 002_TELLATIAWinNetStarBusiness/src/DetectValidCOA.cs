@@ -14,7 +14,7 @@ namespace TELLATIA.WinNetStar.Business
     /// This class is an item of <see cref="DetectValidCOAS"/> collection.
     /// </remarks>
     [Serializable]
-    public class DetectValidCOA : ReadOnlyBase<DetectDuplicate>
+    public class DetectValidCOA : ReadOnlyBase<DetectValidCOA>
     {
         #region Business Properties
 
