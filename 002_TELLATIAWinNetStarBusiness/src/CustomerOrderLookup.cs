@@ -155,5 +155,28 @@ namespace TELLATIA.WinNetStar.Business
 			}
 		}
 		#endregion
+
+		#region Enums
+
+		public enum eOriginDocumnetType : int
+		{
+			INVOICE = 1,
+			RO = 2,
+			WGINVOICE = 3,
+			POBACKORDER = 4,
+			IRBILL = 5
+		}
+
+		// Same numbers as the document types (POSMaster.POSDocumentType, ServiceMaster.eDocumentType).
+		public enum eOriginDocumentDetailType : int
+		{
+			DETAILEDINVOICE = 1,
+			SALESORDER = 2,
+			WGINVOICE = 4,
+			WGSALESORDER = 5,
+			REPAIRORDER = 8
+		}
+
+		#endregion
 	}
 }

@@ -5,7 +5,7 @@ using Csla.Validation;
 using System.Data;
 using System.Data.SqlClient;
 
-using Database = TELLATIA.WinNetStar.Admin.Database;
+using Database = TELLATIA.WinNetStar.Business.Database;
 
 namespace TELLATIA.WinNetStar.Business
 {
