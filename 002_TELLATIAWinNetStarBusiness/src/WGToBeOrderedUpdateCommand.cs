@@ -14,6 +14,13 @@ namespace TELLATIA.WinNetStar.Business
         private int _id;
         private int _poid;
 
+        // Same numbers as ToBeOrderedUpdateCommand's commands: 1 links a purchase order, 2 voids.
+        private enum UpdateCommand
+        {
+            ePosted = 1,
+            eVoid = 2
+        }
+
         /// <summary>
         /// Links the to-be-ordered rows of one document line to a purchase order.
         /// </summary>
