@@ -10,6 +10,15 @@ namespace TELLATIA.WinNetStar.Business
     [Serializable()]
     public class TimeSlipCommand : Csla.CommandBase
     {
+        public enum eCommandCriteria
+        {
+            UpdateProcessingDate = 1,
+            RemoveProcessingDate = 2,
+            IsProcessedTimeslip = 3,
+            IsProcessedRepairOrder = 4,
+            RepairOrderOpen = 5
+        }
+
         private int _command;
         /// <summary>
         /// Input and output for command 5: sent with its initial value and replaced by the value
@@ -24,11 +33,11 @@ namespace TELLATIA.WinNetStar.Business
         /// order processed, 5 checks whether the repair order is open. Any other code runs nothing
         /// but still commits.
         /// </summary>
-        public TimeSlipCommand(int timeslipid, System.DateTime checkstamp, int command)
+        public TimeSlipCommand(int timeslipid, System.DateTime checkstamp, eCommandCriteria command)
         {
             _timeslipid = timeslipid;
             _checkstamp = checkstamp;
-            _command = command;
+            _command = (int)command;
         }
 
         protected override void DataPortal_Execute()
