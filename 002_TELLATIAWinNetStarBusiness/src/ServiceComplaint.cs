@@ -175,6 +175,14 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
+        public enum eComplaintStatus : int
+        {
+            eNA = 0,
+            eOpen = 1,
+            ePartial = 2,
+            eClosed = 3
+        }
+
         public enum eComplaintType : int
         {
             eNA = 0,

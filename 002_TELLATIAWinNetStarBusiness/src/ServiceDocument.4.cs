@@ -519,7 +519,7 @@ namespace TELLATIA.WinNetStar.Business
         }
 
 
-        public void UpdateLineItemLabor(ServiceDocumentDetail detail, Customer customer, int taxgroupid, ServiceRateCode ratecode, ServiceOpCodeItem opcode, ServiceAccountingCode accountingcode)
+        public void UpdateLineItemLabor(ServiceDocumentDetail detail, Customer customer, int taxgroupid, ServiceRateCode ratecode, ServiceOpCode opcode, ServiceAccountingCode accountingcode)
         {
             detail.TaxStatusId = ratecode.TaxablestatusId;
             detail.RatecodeId = ratecode.DatabaseId;
@@ -624,7 +624,7 @@ namespace TELLATIA.WinNetStar.Business
         /// Unlike the other Add methods this does not call _items.AddNew. It fills a detail the
         /// caller passes in, so the caller must already own it and have it in the collection.
         /// </summary>
-        public ServiceDocumentDetail AddLineItemLabor(ServiceDocumentDetail newdetail, Customer customer, int taxgroupid, ServiceRateCode ratecode, ServiceOpCodeItem opcode,
+        public ServiceDocumentDetail AddLineItemLabor(ServiceDocumentDetail newdetail, Customer customer, int taxgroupid, ServiceRateCode ratecode, ServiceOpCode opcode,
           ServiceAccountingCode accountingcode)
         {
             newdetail.LineTypeId = ServiceMaster.eLineType.eLabor;

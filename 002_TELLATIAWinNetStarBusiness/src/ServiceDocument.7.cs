@@ -3,8 +3,6 @@ using System.Data;
 using Csla;
 using Csla.Data;
 using System.Security.Principal;
-using TELLATIA.Common.Validation;
-using TELLATIA.Common.Misc;
 using System.Data.SqlClient;
 
 namespace TELLATIA.WinNetStar.Business
@@ -680,7 +678,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             // The default enum value, the one backed by 0, means no source document type, so it is
             // sent as NULL.
-            if (_sourceDocumentType != default(TELLATIA.Common.eTransactionType))
+            if (_sourceDocumentType != default(ServiceMaster.eDocumentType))
             {
                 cm.Parameters.AddWithValue("@SourceDocumentType", _sourceDocumentType);
             }

@@ -452,7 +452,7 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         private int _sourceDocumentNumber = 0;
-        private ServiceMaster.eDocumentType _sourceDocumentType = ServiceMaster.eDocumentType.eNone;
+        private ServiceMaster.eDocumentType _sourceDocumentType = ServiceMaster.eDocumentType.eNA;
 
         /// <summary>
         /// Builds a flat list in which each complaint is followed by its item lines and then its
@@ -1048,7 +1048,7 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
-        private Transaction.ReferenceType _otherReferenceType = Transaction.ReferenceType.None;
+        private Transaction.ReferenceType _otherReferenceType = Transaction.ReferenceType.eNA;
         public Transaction.ReferenceType OtherReferenceType
         {
             get { return _otherReferenceType; }

@@ -487,6 +487,7 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         private bool _deleted;
+        private bool _isVoid;
 
         private string _returnIndicator = string.Empty;
         public string ReturnIndicator

@@ -3443,6 +3443,9 @@ namespace TELLATIA.WinNetStar.Business
         #endregion
 
         #region Enums
+        /// <summary> The zero amount reported by lines that carry no quantity or price. </summary>
+        public const decimal Zero = 0M;
+
         public enum eDocumentType : int
         {
             eNA = 0,
@@ -3494,6 +3497,7 @@ namespace TELLATIA.WinNetStar.Business
             eWholegood = 5,
             eTradeIn = 6,
             eLabor = 7,
+            eComplaint = 8,
         }
 
         public enum eOrderStatus : int
