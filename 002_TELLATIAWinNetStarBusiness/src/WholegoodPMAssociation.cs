@@ -3,7 +3,6 @@ using Csla;
 using Csla.Data;
 using System.Data.SqlClient;
 using Csla.Validation;
-using TELLATIA.WinNetStar.Business.Properties;
 using Csla.Core;
 
 

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using Csla;
 using Csla.Data;
-using Rules = WinNetStar.Rules;
 namespace TELLATIA.WinNetStar.Business
 {
 	#region Wholegood Wash Out ID Command
