@@ -191,7 +191,7 @@ namespace TELLATIA.WinNetStar.Business
 						// Balances are refreshed only after the insert succeeds, and only for the
 						// source side, using today's date; the destination location is not touched
 						// here.
-						UpdateInventoryCommandItem inventoryitem = new UpdateInventoryCommandItem(Detail.ProductdetailFromid, Detail.UnitCost, _fromLocation, DateTime.Today);
+						Document.UpdateInventoryCommandItem inventoryitem = new Document.UpdateInventoryCommandItem { ProductDetailID = Detail.ProductdetailFromid, ProductCost = Detail.UnitCost, LocationID = _fromLocation, DocumentDate = DateTime.Today };
 						ArrayList list = new ArrayList();
 						list.Add(inventoryitem);
 						UpdateInventoryCommand.UpdateInventoryBalances(list);
