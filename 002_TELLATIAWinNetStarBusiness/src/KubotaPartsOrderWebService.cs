@@ -434,7 +434,7 @@ namespace TELLATIA.WinNetStar.Business
                 valRequest.dealerNumber = this.DealerNumber;
                 valRequest.poNumber = poNumber;
 
-                Address shipTo = new Address();
+                KubotaPartsOrderService.Address shipTo = new KubotaPartsOrderService.Address();
                 shipTo.attentionTo = shipToAddressAttentionTo;
                 shipTo.city = shipToAddressCity;
                 shipTo.name = shipToAddressName;
@@ -790,7 +790,7 @@ namespace TELLATIA.WinNetStar.Business
                 subRequest.validateShipToAddress = bValidateShipToAddress;
                 subRequest.clientID = @"TELLATIA";
 
-                Address shipTo = new Address();
+                KubotaPartsOrderService.Address shipTo = new KubotaPartsOrderService.Address();
                 shipTo.attentionTo = shipToAddressAttentionTo;
                 shipTo.city = shipToAddressCity;
                 shipTo.name = shipToAddressName;
