@@ -752,6 +752,14 @@ namespace TELLATIA.WinNetStar.Business
         {
         }
 
+        /// <summary>
+        /// No length limit of the invoice's own fields is known here, so no StringMaxLength rule is
+        /// added; the line items add theirs (FreewayInvoiceItem.AddCommonRules).
+        /// </summary>
+        private void AddCommonRules()
+        {
+        }
+
 
         private static bool PostalCodeMinimunLength(object target, RuleArgs e)
         {
