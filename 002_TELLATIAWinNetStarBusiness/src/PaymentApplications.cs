@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Text;
 using Csla;
-using Csla.Data;
 
 namespace TELLATIA.WinNetStar.Business
 {
@@ -68,33 +67,14 @@ namespace TELLATIA.WinNetStar.Business
             return new PaymentApplications();
         }
 
-        internal static PaymentApplications GetPaymentApplications(SafeDataReader dr)
-        {
-            return new PaymentApplications(dr);
-        }
-
         private PaymentApplications()
         {
             MarkAsChild();
         }
 
-        private PaymentApplications(SafeDataReader dr)
-        {
-            MarkAsChild();
-            Fetch(dr);
-        }
-
         #endregion
 
         #region Data Access
-
-        private void Fetch(SafeDataReader dr)
-        {
-            RaiseListChangedEvents = false;
-            while (dr.Read())
-                Add(PaymentApplication.GetPaymentApplication(dr));
-            RaiseListChangedEvents = true;
-        }
 
         internal void Update(SqlTransaction tr, IMasterDocument parent)
         {
