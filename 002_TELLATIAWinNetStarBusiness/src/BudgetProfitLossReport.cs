@@ -237,7 +237,7 @@ namespace TELLATIA.WinNetStar.Business
             // List events are suppressed while loading so bound controls do not refresh once for
             // each row.
             RaiseListChangedEvents = false;
-            using (SqlConnection cn = new SqlConnection(TELLATIA.WinNetStar.Database.WinNetStarAppConnection))
+            using (SqlConnection cn = new SqlConnection(TELLATIA.WinNetStar.Business.Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 ExecuteFetch(cn, criteria);
@@ -274,7 +274,7 @@ namespace TELLATIA.WinNetStar.Business
         protected override void DataPortal_Update()
         {
             RaiseListChangedEvents = false;
-            using (SqlConnection cn = new SqlConnection(TELLATIA.WinNetStar.Database.WinNetStarAppConnection))
+            using (SqlConnection cn = new SqlConnection(TELLATIA.WinNetStar.Business.Database.WinNetStarAppConnection))
             {
                 cn.Open();
                 // Deletions run first and the deleted list is cleared before inserts and updates.

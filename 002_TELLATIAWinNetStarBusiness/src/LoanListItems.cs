@@ -2,7 +2,6 @@ using System;
 using Csla;
 using Csla.Data;
 using LOSB = TELLATIA.WinNetStar.Business;
-using LOSH = TELLATIA.WinNetStar.MVP.Helper;
 
 using System.Data.SqlClient;
 using Csla.Core;
