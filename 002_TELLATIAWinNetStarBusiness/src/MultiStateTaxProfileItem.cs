@@ -1059,13 +1059,13 @@ namespace TELLATIA.WinNetStar.Business
             return new MultiStateTaxProfileItem(dr);
         }
 
-        private MultiStateTaxProfileItem()
+        protected MultiStateTaxProfileItem()
         {
             ValidationRules.CheckRules();
             MarkAsChild();
         }
 
-        private MultiStateTaxProfileItem(SafeDataReader dr)
+        protected MultiStateTaxProfileItem(SafeDataReader dr)
         {
             MarkAsChild();
             Fetch(dr);
