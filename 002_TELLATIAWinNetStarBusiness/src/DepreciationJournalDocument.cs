@@ -396,7 +396,7 @@ namespace TELLATIA.WinNetStar.Business
         private DepreciationJournalDocument()
         {
             // Every instance is typed as a depreciation journal entry before Create or Fetch runs.
-            _document.TypeID = (int)Document.DocumentType.eDepreciationJournalEntry;
+            _document.TypeID = (int)Document.DocumentTypeInfo.eDepreciationJournalEntry;
         }
 
         public static DepreciationJournalDocument NewDepreciationJournalDocument()

@@ -24,6 +24,19 @@ namespace TELLATIA.WinNetStar.Business
 	[Serializable]
 	public class Document : BusinessBase<Document>
 	{
+		/// <summary>
+		/// Document type ids (TypeID) that the library sets itself. POS invoices are 8 and wholegood
+		/// invoices 23, as the tax calculator labels them; the other ids must match the DocumentTypes
+		/// rows of the database.
+		/// </summary>
+		public enum DocumentTypeInfo
+		{
+			ePaymentCheck = 3,
+			ePOS = 8,
+			eDepreciationJournalEntry = 16,
+			eWholegoodsPOS = 23
+		}
+
         public string PrintDocumentNumber { get; set; } = string.Empty;
 
 		private int _id; 

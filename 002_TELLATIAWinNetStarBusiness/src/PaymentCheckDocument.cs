@@ -548,7 +548,7 @@ namespace TELLATIA.WinNetStar.Business
       // The payment-check type is forced only on unsaved documents; saved ones keep their stored
       // TypeID.
       if (_document.ID <= 0)
-        _document.TypeID = (int)Document.Types.PaymentCheck;
+        _document.TypeID = (int)Document.DocumentTypeInfo.ePaymentCheck;
 
       this._document.Balance = this._paymentCheck.Amount;
       this._document.Date = this._document.PostedDate = this._paymentCheck.DocumentDate;
