@@ -72,6 +72,23 @@ namespace TELLATIA.WinNetStar.Business
             eShipped = 2
         }
 
+        // DocumentLineID of the document's payment and tax ledger lines (lines of the document
+        // itself have their own positive ids).
+        public enum eLineItemId
+        {
+            eSalesTax = -2,
+            eMfgCCAccount = -3,
+            eCash = -4,
+            eCustomerAccount = -5,
+            eContractAccount = -6,
+            eDepositAccount = -7,
+            eOtherAccount = -8,
+            eDirtyCoreReturn = -9,
+            eWarrantyAccount = -10,
+            eCheck = -11,
+            eChequeAccount = -11
+        }
+
         #endregion
 
 
