@@ -25,6 +25,18 @@ namespace TELLATIA.WinNetStar.Business
             Warranty = 3
         }
 
+        /// <summary>
+        /// Manufacturer credit programs a document can be paid with (its MfgCreditTypeId).
+        /// </summary>
+        public enum eMfgCreditType
+        {
+            eFarmPlan = 1,
+            eIXRAREX = 2,
+            eAGCO = 3,
+            eFleetCharge = 4,
+            eFreeway = 7
+        }
+
         private int _partyId = 0;
         private string _organizationName = string.Empty;
         private int _cCustomerTypeId = 0;

@@ -19,7 +19,9 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>The kind of document line a calculation belongs to.</summary>
         public enum ePricingCalculationParentType
         {
-            Service = 1
+            Service = 1,
+            POS = 2,
+            WGPOS = 3
         }
 
         /// <summary>Which part of an item's price a calculation gives.</summary>

@@ -1395,7 +1395,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             // Internal customers post per-line cost only, with no revenue or tax. See
             // ProcessDetails.
-            ProcessDetails(glAccts, defaultaccounts, TaxAccount, _posDocument.CustomerType == (int)Customer.eCustomerType.eInternal, customerrefid);
+            ProcessDetails(glAccts, defaultaccounts, TaxAccount, _posDocument.CustomerType == (int)Customer.LCustomerType.Internal, customerrefid);
         }
 
         /// <summary>
