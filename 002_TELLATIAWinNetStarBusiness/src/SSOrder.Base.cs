@@ -425,8 +425,8 @@ namespace TELLATIA.WinNetStar.Business
      /// The object starts with an empty detail list so that Details, IsValid and IsDirty never see
      /// null before a fetch. FetchChildren replaces this list.
      /// </summary>
-     private SSOrderDetails _details = SSOrderDetails.NewSSOrderDetails();
-     public SSOrderDetails Details
+     private SSOrderItems _details = SSOrderItems.NewSSOrderItems();
+     public SSOrderItems Details
      {
          get
          {

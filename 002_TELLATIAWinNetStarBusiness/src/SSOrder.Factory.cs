@@ -53,7 +53,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             else
             {
-                foreach (SSOrderDetail ssOrderDetail in returnValue.Details)
+                foreach (SSOrderItem ssOrderDetail in returnValue.Details)
                 {
                     if (ssOrderDetail.IsNew)
                     {
@@ -80,7 +80,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             else
             {
-                foreach (SSOrderDetail ssOrderDetail in returnValue.Details)
+                foreach (SSOrderItem ssOrderDetail in returnValue.Details)
                 {
                     if (ssOrderDetail.IsNew)
                     {
@@ -200,7 +200,7 @@ namespace TELLATIA.WinNetStar.Business
         private void FetchChildren(SafeDataReader dr)
         {
             dr.NextResult();
-            _details = SSOrderDetails.GetSSOrderDetails(dr);
+            _details = SSOrderItems.GetSSOrderItems(dr);
         }
 
         protected override void DataPortal_Insert()
