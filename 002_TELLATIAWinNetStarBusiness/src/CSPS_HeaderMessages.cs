@@ -1,0 +1,39 @@
+using System;
+using Csla;
+
+namespace TELLATIA.WinNetStar.Business
+{
+    /// <summary>CSPS_HeaderMessages</summary>
+    [Serializable()]
+    public class CSPS_HeaderMessages : BusinessListBase<CSPS_HeaderMessages, CSPS_HeaderMessage>
+    {
+        #region Factory Methods
+        protected override object AddNewCore()
+        {
+            CSPS_HeaderMessage item = CSPS_HeaderMessage.NewCSPS_HeaderMessage();
+            base.Add(item);
+            return item;
+        }
+
+        internal static CSPS_HeaderMessages NewCSPS_HeaderMessages()
+        {
+            return new CSPS_HeaderMessages();
+        }
+        #endregion
+    }
+
+    /// <summary>CSPS_HeaderMessage</summary>
+    [Serializable()]
+    public class CSPS_HeaderMessage : BusinessBase<CSPS_HeaderMessage>
+    {
+        #region Properties
+        #endregion
+
+        #region Factory Methods
+        internal static CSPS_HeaderMessage NewCSPS_HeaderMessage()
+        {
+            return new CSPS_HeaderMessage();
+        }
+        #endregion
+    }
+}
