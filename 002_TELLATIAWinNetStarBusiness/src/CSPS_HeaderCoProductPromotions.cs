@@ -27,6 +27,45 @@ namespace TELLATIA.WinNetStar.Business
     public class CSPS_HeaderCoProductPromotion : BusinessBase<CSPS_HeaderCoProductPromotion>
     {
         #region Properties
+        public string CustomerOrderNumber
+        {
+            get { return _customerOrderNumber; }
+            set
+            {
+                _customerOrderNumber = value;
+            }
+        }
+        private string _customerOrderNumber = string.Empty;
+
+        public string PromotionCode
+        {
+            get { return _promotionCode; }
+            set
+            {
+                _promotionCode = value;
+            }
+        }
+        private string _promotionCode = string.Empty;
+
+        public string PromotionName
+        {
+            get { return _promotionName; }
+            set
+            {
+                _promotionName = value;
+            }
+        }
+        private string _promotionName = string.Empty;
+
+        public string PromotionalMessage
+        {
+            get { return _promotionalMessage; }
+            set
+            {
+                _promotionalMessage = value;
+            }
+        }
+        private string _promotionalMessage = string.Empty;
         #endregion
 
         #region Factory Methods

@@ -27,6 +27,45 @@ namespace TELLATIA.WinNetStar.Business
     public class CSPS_HeaderMessage : BusinessBase<CSPS_HeaderMessage>
     {
         #region Properties
+        public string CustomerOrderNumber
+        {
+            get { return _customerOrderNumber; }
+            set
+            {
+                _customerOrderNumber = value;
+            }
+        }
+        private string _customerOrderNumber = string.Empty;
+
+        public string HeaderMessageCode
+        {
+            get { return _headerMessageCode; }
+            set
+            {
+                _headerMessageCode = value;
+            }
+        }
+        private string _headerMessageCode = string.Empty;
+
+        public string HeaderMessageText
+        {
+            get { return _headerMessageText; }
+            set
+            {
+                _headerMessageText = value;
+            }
+        }
+        private string _headerMessageText = string.Empty;
+
+        public string HeaderMessageType
+        {
+            get { return _headerMessageType; }
+            set
+            {
+                _headerMessageType = value;
+            }
+        }
+        private string _headerMessageType = string.Empty;
         #endregion
 
         #region Factory Methods

@@ -27,6 +27,45 @@ namespace TELLATIA.WinNetStar.Business
     public class CSPS_OpenOrderExpense : BusinessBase<CSPS_OpenOrderExpense>
     {
         #region Properties
+        public string CustomerOrderNumber
+        {
+            get { return _customerOrderNumber; }
+            set
+            {
+                _customerOrderNumber = value;
+            }
+        }
+        private string _customerOrderNumber = string.Empty;
+
+        public decimal ExpenseAmount
+        {
+            get { return _expenseAmount; }
+            set
+            {
+                _expenseAmount = value;
+            }
+        }
+        private decimal _expenseAmount;
+
+        public string ExpenseName
+        {
+            get { return _expenseName; }
+            set
+            {
+                _expenseName = value;
+            }
+        }
+        private string _expenseName = string.Empty;
+
+        public decimal ExpenseOrder
+        {
+            get { return _expenseOrder; }
+            set
+            {
+                _expenseOrder = value;
+            }
+        }
+        private decimal _expenseOrder;
         #endregion
 
         #region Factory Methods

@@ -27,6 +27,45 @@ namespace TELLATIA.WinNetStar.Business
     public class CSPS_OpenOrderTax : BusinessBase<CSPS_OpenOrderTax>
     {
         #region Properties
+        public string CustomerOrderNumber
+        {
+            get { return _customerOrderNumber; }
+            set
+            {
+                _customerOrderNumber = value;
+            }
+        }
+        private string _customerOrderNumber = string.Empty;
+
+        public decimal TaxAmount
+        {
+            get { return _taxAmount; }
+            set
+            {
+                _taxAmount = value;
+            }
+        }
+        private decimal _taxAmount;
+
+        public string TaxName
+        {
+            get { return _taxName; }
+            set
+            {
+                _taxName = value;
+            }
+        }
+        private string _taxName = string.Empty;
+
+        public decimal TaxOrder
+        {
+            get { return _taxOrder; }
+            set
+            {
+                _taxOrder = value;
+            }
+        }
+        private decimal _taxOrder;
         #endregion
 
         #region Factory Methods
