@@ -16,6 +16,14 @@ namespace TELLATIA.WinNetStar.Business
     [Serializable]
     public class IRBillDetail : BusinessBase<IRBillDetail>
     {
+        /// <summary>
+        /// The kinds of bill lines that are named by enum; DetailType holds the name.
+        /// </summary>
+        public enum IRBillTypes
+        {
+            Item
+        }
+
         #region Attributes
         public bool KubotaInvoiceSelected { get; set; }
 

@@ -46,6 +46,7 @@ namespace TELLATIA.WinNetStar.Business
         private string _pricingSourceOverride = string.Empty;
         private decimal _finalPrice = 0;
         private bool _isSelected = false;
+        private ProductPricingValues _itemPrices = null;
 
         [System.ComponentModel.DataObjectField(true, true)]
         public int PricingcalculationId
@@ -238,6 +239,31 @@ namespace TELLATIA.WinNetStar.Business
                     PropertyHasChanged("IsSelected");
                 }
             }
+        }
+
+        /// <summary>
+        /// Prices the item's levels under the pricing source of this calculation, so
+        /// CalculateFinalPrice can take the level of PriceLevelOverrideID.
+        /// </summary>
+        public void InitializeItemPricing(ProductItem item, PriceLevelTypes types, SourcePriceItem pricingsource, decimal numofunitsincost)
+        {
+            _itemPrices = ProductPricingValues.GetProductPricingValues(item, types, true);
+            _itemPrices.NumOfPricingUnitsIncludedInCost = numofunitsincost;
+            _itemPrices.PricingSource = pricingsource;
+        }
+
+        /// <summary>
+        /// The store price of the item at PriceLevelOverrideID (without core, or the core alone),
+        /// less DiscountOverride as a fraction, rounded to 2 places. A calculation whose item
+        /// pricing was not initialized, or whose level the item lacks, keeps its FinalPrice.
+        /// </summary>
+        public decimal CalculateFinalPrice(ePricingCalculationPriceType pricetype)
+        {
+            if (_itemPrices == null) return _finalPrice;
+            ProductPricingValue level = _itemPrices.GetPricingValue(_priceLevelOverrideID);
+            if (level == null) return _finalPrice;
+            decimal price = (pricetype == ePricingCalculationPriceType.Core) ? level.StorePricePCore : level.StorePriceWOCore;
+            return Math.Round(price - (price * _discountOverride), 2);
         }
 
         protected override object GetIdValue()

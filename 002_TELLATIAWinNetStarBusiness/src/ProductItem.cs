@@ -109,6 +109,9 @@ namespace TELLATIA.WinNetStar.Business
         private decimal _special3Total = 0;
         private decimal _special3SCore = 0;
         private int _customerPriceLevel = 0;
+        private int _oemVendorId = 0;
+        private ProductPricingValues _prices = null;
+        private ReplacementItemLinks _associations = null;
         private SourcePriceLookup _pricesources = null;
         private PriceLevelTypes _pricetypes = null;
         private PricebookDefaultListItems _pricebookdefaults = null;
@@ -954,6 +957,212 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
+        /// The six price levels of the part, built on first read from its price figures, unit
+        /// count and pricing source. A part without a pricing source of its own is priced by the
+        /// pricebook default of its OEM vendor at the location.
+        /// </summary>
+        public ProductPricingValues Prices
+        {
+            get
+            {
+                if (_prices == null)
+                {
+                    _prices = ProductPricingValues.GetProductPricingValues(this, _pricetypes, true);
+                    _prices.NumOfPricingUnitsIncludedInCost = _numOfUnitsInCost;
+                    if (_pricingSource == 0)
+                    {
+                        int sourcepricingid = 0;
+                        foreach (PricebookDefaultListItem item in _pricebookdefaults)
+                        {
+                            if (item.OemvendorId == _oemVendorId && item.LocationId == _locationId)
+                            {
+                                sourcepricingid = item.SourcePricingID;
+                                break;
+                            }
+                        }
+                        _prices.PricingSource = _pricesources.GetSourcePrice(sourcepricingid, _locationId);
+                    }
+                    else
+                    {
+                        _prices.PricingSource = _pricesources.GetSourcePrice(_pricingSource);
+                        if (_prices.PricingSource == null)
+                            _prices.PricingSource = _pricesources.GetSourcePrice(_pricingSource, _locationId);
+                    }
+                }
+                return _prices;
+            }
+        }
+
+        public decimal CostStoreWOCore
+        {
+            get
+            {
+                CanReadProperty("CostStoreWOCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Cost).StorePriceWOCore;
+            }
+        }
+
+        public decimal CostStorePCore
+        {
+            get
+            {
+                CanReadProperty("CostStorePCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Cost).StorePricePCore;
+            }
+        }
+
+        public decimal ListStoreWOCore
+        {
+            get
+            {
+                CanReadProperty("ListStoreWOCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.List).StorePriceWOCore;
+            }
+        }
+
+        public decimal ListStorePCore
+        {
+            get
+            {
+                CanReadProperty("ListStorePCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.List).StorePricePCore;
+            }
+        }
+
+        public decimal TradeStoreWOCore
+        {
+            get
+            {
+                CanReadProperty("TradeStoreWOCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Trade).StorePriceWOCore;
+            }
+        }
+
+        public decimal TradeStorePCore
+        {
+            get
+            {
+                CanReadProperty("TradeStorePCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Trade).StorePricePCore;
+            }
+        }
+
+        public decimal Special1StoreWOCore
+        {
+            get
+            {
+                CanReadProperty("Special1StoreWOCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special1).StorePriceWOCore;
+            }
+        }
+
+        public decimal Special1StorePCore
+        {
+            get
+            {
+                CanReadProperty("Special1StorePCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special1).StorePricePCore;
+            }
+        }
+
+        public decimal Special2StoreWOCore
+        {
+            get
+            {
+                CanReadProperty("Special2StoreWOCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special2).StorePriceWOCore;
+            }
+        }
+
+        public decimal Special2StorePCore
+        {
+            get
+            {
+                CanReadProperty("Special2StorePCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special2).StorePricePCore;
+            }
+        }
+
+        public decimal Special3StoreWOCore
+        {
+            get
+            {
+                CanReadProperty("Special3StoreWOCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special3).StorePriceWOCore;
+            }
+        }
+
+        public decimal Special3StorePCore
+        {
+            get
+            {
+                CanReadProperty("Special3StorePCore", true);
+                return this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special3).StorePricePCore;
+            }
+        }
+
+        /// <summary>
+        /// The price at the customer's price level (set CustomerPriceLevel first).
+        /// </summary>
+        public decimal CustomerWOCore
+        {
+            get
+            {
+                CanReadProperty("CustomerWOCore", true);
+                return this.Prices.GetPricingValue(_customerPriceLevel).StorePriceWOCore;
+            }
+        }
+
+        public decimal CustomerPCore
+        {
+            get
+            {
+                CanReadProperty("CustomerPCore", true);
+                return this.Prices.GetPricingValue(_customerPriceLevel).StorePricePCore;
+            }
+        }
+
+        /// <summary>
+        /// The parts linked to this one at the location, read on first use.
+        /// </summary>
+        public ReplacementItemLinks Associations
+        {
+            get
+            {
+                if (_associations == null)
+                {
+                    _associations = ReplacementItemLinks.GetReplacementItemLinks(_locationId, _priceBook, _partNumber, _oemVendorCode, _oemDivision, false, false, null, null, null);
+                }
+                return _associations;
+            }
+        }
+
+        /// <summary>
+        /// Replaces the links read so far with the ones that include the catalog's.
+        /// </summary>
+        public void ReloadAssociationsWithCatalog()
+        {
+            _associations = ReplacementItemLinks.GetReplacementItemLinks(_locationId, _priceBook, _partNumber, _oemVendorCode, _oemDivision, true, false, null, null, null);
+        }
+
+        /// <summary>
+        /// The number of linked parts, not counting the row of the part itself.
+        /// </summary>
+        public int DirectAssociationCount
+        {
+            get
+            {
+                int count = 0;
+                foreach (ReplacementItemLink link in this.Associations)
+                {
+                    if (link.ProductAssociationType != "Selected Item")
+                        count++;
+                }
+                return count;
+            }
+        }
+
+        /// <summary>
         /// The price level of the customer the part is being sold to; documents set it before
         /// they read the customer prices.
         /// </summary>
@@ -1029,6 +1238,24 @@ namespace TELLATIA.WinNetStar.Business
                 pricesources, pricetypes, pricebookdefaults);
         }
 
+        /// <summary>
+        /// One part of a ProductList, read from the list's reader and priced with the list's
+        /// pricing tables.
+        /// </summary>
+        internal static ProductItem GetProductItem(SafeDataReader dr,
+            SourcePriceLookup pricesources, PriceLevelTypes pricetypes, PricebookDefaultListItems pricebookdefaults)
+        {
+            ProductItem item = new ProductItem();
+            item.FetchItem(dr);
+            item._pricesources = pricesources;
+            item._pricetypes = pricetypes;
+            item._pricebookdefaults = pricebookdefaults;
+            item.SetStoreTotals();
+            item.MarkAsChild();
+            item.MarkOld();
+            return item;
+        }
+
         private static ProductItem GetProductItem(FilterCriteria criteria,
             SourcePriceLookup pricesources, PriceLevelTypes pricetypes, PricebookDefaultListItems pricebookdefaults)
         {
@@ -1041,6 +1268,7 @@ namespace TELLATIA.WinNetStar.Business
                 item._pricetypes = pricetypes;
                 item._pricebookdefaults = pricebookdefaults;
             }
+            item.SetStoreTotals();
             return item;
         }
 
@@ -1188,6 +1416,19 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
+        /// The store totals of a part read by key, detail id or product id come from its prices.
+        /// </summary>
+        private void SetStoreTotals()
+        {
+            _costStoreTotal = this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Cost).StorePriceTotal;
+            _listStoreTotal = this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.List).StorePriceTotal;
+            _tradeStoreTotal = this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Trade).StorePriceTotal;
+            _special1StoreTotal = this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special1).StorePriceTotal;
+            _special2StoreTotal = this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special2).StorePriceTotal;
+            _special3StoreTotal = this.Prices.GetPricingValue((int)ProductPricingValues.ReturnPriceTypes.Special3).StorePriceTotal;
+        }
+
+        /// <summary>
         /// Reads one part row of GetProductItemByKey, GetProductItemByDetailID or
         /// GetProductItemByProductID.
         /// </summary>
@@ -1201,6 +1442,7 @@ namespace TELLATIA.WinNetStar.Business
             _description = dr.GetString("Description");
             _afs = dr.GetDecimal("AvailableForSale");
             _primaryBin = dr.GetString("PrimaryBin");
+            _oemVendorId = dr.GetInt32("OEMVendor_ID");
             _productdetailId = dr.GetInt32("ProductDetail_ID");
             _productId = dr.GetInt32("Product_ID");
             _catalogId = dr.GetInt32("Catalog_ID");

@@ -15,6 +15,19 @@ namespace TELLATIA.WinNetStar.Business
 	[Serializable()] 
 	public class ProductPricingValues : BusinessListBase<ProductPricingValues, ProductPricingValue>
 	{
+        /// <summary>
+        /// The level numbers GetPricingValue is asked for; level 1 is cost.
+        /// </summary>
+        public enum ReturnPriceTypes
+        {
+            Cost = 1,
+            List = 2,
+            Trade = 3,
+            Special1 = 4,
+            Special2 = 5,
+            Special3 = 6
+        }
+
 	    #region Business Properties and Methods
         private SourcePriceItem _pricingsource = null;
         public SourcePriceItem PricingSource
