@@ -33,8 +33,13 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			ePaymentCheck = 3,
 			ePOS = 8,
+			// No file stores a credit or a wholegood journal with its id; these two values were chosen.
+			eProductCredit = 9,
+			// Service invoices are 14 (ServiceMaster, FarmPlanTransaction).
+			eServiceSold = 14,
 			eDepreciationJournalEntry = 16,
-			eWholegoodsPOS = 23
+			eWholegoodsPOS = 23,
+			eWholegoods = 28
 		}
 
         public string PrintDocumentNumber { get; set; } = string.Empty;

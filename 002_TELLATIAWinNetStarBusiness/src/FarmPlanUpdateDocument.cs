@@ -13,12 +13,12 @@ namespace TELLATIA.WinNetStar.Business
         {
             switch (documenttypeid)
             {
-                case (int)GlobalCommon.DocumentType.ServiceSold:
+                case (int)Document.DocumentTypeInfo.eServiceSold:
                     UpdateServiceDocument(documentlinkid, authorizationnumber, documentflag);
                     break;
                 // Product credits and product sales share the point-of-sale procedure.
-                case (int)GlobalCommon.DocumentType.ProductCredit:
-                case (int)GlobalCommon.DocumentType.ProductSold:
+                case (int)Document.DocumentTypeInfo.eProductCredit:
+                case (int)Document.DocumentTypeInfo.ePOS:
                     UpdatePOSDocument(documentlinkid, authorizationnumber, documentflag);
                     break;
             }

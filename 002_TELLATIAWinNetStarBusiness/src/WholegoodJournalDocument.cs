@@ -389,7 +389,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             // Every document created or fetched through this class is typed as a wholegood
             // document before any data is loaded.
-            _document.TypeID = DocumentKey.eWholegoods;
+            _document.TypeID = (int)Document.DocumentTypeInfo.eWholegoods;
         }
 
 
