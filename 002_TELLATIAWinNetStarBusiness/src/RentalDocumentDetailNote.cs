@@ -329,6 +329,15 @@ namespace TELLATIA.WinNetStar.Business
     {
       return new RentalDocumentDetailNote(dr);
     }
+
+    /// <summary>
+    /// Marks the note unsaved, so it is inserted again under the line it belongs to then.
+    /// </summary>
+    internal void MakeNew()
+    {
+      MarkNew();
+      _databaseId = 0;
+    }
     #endregion
 
     #region Constructor

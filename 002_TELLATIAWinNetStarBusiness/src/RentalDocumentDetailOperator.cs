@@ -523,6 +523,15 @@ namespace TELLATIA.WinNetStar.Business
       return new RentalDocumentDetailOperator(dr);
     }
 
+    /// <summary>
+    /// Marks the operator unsaved, so it is inserted again under the line it belongs to then.
+    /// </summary>
+    internal void MakeNew()
+    {
+      MarkNew();
+      _databaseId = 0;
+    }
+
     #endregion
 
     #region Constructors

@@ -591,6 +591,15 @@ namespace TELLATIA.WinNetStar.Business
 			return new RentalDocumentDetailRate(dr);
 		}
 
+		/// <summary>
+		/// Marks the rate unsaved, so it is inserted again under the line it belongs to then.
+		/// </summary>
+		internal void MakeNew()
+		{
+			MarkNew();
+			_databaseId = 0;
+		}
+
 		#endregion
 
 		#region data access

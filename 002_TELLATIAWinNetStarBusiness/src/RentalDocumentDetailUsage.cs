@@ -885,6 +885,15 @@ namespace TELLATIA.WinNetStar.Business
             return new RentalDocumentDetailUsage(dr);
         }
 
+        /// <summary>
+        /// Marks the usage row unsaved, so it is inserted again under the line it belongs to then.
+        /// </summary>
+        internal void MakeNew()
+        {
+            MarkNew();
+            _databaseId = 0;
+        }
+
         #endregion
 
         #region Constructor
