@@ -703,6 +703,15 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			return new LeaseDocumentDetailCharge(dr);
 		}
+
+		/// <summary>
+		/// Marks the charge unsaved, so it is inserted again under the line it belongs to then.
+		/// </summary>
+		internal void MakeNew()
+		{
+			MarkNew();
+			_leasedocumentdetailchargeId = 0;
+		}
 		
 		private LeaseDocumentDetailCharge(SafeDataReader dr)
 		{

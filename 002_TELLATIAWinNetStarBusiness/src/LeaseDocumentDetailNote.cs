@@ -345,6 +345,15 @@ LeaseDocumentDetailNote.eParentType _parentType;
     }
 
     /// <summary>
+    /// Marks the note unsaved, so it is inserted again under the line it belongs to then.
+    /// </summary>
+    internal void MakeNew()
+    {
+      MarkNew();
+      _databaseId = 0;
+    }
+
+    /// <summary>
     /// Create a new child object.
     /// </summary>
     private LeaseDocumentDetailNote()

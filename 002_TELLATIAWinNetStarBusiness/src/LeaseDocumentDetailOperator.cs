@@ -463,6 +463,15 @@ namespace TELLATIA.WinNetStar.Business
       return new LeaseDocumentDetailOperator(dr);
     }
 
+    /// <summary>
+    /// Marks the operator unsaved, so it is inserted again under the line it belongs to then.
+    /// </summary>
+    internal void MakeNew()
+    {
+      MarkNew();
+      _LeaseDocumentDetailOperatorId = 0;
+    }
+
     private LeaseDocumentDetailOperator()
     {
       // Rules are checked at once so a new object shows its broken rules, such as a user name that
