@@ -108,6 +108,7 @@ namespace PartSmartApp
         private string sLocationID;
         private int LocationID;
         private Picklist thisPicklist;
+        private bool picklistSaveFailed = false;
         private PicklistDetail myDetail;
         private string TELLATIAPriceBook;
         private string RIMSSOEMVendor;
@@ -189,7 +190,8 @@ namespace PartSmartApp
                 // picklist line when the next "D" line arrives.
                 this.CreatePickListDetail(picklistRecord);
                 SavePicklist();
-                File.Delete(sInputFileName);
+                if (!picklistSaveFailed)
+                    File.Delete(sInputFileName);
                 WriteLogFile("Picklist created");
             }
         }
@@ -907,6 +909,7 @@ namespace PartSmartApp
                 }
                 catch (System.Exception aex)
                 {
+                    picklistSaveFailed = true;
                     WriteLogFile(aex.Message + "...at PartSmartApp.SavePicklist");
                 }
             }
