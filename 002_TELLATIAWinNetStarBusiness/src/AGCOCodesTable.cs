@@ -169,9 +169,10 @@ namespace TELLATIA.WinNetStar.Business
     }
 
     /// <summary>
-    /// Deletes run before inserts and updates on one open connection; the connection is not wrapped
-    /// in a transaction, so a failure partway leaves earlier rows already written.
+    /// Deletes run before inserts and updates on one open connection inside a transaction scope,
+    /// so a failure partway rolls back the rows already written.
     /// </summary>
+    [Transactional(TransactionalTypes.TransactionScope)]
     protected override void DataPortal_Update()
     {
       this.RaiseListChangedEvents = false;
