@@ -10,6 +10,7 @@ namespace TELLATIA.WinNetStar.Business
   /// Writes one API log row through a stored procedure; the data portal runs it where data access
   /// is configured.
   /// </summary>
+  [Serializable]
   public class APILoggingCommand : CommandBase
   {
     #region Data Access
