@@ -457,7 +457,7 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@CreditCardToken", _creditCardToken);
             cm.Parameters.AddWithValue("@CreditCardTokenExpirationMonth", _creditCardTokenExpirationMonth);
             cm.Parameters.AddWithValue("@CreditCardTokenExpirationYear", _creditCardTokenExpirationYear);
-            cm.Parameters.AddWithValue("@CreditCardCVV", _creditCardCVV);
+            cm.Parameters.AddWithValue("@CreditCardCVV", string.Empty);
             cm.Parameters.AddWithValue("@CustomerAuthorized", _customerAuthorized);
             cm.Parameters.AddWithValue("@NewID", _id);
             cm.Parameters["@NewID"].Direction = ParameterDirection.Output;
@@ -516,7 +516,7 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@CreditCardToken", _creditCardToken);
             cm.Parameters.AddWithValue("@CreditCardTokenExpirationMonth", _creditCardTokenExpirationMonth);
             cm.Parameters.AddWithValue("@CreditCardTokenExpirationYear", _creditCardTokenExpirationYear);
-            cm.Parameters.AddWithValue("@CreditCardCVV", _creditCardCVV);
+            cm.Parameters.AddWithValue("@CreditCardCVV", string.Empty);
             cm.Parameters.AddWithValue("@CustomerAuthorized", _customerAuthorized);
         }
        
