@@ -55,8 +55,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <returns>A reference to the fetched <see cref="AccountTypes"/> object.</returns>
         public static AccountTypes GetAccountTypes(int locationid, bool bManufacturerCardsOnly)
         {
-            if (_list == null)
-                _list = DataPortal.Fetch<AccountTypes>(new Criteria(typeof(AccountTypes)));
+            AccountTypes _list = DataPortal.Fetch<AccountTypes>(new Criteria(typeof(AccountTypes)));
 
             MfgCreditPrograms mcps = MfgCreditPrograms.GetMfgCreditPrograms(locationid);
             if (mcps != null)
