@@ -442,6 +442,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "AddAddress";
                 AddInsertParameters(cm);
                 cm.ExecuteNonQuery();
+                _contactMechanismId = (int)cm.Parameters["@NewContact_Mechanism_ID"].Value;
             }
         }
 
@@ -465,8 +466,8 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@County", _county);
             if (_attention.Length > 0) { cm.Parameters.AddWithValue("@Attention", _attention); } else { cm.Parameters.AddWithValue("@Attention", DBNull.Value); }
 
-            // Declared as output, but its value is not read back after the insert, so
-            // ContactMechanismId keeps its negative temporary value.
+            // Declared as output; its value is read back after the insert and replaces the
+            // negative temporary ContactMechanismId.
             cm.Parameters.AddWithValue("@NewContact_Mechanism_ID", _contactMechanismId);
             cm.Parameters["@NewContact_Mechanism_ID"].Direction = System.Data.ParameterDirection.Output;
         }
