@@ -1425,6 +1425,8 @@ namespace TELLATIA.WinNetStar.Business
             if (!IsDirty) return;
 
             ExecuteInsert(cn, parent);
+            // The insert procedure takes only the first month, so all twelve are stored here.
+            ExecuteUpdate(cn, parent);
 
             // MarkOld after the insert makes a later save go through Update instead of inserting a
             // duplicate row.
