@@ -25,16 +25,24 @@ namespace TELLATIA.WinNetStar.Business
         public object Execute(WebServiceOperation op, CSPS_Buyback buyback, DateTime? DateFrom, DateTime? DateTo, CSPS_BuybackDetail buybackdetail, CSPS_Credential credentials)
         {
             object returnValue = null;
-            // The dates are stored in fields that are not reset, so a later call with null dates
-            // on the same instance still uses the earlier dates.
+            // The dates are stored in fields; a null date clears the stored one, so a later call
+            // with null dates on the same instance does not use the earlier dates.
             if (!((DateFrom == null)))
             {
                 _DateFrom = (DateTime?)System.Convert.ToDateTime(DateFrom);
+            }
+            else
+            {
+                _DateFrom = null;
             }
 
             if (!((DateTo == null)))
             {
                 _DateTo = (DateTime?)System.Convert.ToDateTime(DateTo);
+            }
+            else
+            {
+                _DateTo = null;
             }
 
             _buyback = buyback;
@@ -233,9 +241,10 @@ namespace TELLATIA.WinNetStar.Business
                         csps_Buyback.BuybackCreationDate = b.bbCreationDate;
                         if (!((csps_Config_BuyBackStatuses == null)))
                         {
-                            // FindByCode is used without a null check here, unlike the type lookup
-                            // below.
-                            csps_Buyback.BuybackStatus = csps_Config_BuyBackStatuses.FindByCode(b.bbStatus).Description;
+                            // An unknown status code leaves the status text unset.
+                            var csps_Config_BuyBackStatus = csps_Config_BuyBackStatuses.FindByCode(b.bbStatus);
+                            if (csps_Config_BuyBackStatus != null)
+                                csps_Buyback.BuybackStatus = csps_Config_BuyBackStatus.Description;
                         }
 
                         if (!((csps_Config_BuyBackTypes == null)))
