@@ -381,9 +381,10 @@ namespace TELLATIA.WinNetStar.Business
             {
                 _CRMEvent.Update(tr, this);
             }
-            // This ReferenceID is set after the document was written in this transaction, so it is
-            // held in memory until the next save.
+            // This ReferenceID is set after the document was written in this transaction, so the
+            // document is written again to store it.
             _document.ReferenceID = _CRMEvent.Id;
+            _document.Update(tr, this);
         }
 
         private void DataPortal_Delete(Criteria criteria)
