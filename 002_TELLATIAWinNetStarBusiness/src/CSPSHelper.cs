@@ -91,6 +91,7 @@ namespace TELLATIA.WinNetStar.Business
             catch (WebException exception)
             {
                 HttpWebResponse exceptionResponse = (System.Net.HttpWebResponse)exception.Response;
+                throw;
             }
         }
         #endregion
