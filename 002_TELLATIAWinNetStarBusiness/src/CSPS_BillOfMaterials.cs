@@ -64,6 +64,7 @@ namespace TELLATIA.WinNetStar.Business
         private string _kitPartDescription = string.Empty;
         private int _kitQuantity = 0;
         private string _kitNotes = string.Empty;
+        private Guid _rowId = Guid.NewGuid();
 
         #endregion
 
@@ -176,12 +177,12 @@ namespace TELLATIA.WinNetStar.Business
         #region Validation Rules
 
         /// <summary>
-        /// Identity is PartNumber, not KitNumber or KitPartNumber. Rows with the same PartNumber
-        /// therefore share one id even when their kit fields differ.
+        /// Identity is a per-row value, not PartNumber, KitNumber or KitPartNumber. Rows with the
+        /// same PartNumber therefore keep distinct ids.
         /// </summary>
         protected override object GetIdValue()
         {
-            return _partNumber;
+            return _rowId;
         }
 
         private void AddCustomRules()
