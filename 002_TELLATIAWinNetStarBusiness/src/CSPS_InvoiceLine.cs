@@ -11,6 +11,8 @@ namespace TELLATIA.WinNetStar.Business {
     #region Business Properties
 
     private int _id = 0;
+    [NotUndoable]
+    private Guid _tempId = Guid.NewGuid();
     /// <summary>
     /// Marks Id as the primary key and as an identity column for data-bound designers.
     /// </summary>
@@ -218,10 +220,14 @@ namespace TELLATIA.WinNetStar.Business {
     /// </summary>
     public DateTime OrderDate {
       get { return _orderDate.Date; }
-      // The setter assigns through SmartDate's implicit conversion and does not call
-      // PropertyHasChanged, so changing only a date leaves the line clean and it is not saved on
-      // its own.
-      set { _orderDate = value; }
+      // The setter assigns through SmartDate's implicit conversion and calls PropertyHasChanged
+      // when the date differs, so changing only a date marks the line dirty.
+      set {
+        if (!_orderDate.Date.Equals(value)) {
+          _orderDate = value;
+          PropertyHasChanged("OrderDate");
+        }
+      }
     }
 
     private string _customerOrderNumber = string.Empty;
@@ -390,8 +396,13 @@ namespace TELLATIA.WinNetStar.Business {
     /// </summary>
     public DateTime InvoiceDate {
        get { return _invoiceDate.Date; }
-       // Same as OrderDate, setting InvoiceDate does not mark the object dirty or rerun rules.
-       set { _invoiceDate = value; }
+       // Same as OrderDate, setting a different InvoiceDate marks the object dirty and reruns rules.
+       set {
+         if (!_invoiceDate.Date.Equals(value)) {
+           _invoiceDate = value;
+           PropertyHasChanged("InvoiceDate");
+         }
+       }
     }
 
     private string _dispatchingNote = string.Empty;
@@ -415,8 +426,13 @@ namespace TELLATIA.WinNetStar.Business {
     /// </summary>
     public DateTime DispatchingNoteDate {
        get { return _dispatchingNoteDate.Date; }
-       // Same as the other dates, this change alone will not be saved.
-       set { _dispatchingNoteDate = value; }
+       // Same as the other dates, this change alone marks the line dirty and is saved.
+       set {
+         if (!_dispatchingNoteDate.Date.Equals(value)) {
+           _dispatchingNoteDate = value;
+           PropertyHasChanged("DispatchingNoteDate");
+         }
+       }
     }
 
     private string _caseNumber = string.Empty;
@@ -1535,10 +1551,12 @@ namespace TELLATIA.WinNetStar.Business {
 		}
 		
 		  /// <summary>
-		  /// CSLA uses this value for equality and identity, so two new lines that both still have
-		  /// Id zero share the same id value.
+		  /// CSLA uses this value for equality and identity; a line whose Id is still zero uses its
+		  /// own instance key, so new lines stay distinct from one another.
 		  /// </summary>
 		  protected override object GetIdValue() {
+     if (_id == 0)
+       return _tempId;
      return _id;
   }
 
