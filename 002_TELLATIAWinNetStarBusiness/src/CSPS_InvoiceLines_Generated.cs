@@ -92,6 +92,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Updates all changes to the CSPS_InvoiceLines.
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
             RaiseListChangedEvents = false;
