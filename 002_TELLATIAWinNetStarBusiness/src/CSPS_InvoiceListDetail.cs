@@ -24,6 +24,8 @@ namespace TELLATIA.WinNetStar.Business
         private int _id = default(int);
         private string _invoiceNumber;
         private string _invoiceYear;
+        [NotUndoable]
+        private Guid _tempId = Guid.NewGuid();
 
         #endregion
 
@@ -93,8 +95,10 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         protected override object GetIdValue()
         {
-            // The Id drives equality. Every unsaved item has Id 0, so all of them compare as equal
-            // to one another.
+            // The Id drives equality. An item whose Id is still 0 uses its own instance key, so
+            // unsaved items stay distinct from one another.
+            if (_id == default(int))
+                return _tempId;
             return _id;
         }
 
