@@ -109,7 +109,9 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         internal static CSPS_LineMessage NewCSPS_LineMessage()
         {
-            return new CSPS_LineMessage();
+            CSPS_LineMessage item = new CSPS_LineMessage();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
 
