@@ -113,7 +113,9 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         internal static CSPS_LineSubstitutionPart NewCSPS_LineSubstitutionPart()
         {
-            return new CSPS_LineSubstitutionPart();
+            CSPS_LineSubstitutionPart item = new CSPS_LineSubstitutionPart();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
 
