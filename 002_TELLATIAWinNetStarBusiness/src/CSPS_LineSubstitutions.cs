@@ -81,12 +81,14 @@ namespace TELLATIA.WinNetStar.Business
 
         #region Factory Methods
         /// <summary>
-        /// Bypasses the data portal. Field initializers, including the parts list, are the only
-        /// setup.
+        /// Bypasses the data portal. Field initializers, including the parts list, and marking the
+        /// item as a child are the only setup.
         /// </summary>
         internal static CSPS_LineSubstitution NewCSPS_LineSubstitution()
         {
-            return new CSPS_LineSubstitution();
+            CSPS_LineSubstitution item = new CSPS_LineSubstitution();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
 
