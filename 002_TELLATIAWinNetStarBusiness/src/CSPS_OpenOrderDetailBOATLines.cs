@@ -108,7 +108,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_OpenOrderDetailBOATLine NewCSPS_OpenOrderDetailBOATLine()
         {
-            return new CSPS_OpenOrderDetailBOATLine();
+            CSPS_OpenOrderDetailBOATLine item = new CSPS_OpenOrderDetailBOATLine();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
 
