@@ -530,6 +530,7 @@ namespace TELLATIA.WinNetStar.Business
         [Csla.RunLocal]
         private void DataPortal_Create()
         {
+            MarkAsChild();
             // Marks the empty PartNumber as broken right away. Without this call, IsValid reads
             // true until PartNumber is first set.
             ValidationRules.CheckRules();
