@@ -14,7 +14,7 @@ using Csla.Validation;
 namespace TELLATIA.WinNetStar.Business
 {
   /// <summary>
-  /// Root item: free-text note fields, with only the part number required.
+  /// Child item: free-text note fields, with only the part number required.
   /// </summary>
   [Serializable]
 	public class CSPS_PartNote : BusinessBase<CSPS_PartNote>
@@ -193,6 +193,7 @@ namespace TELLATIA.WinNetStar.Business
 		[RunLocal()]
 		protected override void DataPortal_Create()
 		{
+			MarkAsChild();
 			ValidationRules.CheckRules();
 		}
 
