@@ -294,12 +294,12 @@ namespace TELLATIA.WinNetStar.Business
 
         #region " Business Methods "
         /// <summary>
-        /// Returns the part number only, so all order types of one part share the same id even when
-        /// OrderType differs.
+        /// Returns the part number together with the order type, so each order type of one part
+        /// has its own id.
         /// </summary>
         protected override object GetIdValue()
         {
-            return _partNumber;
+            return string.Format("{0}|{1}", _partNumber, _orderType);
         }
 
         private CSPS_PartPriceOrderTypeScales orderTypeScales = CSPS_PartPriceOrderTypeScales.NewCSPS_PartPriceOrderTypeScales();
