@@ -83,12 +83,14 @@ namespace TELLATIA.WinNetStar.Business
         #endregion
 
         #region " Business Methods "
+        private Guid _rowId = Guid.NewGuid();
+
         /// <summary>
-        /// Id is the part number only, so scale rows of one part are not told apart by id.
+        /// Id is unique per row, so scale rows of one part are told apart by id.
         /// </summary>
         protected override object GetIdValue()
         {
-            return _partNumber;
+            return _rowId;
         }
 
         private void AddCustomRules()
