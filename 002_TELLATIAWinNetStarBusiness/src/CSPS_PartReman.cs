@@ -55,6 +55,22 @@ namespace TELLATIA.WinNetStar.Business
         return coreParts;
       }
 		}
+
+		public override bool IsDirty
+		{
+			get
+			{
+				return base.IsDirty || newParts.IsDirty || remanParts.IsDirty || coreParts.IsDirty;
+			}
+		}
+
+		public override bool IsValid
+		{
+			get
+			{
+				return base.IsValid && newParts.IsValid && remanParts.IsValid && coreParts.IsValid;
+			}
+		}
 		private string _partNumber = string.Empty;
 		[System.ComponentModel.DataObjectField(true, true)]
 		public string PartNumber
