@@ -45,6 +45,16 @@ namespace TELLATIA.WinNetStar.Business
         return warehouses;
       }
 		}
+
+		public override bool IsDirty
+		{
+			get { return base.IsDirty || substitutions.IsDirty || warehouses.IsDirty; }
+		}
+
+		public override bool IsValid
+		{
+			get { return base.IsValid && substitutions.IsValid && warehouses.IsValid; }
+		}
 		private string _partNumber = string.Empty;
 		[System.ComponentModel.DataObjectField(true, true)]
 		public string PartNumber
