@@ -186,13 +186,14 @@ namespace TELLATIA.WinNetStar.Business
 
 		#region " Methods "
 
+		private Guid _rowId = Guid.NewGuid();
+
 		/// <summary>
-		/// Identity is the part number only, so two rows with the same part number but different
-		/// SubFrom or SubTo values compare equal.
+		/// Identity is a per-row value, so two rows with the same part number remain distinct.
 		/// </summary>
 		protected override object GetIdValue()
 		{
-			return _partNumber;
+			return _rowId;
 		}
 
 		private void AddCustomRules()
