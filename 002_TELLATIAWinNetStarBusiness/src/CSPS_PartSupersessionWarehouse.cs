@@ -119,11 +119,11 @@ namespace TELLATIA.WinNetStar.Business
 		#region " Methods "
 
 		/// <summary>
-		/// Equality is by part number, so rows for different warehouses of one part compare equal.
+		/// Equality is by part number, availability entry and warehouse code, so rows for different warehouses of one part compare unequal.
 		/// </summary>
 		protected override object GetIdValue()
 		{
-			return _partNumber;
+			return _partNumber + "|" + _partAvail + "|" + _wHCode.ToString();
 		}
 
 		private void AddCustomRules()
