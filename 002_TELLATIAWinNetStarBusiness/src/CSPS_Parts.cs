@@ -64,14 +64,18 @@ namespace TELLATIA.WinNetStar.Business
 
         #region Parent/Child Methods
         /// <summary>
-        /// Created with the part and never replaced. IsValid and IsDirty are not overridden here,
-        /// so they do not reflect warehouse rows.
+        /// Created with the part and never replaced. IsValid and IsDirty below also reflect the
+        /// warehouse rows.
         /// </summary>
         public CSPS_Warehouses Warehouses
         {
             get { return wareHouses; }
         }
         private CSPS_Warehouses wareHouses = CSPS_Warehouses.NewCSPS_Warehouses();
+
+        public override bool IsValid { get { return base.IsValid && wareHouses.IsValid; } }
+
+        public override bool IsDirty { get { return base.IsDirty || wareHouses.IsDirty; } }
         #endregion
 
         #region Business Properties and Methods
@@ -227,6 +231,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             // Records the broken PartNumber rule at once. Without this call, IsValid would read
             // true until PartNumber was first set.
+            MarkAsChild();
             ValidationRules.CheckRules();
         }
 
