@@ -58,9 +58,12 @@ namespace TELLATIA.WinNetStar.Business
         }
         
         private decimal _scaleFrom;
+        // Start value as last stored in the database, used to locate the saved row.
+        [NotUndoable()]
+        private decimal _originalScaleFrom;
         /// <summary>
-        /// ScaleFrom is part of the key, so changing it on a saved row makes the update and delete
-        /// target a different row.
+        /// ScaleFrom is part of the key, so changing it on a saved row replaces the stored row
+        /// with one under the new key when saved.
         /// </summary>
         [System.ComponentModel.DataObjectField(true, false)]
         public decimal ScaleFrom
@@ -206,6 +209,7 @@ namespace TELLATIA.WinNetStar.Business
             _promotionCode = dr.GetString("PromotionCode");
             _groupName = dr.GetString("GroupName");
             _scaleFrom = dr.GetDecimal("ScaleFrom");
+            _originalScaleFrom = _scaleFrom;
             _scalePerc = dr.GetDecimal("ScalePerc");
             _scaleTermCode = dr.GetString("ScaleTermCode");
             _scaleTerm = dr.GetString("ScaleTerm");
@@ -219,6 +223,7 @@ namespace TELLATIA.WinNetStar.Business
             if (!IsDirty)
                 return;
             ExecuteInsert(cn, parent);
+            _originalScaleFrom = _scaleFrom;
             // Once inserted, later saves go through Update instead of Insert.
             MarkOld();
             UpdateChildren(cn);
@@ -264,7 +269,14 @@ namespace TELLATIA.WinNetStar.Business
             // even when only they changed.
             if (base.IsDirty)
             {
-                ExecuteUpdate(cn, parent);
+                if (_scaleFrom != _originalScaleFrom)
+                {
+                    ExecuteDelete(cn);
+                    ExecuteInsert(cn, parent);
+                }
+                else
+                    ExecuteUpdate(cn, parent);
+                _originalScaleFrom = _scaleFrom;
                 MarkOld();
             }
             UpdateChildren(cn);
@@ -326,7 +338,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@PromotionCode", _promotionCode);
                 cm.Parameters.AddWithValue("@GroupName", _groupName);
                 // ScaleFrom is required here because it separates scales within the same group.
-                cm.Parameters.AddWithValue("@ScaleFrom", _scaleFrom);
+                cm.Parameters.AddWithValue("@ScaleFrom", _originalScaleFrom);
                 cm.ExecuteNonQuery();
             }
         }
