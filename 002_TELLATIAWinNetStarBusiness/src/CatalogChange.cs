@@ -200,9 +200,9 @@ namespace TELLATIA.WinNetStar.Business
                 // field always gives zero.
                 if (_fieldName.Contains("Total") || _fieldName.Contains("PCore") || _fieldName.Contains("WOCore") || _fieldName.Contains("SCore"))
                 {
-                    // A zero old value returns zero instead of dividing by zero. These casts throw
-                    // if either value is DBNull or is not a boxed decimal.
-                    if (((decimal)FieldValue) == decimal.Zero)
+                    // A zero old value returns zero instead of dividing by zero, and so does a
+                    // DBNull value on either side. These casts throw if either value is not a boxed decimal.
+                    if (Convert.IsDBNull(FieldValue) || Convert.IsDBNull(NewValue) || ((decimal)FieldValue) == decimal.Zero)
                         return decimal.Zero;
                     else
                         return ((((decimal)NewValue) - ((decimal)FieldValue)) / ((decimal)FieldValue));
