@@ -173,9 +173,10 @@ namespace TELLATIA.WinNetStar.Business
 				cm.Parameters.AddWithValue( "@FinancialAccountID", criteria.FinancialAccountID );
 				using( var dr = new SafeDataReader( cm.ExecuteReader() ) )
 				{
-					// FetchObject reads only the first row. If no row matches, SafeDataReader
-					// gives 0 for all three values, so the returned object carries zeros, not the
-					// IDs that were asked for.
+					// FetchObject reads only the first row. If no row matches, the object keeps
+					// the IDs that were asked for and a last check number of 0.
+					_companyID = criteria.CompanyID;
+					_financialAccountID = criteria.FinancialAccountID;
 					FetchObject( dr );
 					ValidationRules.CheckRules();
 					FetchChildren( dr );
@@ -190,7 +191,8 @@ namespace TELLATIA.WinNetStar.Business
 		private void FetchObject( SafeDataReader dr )
 		{
 			// Value properties
-			dr.Read();
+			if( !dr.Read() )
+				return;
 			_companyID = dr.GetInt32( "CompanyID" );
 			_financialAccountID = dr.GetInt32( "FinancialAccountID" );
 			_lastCheckNumber = dr.GetInt32( "LastCheckNumber" );
