@@ -93,7 +93,7 @@ namespace TELLATIA.WinNetStar.Business
             public bool ExcludeInactive;
 
 			/// <summary>
-			/// Location-only criteria: reference 0, name pattern "%", and the full DateTime range,
+			/// Location-only criteria: reference 0, name pattern "%", and the full SQL datetime range,
 			/// with inactive documents included. The procedure decides what a reference of 0
 			/// matches.
 			/// </summary>
@@ -102,8 +102,8 @@ namespace TELLATIA.WinNetStar.Business
 				this.LocationID = locationid;
 				this.DocumentReferenceID = 0;
 				this.CountInventory_Name_LIKE = "%";
-				this.Begin_Date = DateTime.MinValue;
-                this.End_Date = DateTime.MaxValue;
+				this.Begin_Date = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
+                this.End_Date = System.Data.SqlTypes.SqlDateTime.MaxValue.Value;
                 this.ExcludeInactive = false;
 			}
 
