@@ -183,9 +183,9 @@ namespace TELLATIA.WinNetStar.Business
         private void FetchObject(SafeDataReader dr)
         {
 
-            // The result of Read() is not checked. If no row comes back, the reads below run
-            // against an empty reader.
-            dr.Read();
+            // If no row comes back, every field keeps its default value.
+            if (!dr.Read())
+                return;
 
             _CurrentPaymentTerms = dr.GetString("CurrentPaymentTerms");
             _CreditLimit = dr.GetDecimal("CreditLimit");
