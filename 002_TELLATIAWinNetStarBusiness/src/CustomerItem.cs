@@ -115,6 +115,7 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			MarkAsChild();
 			Fetch(dr);
+			MarkOld();
 		}
 		#endregion
 
