@@ -1409,7 +1409,7 @@ namespace TELLATIA.WinNetStar.Business
             if (select.Contains("CEmailStatement"))
             {
                 ReturnString = select.Replace("CEmailStatement",
-                                        "custC.C_CEmailStatement");
+                                        "custC.C_EmailStatement");
             }
 
             if (select.Contains("CStatementEmailAddress"))
@@ -2593,7 +2593,7 @@ namespace TELLATIA.WinNetStar.Business
                     cm.Parameters.AddWithValue("@address", CleanParameter(criteria.Address));
                     cm.Parameters.AddWithValue("@PhoneEmail", criteria.PhoneEmail);
                 }
-                else if (criteria.customerid == 0) 
+                else if (criteria.customerid == 0 && !criteria.IsCustomerRef) 
                 {
                     cm.CommandText = "RetrieveListForCustomerWithUDF";
                     cm.Parameters.AddWithValue("@enterpriseid", criteria.enterpriseid);
