@@ -84,6 +84,7 @@ namespace TELLATIA.WinNetStar.Business
                 if (!_isDefault.Equals(value))
                 {
                     _isDefault = value;
+                    ValidationRules.CheckRules("Inactive");
                     PropertyHasChanged("IsDefault");
                 }
             }
@@ -169,9 +170,8 @@ namespace TELLATIA.WinNetStar.Business
 
         private void AddCustomRules()
         {
-            // The rule is registered only under "Inactive", so it reruns when Inactive changes.
-            // Setting IsDefault alone re-checks only the IsDefault rules and does not raise or
-            // clear this error until Inactive changes or all rules are checked.
+            // The rule is registered under "Inactive", so it reruns when Inactive changes, and the
+            // IsDefault setter reruns it as well, so changing IsDefault raises or clears this error.
             ValidationRules.AddRule<CustomerOrderPriorityCode>(NoInactiveDefaults<CustomerOrderPriorityCode>, "Inactive");
         }
 
