@@ -110,9 +110,8 @@ namespace TELLATIA.WinNetStar.Business
     /// <returns></returns>
     protected override object GetIdValue()
       {
-          // Identity is the document id, so all lines of the same document report the same id and
-          // compare as equal by identity.
-          return _pODocumentID;
+          // Identity combines the document, location and line ids, so each line of a document is distinct.
+          return string.Format("{0}:{1}:{2}", _pODocumentID, _pOLocationID, _pOLineID);
       }
 
 
