@@ -27,8 +27,8 @@ namespace TELLATIA.WinNetStar.Business
 		public static DateTime EndOfLastWeek(this DateTime dt, DayOfWeek startOfWeek)
 		{
 			DateTime lastWeek = StartOfLastWeek(dt, startOfWeek);
-			// Six days before the day StartOfLastWeek returns, at midnight.
-			return lastWeek.AddDays(-6).Date;
+			// One day before the day StartOfLastWeek returns, at midnight.
+			return lastWeek.AddDays(-1).Date;
 		}
 		public static DateTime StartOfLastMonth(DateTime dt)
 		{
