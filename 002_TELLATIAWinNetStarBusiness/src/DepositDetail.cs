@@ -482,12 +482,15 @@ namespace TELLATIA.WinNetStar.Business
 
         /// <summary>
         /// The database ID identifies the object for equality in the framework; every unsaved line
-        /// has ID 0.
+        /// has ID 0, so such a line is identified by its own per-instance key instead.
         /// </summary>
         protected override object GetIdValue()
         {
+            if (_id == 0) return _instanceKey;
             return _id;
         }
+
+        private Guid _instanceKey = Guid.NewGuid();
 
         #endregion
 
@@ -662,6 +665,7 @@ namespace TELLATIA.WinNetStar.Business
                 // concurrency check.
                 this._id = (int)cm.Parameters["@NewDepositDetailID"].Value;
                 this._checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
+                this._documentID = parent.DocumentID;
             }
         }
         private void AddInsertParameters(SqlCommand cm, Deposit parent)
