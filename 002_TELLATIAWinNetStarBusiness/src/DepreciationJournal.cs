@@ -300,9 +300,9 @@ namespace TELLATIA.WinNetStar.Business
 
         internal void Update(SqlTransaction tr, IMasterDocument parent)
         {
-            // Details are saved only when the journal itself reports dirty. In CSLA, IsDirty
+            // Details are saved when the journal or its details report dirty. In CSLA, IsDirty
             // includes dirty children only if the base reports them.
-            if (!IsDirty)
+            if (!IsDirty && !_details.IsDirty)
                 return;
 
             if (IsDirty)
