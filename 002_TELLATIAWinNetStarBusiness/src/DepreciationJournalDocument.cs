@@ -138,8 +138,8 @@ namespace TELLATIA.WinNetStar.Business
                 if (loDeprJrnDetail.CurrentDeprExpAmount != decimal.Zero)
                 {
                     // The journal detail ends up holding the second (ASSET) key. UpdateChildren
-                    // links each transaction line back to a journal detail by matching this key
-                    // before anything is saved.
+                    // links both transaction lines back to a journal detail by matching this key
+                    // and the one before it.
                     loDeprJrnDetail.SurrogateKey = surrogatekey;
                     NewTransactionDetail(loDeprJrnDetail, "EXPENSE", surrogatekey);
                     surrogatekey = surrogatekey + 1;
@@ -148,6 +148,20 @@ namespace TELLATIA.WinNetStar.Business
                     NewTransactionDetail(loDeprJrnDetail, "ASSET", surrogatekey);
                     surrogatekey = surrogatekey + 1;
                 }
+            }
+
+            // Saved lines whose keys were not reused in this pass belong to no asset any more.
+            removeList.Clear();
+            foreach (TransactionDetail td in _transaction.Details)
+            {
+                if (td.SurrogateKey >= surrogatekey)
+                {
+                    removeList.Add(td);
+                }
+            }
+            foreach (TransactionDetail td in removeList)
+            {
+                _transaction.Details.Remove(td);
             }
         }
 
@@ -333,7 +347,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                return (base.IsDirty || _document.IsDirty || _deprJournal.IsDirty || _transaction.IsDirty);
+                return (base.IsDirty || _document.IsDirty || _deprJournal.IsDirty || _deprJournal.Details.IsDirty || _transaction.IsDirty);
             }
         }
 
@@ -632,8 +646,8 @@ namespace TELLATIA.WinNetStar.Business
             _transaction.DocumentID = _document.ID;
 
             // Copies each journal detail's database ID onto the transaction line with the same
-            // surrogate key. Only the first match is linked, and lines with no match keep their
-            // existing DocumentLineID.
+            // surrogate key. Only the first match is linked, along with the expense line one key
+            // below it, and lines with no match keep their existing DocumentLineID.
             foreach (DepreciationJournalDetail loDeprJrnDet in _deprJournal.Details)
             {
                 foreach (TransactionDetail loTransactionDetail in _transaction.Details)
@@ -642,6 +656,14 @@ namespace TELLATIA.WinNetStar.Business
                     {
                         loTransactionDetail.DocumentLineID = loDeprJrnDet.DepreciationjournaldetailId;
                         break;
+                    }
+                }
+                if (loDeprJrnDet.SurrogateKey > 1)
+                {
+                    TransactionDetail loExpenseDetail = _transaction.Details.FindDetailBySurrogateKey(loDeprJrnDet.SurrogateKey - 1);
+                    if (loExpenseDetail != null)
+                    {
+                        loExpenseDetail.DocumentLineID = loDeprJrnDet.DepreciationjournaldetailId;
                     }
                 }
             }
