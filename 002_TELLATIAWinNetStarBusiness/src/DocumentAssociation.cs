@@ -21,7 +21,7 @@ namespace TELLATIA.WinNetStar.Business {
         private int _toDocumentid;
         /// <summary>
         /// Holds the row version of the target document; it is only ever set from outside, from the
-        /// fetched row or from the value the insert returns, and it is sent as a Timestamp on every
+        /// fetched row or from the value the insert or update returns, and it is sent as a Timestamp on every
         /// insert and update.
         /// </summary>
         private byte[] _toDocumentCheckStamp;
@@ -268,6 +268,7 @@ namespace TELLATIA.WinNetStar.Business {
                 cm.CommandText = "UpdateDocumentAssociation";
                 AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _toDocumentCheckStamp = (byte[])cm.Parameters["@NewTo_DocumentCheckStamp"].Value;
             }
         }
         private void AddUpdateParameters(SqlCommand cm, Document parent) {
@@ -278,8 +279,8 @@ namespace TELLATIA.WinNetStar.Business {
             cm.Parameters.AddWithValue("@Last_Modified_By", _lastModifiedBy);
             cm.Parameters.AddWithValue("@To_DocumentCheckStamp", _toDocumentCheckStamp);
             cm.Parameters["@To_DocumentCheckStamp"].SqlDbType = SqlDbType.Timestamp;
-            // This is declared as an output like on insert, but the returned stamp is not read
-            // back, so _toDocumentCheckStamp keeps the old value after an update.
+            // This is declared as an output like on insert, and the returned stamp is read
+            // back into _toDocumentCheckStamp after an update.
             cm.Parameters.AddWithValue("@NewTo_DocumentCheckStamp", _toDocumentCheckStamp);
             cm.Parameters["@NewTo_DocumentCheckStamp"].SqlDbType = SqlDbType.Timestamp;
             cm.Parameters["@NewTo_DocumentCheckStamp"].Direction = ParameterDirection.Output;
