@@ -120,6 +120,9 @@ namespace TELLATIA.WinNetStar.Business
             get { return _eCitizenship; }
             set
             {
+                if (value == null)
+                    value = string.Empty;
+
                 if (!_eCitizenship.Equals(value))
                 {
                     _eCitizenship = value;
@@ -134,6 +137,9 @@ namespace TELLATIA.WinNetStar.Business
             get { return _eEthnicity; }
             set
             {
+                if (value == null)
+                    value = string.Empty;
+
                 if (!_eEthnicity.Equals(value))
                 {
                     _eEthnicity = value;
@@ -148,6 +154,9 @@ namespace TELLATIA.WinNetStar.Business
             get { return _eEEOJobCategory; }
             set
             {
+                if (value == null)
+                    value = string.Empty;
+
                 if (!_eEEOJobCategory.Equals(value))
                 {
                     _eEEOJobCategory = value;
