@@ -281,6 +281,7 @@ namespace TELLATIA.WinNetStar.Business
 			{
 				from.Append("LEFT JOIN ContactMechanism ShipTo on ShipTo.Party_ID = e.Party_ID_To and ShipTo.Inactive = 0 and ShipTo.ContactMechanismPurpose = 'Ship To' and ShipTo.ContactMechanismType = 'ShipTo' and ShipTo.IsPrimary = 1 ");
                 from.Append("LEFT JOIN ContactMechanism_SalesTaxGroup cmstg ON cmstg.Contact_Mechanism_ID = Cast(ShipTo.Contact_Mechanism_ID as int) and cmstg.Party_ID = e.Party_ID_To ");
+                from.Append("LEFT JOIN SalesTaxGroup stg on cmstg.Sales_Tax_Group_ID = stg.Sales_Tax_Group_ID ");
 			}
 			if (result.Contains("BusinessEmail"))
 			{
