@@ -38,7 +38,7 @@ namespace TELLATIA.WinNetStar.Business
             // call.
             ExecJohnDeerePartsOrderExport output = new ExecJohnDeerePartsOrderExport( PurchaseOrder_ID, ReferenceNumber, Order_Type, Special_Terms_Program_Number, Special_Terms_Shipping_Month);
             // Replaced by the data portal result; if the procedure leaves @Error_Message unset,
-            // the returned text is whatever the cast at the end produced, not this placeholder.
+            // the returned text is the default set after the call, not this placeholder.
             output._error_Message = "Expecting no errors...";
             // Execute returns a new instance when the portal runs remotely, so the result must be
             // read from the returned object, not the one built above.
@@ -368,9 +368,11 @@ namespace TELLATIA.WinNetStar.Business
 					_error_Message = "No errors reported.";
                     try
                     {
-                        // If the procedure returns NULL the value is DBNull and the cast throws,
-                        // so the exception text becomes the message instead.
-                        _error_Message = (string)cm.Parameters["@Error_Message"].Value;
+                        // If the procedure returns NULL the value is DBNull and the default
+                        // message set above is kept.
+                        object errValue = cm.Parameters["@Error_Message"].Value;
+                        if (!(errValue is DBNull))
+                            _error_Message = (string)errValue;
                     }
 					catch (Exception Excp1)
 					{
