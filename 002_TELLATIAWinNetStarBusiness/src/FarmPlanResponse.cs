@@ -1434,8 +1434,7 @@ namespace TELLATIA.WinNetStar.Business
                     try
                     {
                         // The update procedure runs only when the object is dirty, so a clean save
-                        // runs UpdateChildren and commits without touching the row or refreshing
-                        // _timeStamp.
+                        // runs UpdateChildren and commits without touching the row.
                         if (this.IsDirty)  ExecuteUpdate(tr); 
                         UpdateChildren(tr);
                         tr.Commit();
@@ -1458,11 +1457,6 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "UpdateFarmPlanResponse";
                 AddUpdateParameters(cm);
                 cm.ExecuteNonQuery();        
-                // The @NewTimeStamp value is read back only after ExecuteNonQuery returns, so the
-                // new stamp replaces the one sent as @TimeStamp just for the next update. The cast
-                // to string throws if the procedure hands back DBNull, and the throw goes through
-                // the rollback in DataPortal_Update.
-                _timeStamp = (string)cm.Parameters["@NewTimeStamp"].Value;  
             }
         }
 
