@@ -36,11 +36,13 @@ namespace TELLATIA.WinNetStar.Business
             requestDataStream.Close();
             // GetResponse throws WebException on a timeout or an error status, so nothing below
             // runs and the transaction is left as it was.
-            System.Net.HttpWebResponse httpRespone = (System.Net.HttpWebResponse)httpRequest.GetResponse();
-            System.IO.Stream responseDataStream = httpRespone.GetResponseStream();
-            System.IO.StreamReader responseDataReader = new System.IO.StreamReader(responseDataStream);
             System.Xml.XmlDocument response = new System.Xml.XmlDocument();
-            response.Load(responseDataReader);
+            using (System.Net.HttpWebResponse httpRespone = (System.Net.HttpWebResponse)httpRequest.GetResponse())
+            using (System.IO.Stream responseDataStream = httpRespone.GetResponseStream())
+            using (System.IO.StreamReader responseDataReader = new System.IO.StreamReader(responseDataStream))
+            {
+                response.Load(responseDataReader);
+            }
 
             FarmPlanResponse farmPlanResponse = FarmPlanResponse.NewFarmPlanResponse();
             farmPlanResponse.ReadResponse(response);
