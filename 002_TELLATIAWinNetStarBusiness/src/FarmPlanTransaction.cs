@@ -455,7 +455,7 @@ namespace TELLATIA.WinNetStar.Business
         private string CreateSoapBodyGeneral()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append("<POS:amount>" + _amount.ToString() + "</POS:amount>" + Environment.NewLine);
+            sb.Append("<POS:amount>" + _amount.ToString(System.Globalization.CultureInfo.InvariantCulture) + "</POS:amount>" + Environment.NewLine);
             sb.Append("<POS:saleDate>" + _saleDate.ToString() + "</POS:saleDate>" + Environment.NewLine);
             sb.Append("<POS:productLine>" + _productLine.ToString() + "</POS:productLine>" + Environment.NewLine);
             return sb.ToString();
@@ -580,9 +580,9 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Each line becomes one self-closing element whose values are all attributes. Quotes or
-        /// '&lt;' in a value break the XML, which is why invoice item strings are filtered when
-        /// built. Numeric values use culture-dependent ToString.
+        /// Each line becomes one self-closing element whose values are all attributes. String
+        /// values are XML-escaped here, and invoice item strings are also filtered when built.
+        /// Numeric values use the invariant culture.
         /// </summary>
         private string CreateLineItemSoapBody()
         {
@@ -592,16 +592,16 @@ namespace TELLATIA.WinNetStar.Business
             foreach (FarmPlanLineItem lineItem in _lineItems)
             {
                 sb.Append("<POS:lineItem ");
-                sb.Append("POS:description=\"" + lineItem.Description + "\" ");
-                sb.Append("POS:manufactureName=\"" + lineItem.ManufactureName + "\" " );
-                sb.Append("POS:mfgPartNumber=\"" + lineItem.MfgPartNumber + "\" ");
-                sb.Append("POS:numberOfUnits=\"" + lineItem.NumberOfUnits.ToString() + "\" ");
-                sb.Append("POS:unitOfMeasure=\"" + lineItem.UnitOfMeasure + "\" ");
-                sb.Append("POS:unitPrice=\"" + lineItem.UnitPrice.ToString() + "\" ");
-                sb.Append("POS:pricingUnitOfMeasure=\"" + lineItem.PricingUnitOfMeasure + "\" ");
-                sb.Append("POS:skuNumber=\"" + lineItem.SkuNumber + "\" ");
-                sb.Append("POS:upc=\"" + lineItem.Upc + "\" ");
-                sb.Append("POS:lineItemTotal=\"" + lineItem.LineItemTotal.ToString() + "\" ");
+                sb.Append("POS:description=\"" + System.Security.SecurityElement.Escape(lineItem.Description) + "\" ");
+                sb.Append("POS:manufactureName=\"" + System.Security.SecurityElement.Escape(lineItem.ManufactureName) + "\" " );
+                sb.Append("POS:mfgPartNumber=\"" + System.Security.SecurityElement.Escape(lineItem.MfgPartNumber) + "\" ");
+                sb.Append("POS:numberOfUnits=\"" + lineItem.NumberOfUnits.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" ");
+                sb.Append("POS:unitOfMeasure=\"" + System.Security.SecurityElement.Escape(lineItem.UnitOfMeasure) + "\" ");
+                sb.Append("POS:unitPrice=\"" + lineItem.UnitPrice.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" ");
+                sb.Append("POS:pricingUnitOfMeasure=\"" + System.Security.SecurityElement.Escape(lineItem.PricingUnitOfMeasure) + "\" ");
+                sb.Append("POS:skuNumber=\"" + System.Security.SecurityElement.Escape(lineItem.SkuNumber) + "\" ");
+                sb.Append("POS:upc=\"" + System.Security.SecurityElement.Escape(lineItem.Upc) + "\" ");
+                sb.Append("POS:lineItemTotal=\"" + lineItem.LineItemTotal.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" ");
                 sb.Append("/>" + Environment.NewLine);
             }
             sb.Append("</POS:lineItems>" + Environment.NewLine);
