@@ -413,10 +413,11 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         // must be called from root to save changes properly
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
-            // Deletions run first on the shared connection, then inserts and updates. No
-            // transaction is opened, so a failure partway leaves earlier rows already written.
+            // Deletions run first on the shared connection, then inserts and updates. The data
+            // portal runs this in a transaction scope, so a failure partway rolls back earlier rows.
             this.RaiseListChangedEvents = false;
             using (SqlConnection cn = new SqlConnection(TELLATIA.WinNetStar.Business.Database.WinNetStarAppConnection))
             {
