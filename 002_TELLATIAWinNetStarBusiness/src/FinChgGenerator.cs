@@ -487,7 +487,7 @@ namespace TELLATIA.WinNetStar.Business
 		/// <returns>The ID value.</returns>
         protected override object GetIdValue()
         {
-            // The DocumentID stays 0 until a fetched row supplies it, so every new instance shares
+            // The DocumentID stays 0 until a fetched row or an insert supplies it, so every new instance shares
             // the same ID value.
             return _documentID;
         }
@@ -681,6 +681,8 @@ namespace TELLATIA.WinNetStar.Business
 			_memo = dr.GetString("Memo");
 			_debitAccountID = dr.GetInt32("DebitAccountID");
 			_debitAccountDesc = dr.GetString("DebitAccountDesc");
+			_creditAccountID = dr.GetInt32("CreditAccountID");
+			_creditAccountDesc = dr.GetString("CreditAccountDesc");
 			_documentID = dr.GetInt32("DocumentID");
 		}
 
@@ -720,6 +722,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "AddFinanceChargeDocument";
 				AddInsertParameters(cm);
 				cm.ExecuteNonQuery();
+				_documentID = (int)cm.Parameters["@NewDocumentID"].Value;
 			}
 
         }
@@ -755,9 +758,8 @@ namespace TELLATIA.WinNetStar.Business
 			cm.Parameters.AddWithValue("@DebitAccountDesc", _debitAccountDesc);
 			cm.Parameters.AddWithValue("@CreditAccountID", _creditAccountID);
 			cm.Parameters.AddWithValue("@CreditAccountDesc", _creditAccountDesc);
-			// @NewDocumentID is added as an ordinary input parameter, so nothing written by the
-			// procedure is read back into _documentID.
-			cm.Parameters.AddWithValue("@NewDocumentID", _documentID);
+			// @NewDocumentID is sent in and read back into _documentID after the insert.
+			cm.Parameters.AddWithValue("@NewDocumentID", _documentID).Direction = ParameterDirection.InputOutput;
 		}
 		
 		/// <summary>
