@@ -461,6 +461,8 @@ namespace TELLATIA.WinNetStar.Business
 			 if (!_depreciationMethodID.Equals(value))
 			 {
 				_depreciationMethodID = value;
+				ValidationRules.CheckRules("AccumDeprAccountID");
+				ValidationRules.CheckRules("DeprExpAccountID");
 				PropertyHasChanged("DepreciationMethodID");
 			 }
 		  }
