@@ -101,7 +101,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@CompanyID", criteria.CompanyID);
                 // AddWithValue with a null value sends no value at all, and the procedure then
                 // fails for a missing parameter; pass an empty string rather than null.
-                cm.Parameters.AddWithValue("@CustomerName", criteria.CustomerName);
+                cm.Parameters.AddWithValue("@CustomerName", criteria.CustomerName ?? string.Empty);
                 cm.Parameters.AddWithValue("@InvoiceNumber", criteria.InvoiceNumber);
                 cm.Parameters.AddWithValue("@ReferenceNumber", criteria.ReferenceNumber);
                 // DateTime maps to SQL datetime here; a DateTime.MinValue start date is outside
