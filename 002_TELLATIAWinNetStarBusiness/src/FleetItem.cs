@@ -20,6 +20,9 @@ namespace TELLATIA.WinNetStar.Business
 
         private int _id;
 
+        // Identity for an item that has no database id yet, so unsaved items stay distinct.
+        private Guid _unsavedKey = Guid.NewGuid();
+
         /// <summary>
         /// Gets the Id.
         /// </summary>
@@ -264,10 +267,13 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Returns the identity value of the object.
         /// </summary>
-        /// <returns>The Id.</returns>
+        /// <returns>The Id, or a per-instance key while the Id is still 0.</returns>
         protected override object GetIdValue()
         {
-            // CSLA uses this value for Equals and GetHashCode, so every unsaved item shares id 0.
+            // CSLA uses this value for Equals and GetHashCode, so an unsaved item (id 0) uses its
+            // own key instead.
+            if (_id == 0)
+                return _unsavedKey;
             return _id;
         }
         #endregion
