@@ -1674,13 +1674,16 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
+                CanReadProperty("CashBackAmount", true);
                 return this._cashBackAmount;
             }
             set
             {
+                CanWriteProperty("CashBackAmount", true);
                 if (!this._cashBackAmount.Equals(value))
                 {
                     this._cashBackAmount = value;
+                    this.PropertyHasChanged("CashBackAmount");
                 }
             }
         }
