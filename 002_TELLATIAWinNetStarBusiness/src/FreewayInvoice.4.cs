@@ -622,10 +622,11 @@ namespace TELLATIA.WinNetStar.Business {
         /// The header is inserted before the children on the same connection, so child rows can
         /// refer to a parent row that already exists.
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Insert() {
 
-            // The connection is not wrapped in a transaction, so if a child fails after the header
-            // insert succeeds, the header row stays.
+            // The data portal runs this method in a transaction scope, so if a child fails after
+            // the header insert succeeds, the header row is rolled back.
             using (var cn = new SqlConnection(Database.WinNetStarAppConnection)) {
                 cn.Open();
                 // insert this object 
