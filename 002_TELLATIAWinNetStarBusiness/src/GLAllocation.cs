@@ -81,10 +81,12 @@ namespace TELLATIA.WinNetStar.Business
                         if ((_glAllocationItem.CurrentBalance * -1) < 0)
                         {
                             _glAllocationItem.CreditAmount = Math.Abs(_glAllocationItem.CurrentBalance);
+                            _glAllocationItem.DebitAmount = 0;
                         }
                         else
                         {
                             _glAllocationItem.DebitAmount = Math.Abs(_glAllocationItem.CurrentBalance);
+                            _glAllocationItem.CreditAmount = 0;
                         }
                     }
                     else
@@ -98,10 +100,12 @@ namespace TELLATIA.WinNetStar.Business
                         if (dollars < 0)
                         {
                             _glAllocationItem.CreditAmount = Math.Abs(dollars);
+                            _glAllocationItem.DebitAmount = 0;
                         }
                         else
                         {
                             _glAllocationItem.DebitAmount = Math.Abs(dollars);
+                            _glAllocationItem.CreditAmount = 0;
                         }
 
                     }
