@@ -440,12 +440,16 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
+        private Guid _newItemId = Guid.NewGuid();
+
         /// <summary>
-        /// The database id is the identity value CSLA uses for equality; every new item has 0 until
-        /// it is inserted.
+        /// The database id is the identity value CSLA uses for equality once the item is saved;
+        /// a new item uses its own unique value until it is inserted.
         /// </summary>
         protected override object GetIdValue()
         {
+            if (IsNew)
+                return _newItemId;
             return _databaseId;
         }
 
