@@ -634,9 +634,8 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@GLAccountID", _gLAccountID);
             cm.Parameters.AddWithValue("@GL_Account_Description", _glAccountDescription);
             cm.Parameters.AddWithValue("@AmountDebit", _amountDebit);
-            // Sent with the sign it has in memory, which is the negated value of the loaded
-            // column.
-            cm.Parameters.AddWithValue("@AmountCredit", _amountCredit);
+            // Negated back, so the stored credit keeps the sign the fetch reverses.
+            cm.Parameters.AddWithValue("@AmountCredit", -_amountCredit);
             if (_referencedAccountDescription.Length > 0)
             {
                 cm.Parameters.AddWithValue("@Referenced_Account_Description", _referencedAccountDescription);
@@ -710,7 +709,7 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@GLAccountID", _gLAccountID);
             cm.Parameters.AddWithValue("@GL_Account_Description", _glAccountDescription);
             cm.Parameters.AddWithValue("@AmountDebit", _amountDebit);
-            cm.Parameters.AddWithValue("@AmountCredit", _amountCredit);
+            cm.Parameters.AddWithValue("@AmountCredit", -_amountCredit);
             if (_referencedAccountDescription.Length > 0)
             {
                 cm.Parameters.AddWithValue("@Referenced_Account_Description", _referencedAccountDescription);
