@@ -319,10 +319,10 @@ namespace TELLATIA.WinNetStar.Business
                                 decimal realTax2 = 0.0M;
                                 tax = this.CalcSalesTaxPass(_stgitem, iItemTaxability, lineitem.SalesTaxSubtotal + iSalesTaxSubTotalToUse, lineitem.Quantity, out realTax1);
                                 // The BODS tax is computed with the BODS subtotal and quantity,
-                                // but in pass two the added base is the regular pass-one tax, not
-                                // the BODS one. Only the regular tax is written to a payable
+                                // and in pass two the added base is the BODS pass-one tax. Only
+                                // the regular tax is written to a payable
                                 // detail.
-                                BODStax = this.CalcSalesTaxPass(_stgitem, iItemTaxability, lineitem.BODSSalesTaxSubtotal + iSalesTaxSubTotalToUse, lineitem.BODSQuantity, out realTax2);
+                                BODStax = this.CalcSalesTaxPass(_stgitem, iItemTaxability, lineitem.BODSSalesTaxSubtotal + iBODSSalesTaxSubTotalToUse, lineitem.BODSQuantity, out realTax2);
                                 this.CreateSalesTaxPayableDetail(details, tax, _stgitem, lineitem, true, documentid, invoicenumber, documentdate, locationid, documenttype, lineitem.SalesTaxSubtotal + iSalesTaxSubTotalToUse, taxStatusId, iItemTaxability, realTax1);
                             }
                             else
@@ -979,11 +979,17 @@ namespace TELLATIA.WinNetStar.Business
                 }
             }
 
+            // With neither a state row nor a default row, the built-in engine is used.
+            if (item == null)
+            {
+                return retval;
+            }
+
             //If Ship To - 
             if (shipto)
             {
-                // If the location has neither a state row nor a default row, item is null here and
-                // this throws a NullReferenceException.
+                // item is set here, since a location with neither a state row nor a default row
+                // has already returned above.
                 string calc = item.ShipToSalesTaxCalculator;
                 switch (calc)
                 {
@@ -1280,7 +1286,7 @@ namespace TELLATIA.WinNetStar.Business
                                 decimal realTax1 = 0.0M;
                                 decimal realTax2 = 0.0M;
                                 tax = this.CalcSalesTaxPass(_stgitem, iItemTaxability, lineitem.SalesTaxSubtotal + iSalesTaxSubTotalToUse, lineitem.Quantity, out realTax1);
-                                BODStax = this.CalcSalesTaxPass(_stgitem, iItemTaxability, lineitem.BODSSalesTaxSubtotal + iSalesTaxSubTotalToUse, lineitem.BODSQuantity, out realTax2);
+                                BODStax = this.CalcSalesTaxPass(_stgitem, iItemTaxability, lineitem.BODSSalesTaxSubtotal + iBODSSalesTaxSubTotalToUse, lineitem.BODSQuantity, out realTax2);
                                 this.CreateSalesTaxPayableDetail(details, tax, _stgitem, lineitem, true, documentid, invoicenumber, documentdate, locationid, documenttype, lineitem.SalesTaxSubtotal + iSalesTaxSubTotalToUse, iCustomerTaxability, iItemTaxability, realTax1);
                             }
                             else
@@ -1388,14 +1394,14 @@ namespace TELLATIA.WinNetStar.Business
                         // or to the location group when the fallback is 0. This mutates
                         // lineitem.TaxGroupId, and ChangeAllGroups tells the caller to move the
                         // other lines too.
-                        if (nexusitem.SalesTaxGroupID != 0)
+                        if (nexusitem != null && nexusitem.SalesTaxGroupID != 0)
                         {
                             this._newTaxGroupID = lineitem.TaxGroupId = nexusitem.SalesTaxGroupID;
                             this._changeAllGroups = true;
                         }
                         else
                         {
-                            lineitem.TaxGroupId = locationTaxGroupId;
+                            this._newTaxGroupID = lineitem.TaxGroupId = locationTaxGroupId;
                             this._changeAllGroups = true;
                         }
 
