@@ -125,10 +125,11 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Save all Child objects
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
-            // Deletes run first, then inserts and updates, all on the one open connection; there
-            // is no transaction, so a failure partway leaves earlier statements committed.
+            // Deletes run first, then inserts and updates, all on the one open connection inside
+            // one transaction, so a failure partway rolls back earlier statements.
             this.RaiseListChangedEvents = false;
             using (var ctx = new SqlConnection(Database.WinNetStarAppConnection))
             {
