@@ -179,7 +179,7 @@ namespace TELLATIA.WinNetStar.Business
                 foreach (InventoryTransferDetail detail in _inventoryTransfer.Details)
                 {           
                     //for now balance is amount only
-                    sum += detail.Amount;
+                    sum += (decimal)SqlDecimal.Round(detail.Amount, 2);
                 }
 
                 return sum;
@@ -301,6 +301,10 @@ namespace TELLATIA.WinNetStar.Business
             if (item.ITDetailID > 0)
             {
                 newdetail = this._transaction.Details.FindDetailByDocumentLineAccountID(item.ITDetailID, glaccountid);
+                if (!reverse && newdetail != null && item.GLAccountIDFrom == glaccountid)
+                {
+                    newdetail = FindOtherTransactionDetail(item.ITDetailID, glaccountid, newdetail);
+                }
             }
 
             //if not, create a new one
@@ -344,6 +348,18 @@ namespace TELLATIA.WinNetStar.Business
             newdetail.ReferenceType = Transaction.ReferenceType.ePart;
 
             return newdetail;
+        }
+
+        private TransactionDetail FindOtherTransactionDetail(int documentlineid, int glaccountid, TransactionDetail taken)
+        {
+            foreach (TransactionDetail detail in this._transaction.Details)
+            {
+                if (!object.ReferenceEquals(detail, taken) && detail.DocumentLineID == documentlineid && detail.GLAccountID == glaccountid)
+                {
+                    return detail;
+                }
+            }
+            return null;
         }
 
 
