@@ -279,8 +279,9 @@ namespace TELLATIA.WinNetStar.Business
                             getCarrierListRequest.customerPrefix = credentials.CustomerPrefix;
                             getCarrierListRequest.customerCode = credentials.CustomerCode;
                             getCarrierListResponseType getCarrierListResponse = client.getCarrierList(credentials.UserID, credentials.DMSSource, getCarrierListRequest);
-                            // Unlike most other cases the client is not closed here before the
+                            // As in the other cases the client is closed here before the
                             // result is built.
+                            client.Close();
                             CheckResponseForError(getCarrierListResponse.returnCode.description);
                             ds = CreateGenericDataset((getCarrierListResponseType)getCarrierListResponse);
                             break;
@@ -295,6 +296,7 @@ namespace TELLATIA.WinNetStar.Business
                             getServiceLevelListRequest.retailCode = int.Parse(parameterCode[0]);
                             getServiceLevelListRequest.orderTypeCode = int.Parse(parameterCode[1]);
                             getServiceLevelListResponseType getServiceLevelListResponse = client.getServiceLevelList(credentials.UserID, credentials.DMSSource, getServiceLevelListRequest);
+                            client.Close();
                             CheckResponseForError(getServiceLevelListResponse.returnCode.description);
                             // Unlike the batch method, this single request throws on a non-OK
                             // return code and returns warehouses and service levels as two related
