@@ -477,6 +477,7 @@ namespace TELLATIA.WinNetStar.Business
             // so the relation never sees an orphan order type. Two valid contracts with the same
             // code, or one contract listing the same orderType twice, break the primary keys below
             // and throw a ConstraintException.
+            if (response.contracts != null)
             foreach (CSPS.CustomerMasterData.contractType row in response.contracts)
             {
                 if (row.isValid == true)
@@ -498,6 +499,7 @@ namespace TELLATIA.WinNetStar.Business
 
                     // Each order type row copies the parent's contractCode, which is the column
                     // the relation joins on.
+                    if (row.orderTypeList != null)
                     foreach (contractOTType contractOTRow in row.orderTypeList)
                     {
                         DataRow contractTypeOrderTypeRow = contractTypeOrderType.NewRow();
