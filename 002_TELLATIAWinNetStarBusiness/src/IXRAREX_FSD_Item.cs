@@ -448,7 +448,7 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlCommand cm = cn.CreateCommand())
             {
                 cm.CommandType = System.Data.CommandType.StoredProcedure;
-                cm.CommandText = "UpdateIXRAREX_FSD";
+                cm.CommandText = "UpdateIXRAREX_FSD_Item";
 
                 AddUpdateParameters(cm, parent);
 
