@@ -320,13 +320,15 @@ namespace TELLATIA.WinNetStar.Business
             if (_sequenceNumber >= 99999)
             {
                 _sequenceNumber = 1;
+                MarkDirty();
                 return 99999;
             }
             else
             {
-                // Changes the field directly without PropertyHasChanged, so the object is not
-                // marked dirty; an update only runs if some other property changed.
+                // Changes the field directly and marks the object dirty, so the next save
+                // writes the advanced counter.
                 _sequenceNumber++;
+                MarkDirty();
                 return _sequenceNumber - 1;
             }
         }
