@@ -219,13 +219,13 @@ namespace TELLATIA.WinNetStar.Business
                 {
 
                     case "Open":
-                        _status = InventoryTransferDispatchMaster.eStatus.Open;
+                        Status = InventoryTransferDispatchMaster.eStatus.Open;
                         break;
                     case "Shipped":
-                        _status = InventoryTransferDispatchMaster.eStatus.Shipped;
+                        Status = InventoryTransferDispatchMaster.eStatus.Shipped;
                         break;
                     case "Received":
-                        _status = InventoryTransferDispatchMaster.eStatus.Received;
+                        Status = InventoryTransferDispatchMaster.eStatus.Received;
                         break;
                 }
             }
@@ -599,7 +599,6 @@ namespace TELLATIA.WinNetStar.Business
             rtn.BinLocation = selected.PrimaryBin;
 
             rtn.GLAccountID = inventoryaccount;
-            rtn.Amount = rtn.UnitCost * rtn.Quantity;
             rtn.UnitCost = selected.AverageCost;
             decimal unitorCostCPdetail;
             unitorCostCPdetail = default(decimal);
@@ -620,6 +619,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 rtn.Quantity = quantity;
             }
+            rtn.Amount = rtn.UnitCost * rtn.Quantity;
             return rtn;
         }
 
