@@ -48,6 +48,10 @@ namespace TELLATIA.WinNetStar.Business
         {
             //Hardcoded to convert unit of cost to false.
             InventoryTransferDispatchMaster dispatch = CreateInventoryTransfer(CompanyID, FromLocationID, ToLocationID, TransferParts, Memo, false,createNew,systemGenerated,isTransferRequest,ref ErrorMessage);
+            if (dispatch == null)
+            {
+                return null;
+            }
             // Status is set before posting so the document is saved as shipped with its ledger
             // lines already built.
             dispatch.Dispatch.Status = InventoryTransferDispatchMaster.eStatus.Shipped;
@@ -179,20 +183,21 @@ namespace TELLATIA.WinNetStar.Business
 
                 if (status == InventoryTransferDispatchUpdate.eStatus.Open)
                 {
+                    int added = 0;
                     foreach (InventoryTransferPartList transferpart in transferparts)
                     {
                         InventoryTransferDispatchDetail detail = CreateInventoryTransferDetail(companyid, fromlocationid, tolocationid, transferpart, false);
                         // Each part is appended to the already open transfer identified by id; a
-                        // result of 0 abandons the appends and builds a separate new transfer
-                        // object from the whole part list instead, so parts added before that
-                        // point are also in the new object.
+                        // result of 0 stops the appends and builds a separate new transfer
+                        // object from the parts not yet added.
                         int resstatus = InventoryTransferDispatchUpdate.AddDetail(detail, id, fromlocationid);
                         
                         if (resstatus == 0)
                         {
-                            dispatch = CreateInventoryTransferObject(companyid, fromlocationid, tolocationid, transferparts, memo, convertUnitOfCost, systemGenerated, isTransferRequest);
+                            dispatch = CreateInventoryTransferObject(companyid, fromlocationid, tolocationid, transferparts.GetRange(added, transferparts.Count - added), memo, convertUnitOfCost, systemGenerated, isTransferRequest);
                             break;
                         }
+                        added++;
                     }
                 }
                 else
@@ -233,12 +238,7 @@ namespace TELLATIA.WinNetStar.Business
             det.ItemDescription = fromProduct.Description;
             det.BinLocation = fromProduct.PrimaryBin;
             det.GLAccountID = GetInventoryAccount(fromProduct.AccountSource, companyid);
-            // Amount is computed here from UnitCost and Quantity before either is assigned below,
-            // so it uses the values the new detail starts with, not fromProduct.AverageCost or the
-            // transfer quantity.
-            det.Amount = det.UnitCost * det.Quantity;
-            // UnitCost is set from the source location's average cost after Amount has been
-            // computed; moving this line above would change the stored Amount.
+            // UnitCost is set from the source location's average cost.
             det.UnitCost = fromProduct.AverageCost;
 
             if (convertUnitOfCost)
@@ -263,6 +263,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 det.Quantity = transferpart.Quantity;
             }
+            det.Amount = det.UnitCost * det.Quantity;
 
             det.ProductdetailToid = toProduct.ProductdetailId;
             det.CustomerorderId = transferpart.CustomerOrderId;
@@ -344,15 +345,19 @@ namespace TELLATIA.WinNetStar.Business
         public void RemoveDetail(InventoryTransferDispatchDetail detail)
         {
             _dispatch.Details.Remove(detail);
-            // Only the first transaction line whose DocumentLineID matches is removed, although
-            // posting writes two lines per detail.
+            // Every transaction line whose DocumentLineID matches is removed, since posting
+            // writes two lines per detail.
+            ArrayList removeLines = new ArrayList();
             foreach (TransactionDetail t in _transaction.Details)
             {
                 if (detail.InventorytransferdispatchdetailId == t.DocumentLineID)
                 {
-                    _transaction.Details.Remove(t);
-                    break;
+                    removeLines.Add(t);
                 }
+            }
+            foreach (TransactionDetail t in removeLines)
+            {
+                _transaction.Details.Remove(t);
             }
         }
 
@@ -639,8 +644,8 @@ namespace TELLATIA.WinNetStar.Business
             if (item.InventorytransferdispatchdetailId > 0)
             {
                 // An existing line is reused only for a saved detail, matched by detail id and the
-                // detail's GLAccountID, not by the account being posted.
-                td = _transaction.Details.FindDetailByDocumentLineAccountID(item.InventorytransferdispatchdetailId, item.GLAccountID);
+                // account being posted.
+                td = _transaction.Details.FindDetailByDocumentLineAccountID(item.InventorytransferdispatchdetailId, glacctid);
             }
 
             if (td == null)
