@@ -296,6 +296,7 @@ namespace TELLATIA.WinNetStar.Business
                     invoiceLineItem.VATNumber = invoicelineItem.vatNumber;
                     invoiceLineItem.Vendor = invoicelineItem.vendor;
                     invoiceLineItem.VendorCode = invoicelineItem.vendorCode;
+                    _id += 1;
 
                     invoiceLineItem.ApplyEdit();
                 }
