@@ -217,13 +217,13 @@ namespace TELLATIA.WinNetStar.Business
 
     /// <summary>
     /// Removes only the first ledger line linked to this journal line; a journal line that was
-    /// never saved has no link to match.
+    /// never saved is matched by its surrogate key.
     /// </summary>
     public void RemoveTransactionDetail(JournalEntryDetail jedetail)
     {
       foreach (TransactionDetail d in _transaction.Details)
       {
-        if (jedetail.JEDetailID == d.DocumentLineID)
+        if (jedetail.JEDetailID > 0 ? jedetail.JEDetailID == d.DocumentLineID : (jedetail.SurrogateKey > 0 && jedetail.SurrogateKey == d.SurrogateKey))
         {
           _transaction.Details.Remove(d);
           break;
