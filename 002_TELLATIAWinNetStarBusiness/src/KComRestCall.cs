@@ -102,9 +102,9 @@ namespace TELLATIA.WinNetStar.Business
                             break;
                     }
 
-                    // Without a core line this is the unit Price; with one it becomes the SubTotal
+                    // Without a core line this is the line SubTotal; with one it becomes the SubTotal
                     // of both lines, for example 120.00 + 35.00 = 155.00.
-                    decimal extendedprice = d.Price;
+                    decimal extendedprice = d.SubTotal;
                     //add our core charge if any
                     foreach (WholegoodPOSDocumentDetail core in document.Details)
                     {
