@@ -15,9 +15,9 @@ namespace TELLATIA.WinNetStar.Business
             WholegoodPOSMaster workMaster = null;
             GenericSalesTaxCalculator taxCalculator = new GenericSalesTaxCalculator();
 
-            // The card amount is the source document's open balance, not settledAmount, so the
-            // deposit is generated for whatever is still owed on the order.
-            decimal amountCreditCard = _master.Document.Balance;
+            // The card amount is the settled amount, so the deposit matches what was actually
+            // charged to the card.
+            decimal amountCreditCard = settledAmount;
             int customerID = _master.POSDocument.CustomerId;
             int containingLocationID = _master.LocationID;
             EnterpriseCompanyLocations companies = EnterpriseCompanyLocations.GetEnterpriseCompanyLocations(CustomFilterCriteria.LocationSearchTypes.GetForLocation, containingLocationID);
@@ -172,8 +172,7 @@ namespace TELLATIA.WinNetStar.Business
 
 
             // The gateway invoice is saved before the deposit invoice. A failure here returns null
-            // and leaves errMessage unchanged, so the caller cannot tell it apart from success by
-            // message alone.
+            // and sets errMessage.
             try
             {
                 itemFWInvoice = itemFWInvoice.Save();
@@ -181,19 +180,21 @@ namespace TELLATIA.WinNetStar.Business
             catch (Exception Ex)
             {
                 Console.WriteLine(Ex.Message, "FWInvoice Save");
+                errMessage = "ERROR: Unable to save the card invoice. " + Ex.Message;
                 return null;
             }
 
             try
             {
                 // Saving a clone follows the usual CSLA pattern: if Save throws, the in-memory
-                // workMaster is not left partly updated. The caller still only sees null.
+                // workMaster is not left partly updated. The caller sees null and errMessage.
                 WholegoodPOSMaster newMaster = workMaster.Clone();
                 workMaster = newMaster.Save();
             }
             catch (Exception Ex)
             {
                 Console.WriteLine(Ex.Message, "WG Invoice Save");
+                errMessage = "ERROR: Unable to save the deposit invoice. " + Ex.Message;
                 return null;
             }
             return workMaster;
