@@ -55,7 +55,7 @@ namespace TELLATIA.WinNetStar.Business
                 var partNumber = Convert.ToString(row["origPartNumber"]);
                 var warehouseName = Convert.ToString(row["warehouseName"]);
                 // Convert.ToInt32 throws on non-numeric text and returns 0 for a DBNull quantity.
-                var warehouseQty = Convert.ToInt32(row["quantity"]);
+                var warehouseQty = row.IsNull("quantity") ? 0 : Convert.ToInt32(row["quantity"]);
 
 
                 // Warehouse rows attach to a part by exact, case-sensitive match on
