@@ -77,11 +77,16 @@ namespace TELLATIA.WinNetStar.Business
             try
             {
                 request.PartsInquiryReqList = parts;
+                iResponseCode = 0;
                 // The reply and the response code are kept in fields. GetResponseMessage and
                 // GetResponse read them later, so Submit must run first.
                 iResponseCode = webService.CallPartsInquiry(
                     wsheader, request, out responseMessage,
                     out response, out ext1, out ext2, out ext3, out ext3Specified);
+                if (iResponseCode == 600)
+                {
+                    bError = true;
+                }
             }
             catch (Exception ex)
             {
@@ -92,8 +97,8 @@ namespace TELLATIA.WinNetStar.Business
             }
             if (bError)
             {
-                // The code checked here is from the last completed call. If the call threw before
-                // returning, it still holds the earlier call's value, or 0 on the first call.
+                // The code checked here is from this call. If the call threw before returning, it
+                // holds 0.
                 if (iResponseCode == 600)
                 {
                     throw new AuthenticationException("Kubota Web Services either are not configured or you have invalid credentials.");
@@ -122,11 +127,14 @@ namespace TELLATIA.WinNetStar.Business
                 sb.AppendLine("Primary Warehouse Code: " + response.primaryWarehouseCode);
                 sb.AppendLine("Primary Warehouse Name: " + response.primaryWarehouseName);
                 sb.AppendLine();
-                // PartsInquiryMessageList is not null-checked here, unlike the dealer inventory
+                // PartsInquiryMessageList is null-checked here, like the dealer inventory
                 // version.
-                foreach (TELLATIA.WinNetStar.Business.KubotaPartsInquiryService.PartsInquiryMessage pim in response.PartsInquiryMessageList)
+                if (response.PartsInquiryMessageList != null)
                 {
-                    sb.AppendLine("MESSAGE:\tCode: " + pim.msgCode + "\tSource: " + pim.msgSrc + "\tText: " + pim.msgText);
+                    foreach (TELLATIA.WinNetStar.Business.KubotaPartsInquiryService.PartsInquiryMessage pim in response.PartsInquiryMessageList)
+                    {
+                        sb.AppendLine("MESSAGE:\tCode: " + pim.msgCode + "\tSource: " + pim.msgSrc + "\tText: " + pim.msgText);
+                    }
                 }
 
                 return sb.ToString();
