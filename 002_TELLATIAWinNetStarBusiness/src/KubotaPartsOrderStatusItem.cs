@@ -795,7 +795,7 @@ namespace TELLATIA.WinNetStar.Business
 			if (_wh.Length > 0 ) cm.Parameters.AddWithValue("@WH", _wh);
 			else cm.Parameters.AddWithValue("@WH", DBNull.Value);
 			if (_processed) cm.Parameters.AddWithValue("@Processed", _processed);
-			else cm.Parameters.AddWithValue("@Processed", DBNull.Value);
+			else cm.Parameters.AddWithValue("@Processed", false);
 		}
 		
 		private void UpdateChildren(SqlConnection cn)
