@@ -570,6 +570,7 @@ namespace TELLATIA.WinNetStar.Business
 
             DataRow row, row2;
 
+            if ( valResponse.PartsOrderLineItemRespList != null )
             foreach ( PartsOrderLineItemResp poResp in valResponse.PartsOrderLineItemRespList )
             {
                 row = dtLines.NewRow();
@@ -991,6 +992,7 @@ namespace TELLATIA.WinNetStar.Business
 
             // Each line row is added before its child rows, so the relations below find a parent
             // for every position.
+            if ( subResponse.PartsOrderLineItemRespList != null )
             foreach ( PartsOrderLineItemResp poResp in subResponse.PartsOrderLineItemRespList )
             {
                 row = dtHeader.NewRow();
