@@ -47,7 +47,11 @@ namespace TELLATIA.WinNetStar.Business {
 
         public bool Selected {
             get { return _selected; }
-            set { _selected = value;                
+            set {
+                if (!_selected.Equals(value)) {
+                    _selected = value;
+                    PropertyHasChanged("Selected");
+                }
             }
         }
 
