@@ -1259,11 +1259,12 @@ namespace TELLATIA.WinNetStar.Business
 		}
 
 		/// <summary>
-		/// Until insert every new line returns 0 here, so unsaved lines share the same identity
-		/// value.
+		/// Until insert every new line returns its in-memory surrogate key here, so each unsaved
+		/// line has its own identity value.
 		/// </summary>
 		protected override object GetIdValue()
 		{
+			if (_leasedocumentdetailchargeId == 0) return _gSurrogateKey;
 			return _leasedocumentdetailchargeId;
 		}
 		#endregion
