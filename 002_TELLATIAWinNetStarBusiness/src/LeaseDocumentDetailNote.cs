@@ -433,6 +433,7 @@ LeaseDocumentDetailNote.eParentType _parentType;
         // The identity comes back only through the output parameter, so it must be read after
         // ExecuteNonQuery and before the command is disposed.
         _databaseId = (int)cm.Parameters["@NewDatabase_ID"].Value;
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
       }
     }
 
@@ -463,8 +464,8 @@ LeaseDocumentDetailNote.eParentType _parentType;
       cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
       cm.Parameters.AddWithValue("@NewDatabase_ID", _databaseId);
       cm.Parameters["@NewDatabase_ID"].Direction = System.Data.ParameterDirection.Output;
-      // @NewCheckStamp is returned by the procedure but is not read back into _checkStamp here, so
-      // the stamp held in memory after the save is still the fetched one.
+      // @NewCheckStamp is returned by the procedure and read back into _checkStamp after the insert,
+      // so the stamp held in memory after the save is the stored one.
       cm.Parameters.AddWithValue("@NewCheckStamp", _checkStamp);
       cm.Parameters["@NewCheckStamp"].SqlDbType = System.Data.SqlDbType.Timestamp;
       cm.Parameters["@NewCheckStamp"].Direction = System.Data.ParameterDirection.Output;
@@ -502,6 +503,7 @@ LeaseDocumentDetailNote.eParentType _parentType;
         cm.CommandText = "UpdateLeaseDocumentDetailNote";
         AddUpdateParameters(cm, parent);
         cm.ExecuteNonQuery();
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
       }
     }
 
