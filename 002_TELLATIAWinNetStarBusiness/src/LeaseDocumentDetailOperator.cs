@@ -548,8 +548,9 @@ namespace TELLATIA.WinNetStar.Business
 
         cm.ExecuteNonQuery();
         // The generated id is only readable after ExecuteNonQuery, through the output parameter.
-        // The new check stamp is not read back here.
+        // The new check stamp is read back the same way.
         _LeaseDocumentDetailOperatorId = (int)cm.Parameters["@NewLeaseDocumentDetailOperator_ID"].Value;
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
       }
     }
     private void AddInsertParameters(SqlCommand cm, LeaseDocumentDetail parent)
@@ -663,6 +664,7 @@ namespace TELLATIA.WinNetStar.Business
         AddUpdateParameters(cm, parent);
 
         cm.ExecuteNonQuery();
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
       }
     }
 
@@ -738,7 +740,7 @@ namespace TELLATIA.WinNetStar.Business
         cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
   
       // The old version lets the procedure detect a change made by someone else since the fetch.
-      // The returned NewCheckStamp is not copied back into _checkStamp.
+      // The returned NewCheckStamp is copied back into _checkStamp after the update runs.
       cm.Parameters.AddWithValue("@CheckStamp", _checkStamp);
       cm.Parameters["@CheckStamp"].SqlDbType = SqlDbType.Timestamp;
       cm.Parameters.AddWithValue("@NewCheckStamp", _checkStamp);
