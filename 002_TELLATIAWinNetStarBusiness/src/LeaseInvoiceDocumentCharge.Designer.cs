@@ -168,7 +168,7 @@ namespace TELLATIA.WinNetStar.Business
                     foreach (LeaseDocumentDetailChargeItem d in ((LeaseDocumentDetailChargeLookup)(object)this.Parent))
                     {
                         if (d.ChargePercentage == 0)
-                        { total = d.Subtotal; }
+                        { total += d.Subtotal; }
                     }
                     
                     var temp = total * (this.ChargePercentage * .01m);
