@@ -50,6 +50,7 @@ namespace TELLATIA.WinNetStar.Business
 
 						cm.ExecuteNonQuery();
 					}
+					tr.Commit();
 					return;
 				}
 				catch
