@@ -285,7 +285,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 else
                 {
-                    return _sellingPrice + _downPayment + _loanFees;
+                    return _sellingPrice - _downPayment + _loanFees;
                 }
             }
         }
@@ -760,6 +760,11 @@ namespace TELLATIA.WinNetStar.Business
 
                 int Iterations = 1;
 
+                // Growth of one unit of payment by maturity at the periodic rate. It is used to turn
+                // the remaining gap into a payment change on shorter terms.
+                double dPayments = (double)(MonthsToMaturity * PaymentsPerYear / 12);
+                decimal dGrowth = Convert.ToDecimal(i != 0 ? (Math.Pow(1 + i, dPayments) - 1) / i : dPayments);
+
                 do
                 {
                     for (int j = 1; j <= MonthsToMaturity * PaymentsPerYear / 12; j++)
@@ -814,10 +819,9 @@ namespace TELLATIA.WinNetStar.Business
                         }
                         else
                         {
-                            // For shorter terms the whole gap is spread across the months. For
-                            // example, a 36-month loan with 90 left over raises the payment by 2.5
-                            // before the next pass.
-                            this.PaymentAmount += dCompare / MonthsToMaturity;
+                            // For shorter terms the gap is divided by the growth of one unit of
+                            // payment over the schedule, so each pass lands close to the target.
+                            this.PaymentAmount += dCompare / dGrowth;
                         }
                         // Balance must restart from the full amount before the next pass, because
                         // each pass subtracts every row's principal again.
@@ -834,7 +838,7 @@ namespace TELLATIA.WinNetStar.Business
                         }
                         else
                         {
-                            this.PaymentAmount -= (dCompare / MonthsToMaturity) * -1;
+                            this.PaymentAmount -= (dCompare / dGrowth) * -1;
                         }
                         Balance = this.Amount;
                     }
