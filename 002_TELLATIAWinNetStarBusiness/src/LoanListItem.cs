@@ -352,11 +352,11 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// The identity is CompanyID, so every item from one company fetch has the same id value.
+        /// The identity is LoanID, so every item from one company fetch has its own id value.
         /// </summary>
         protected override object GetIdValue()
         {
-            return _companyID;
+            return _loanID;
         }
 
         #endregion
@@ -377,6 +377,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         private LoanListItem(SafeDataReader dr)
         {
+            MarkAsChild();
             Fetch(dr);
         }
 
