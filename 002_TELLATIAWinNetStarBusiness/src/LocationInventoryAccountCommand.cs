@@ -9,6 +9,7 @@ namespace TELLATIA.WinNetStar.Business
     /// <summary>
     /// Reads the inventory adjustment account for one location through two output parameters.
     /// </summary>
+    [Serializable]
     public class LocationInventoryAccountCommand : CommandBase
     {
         int _locationId;
