@@ -271,10 +271,10 @@ namespace TELLATIA.WinNetStar.Business
                     {
                         instantSearch = @"@SQL=""http://schemas.microsoft.com/mapi/proptag/0x0037001f"" like '%" + EscapeFilterValue(sSearch) + "%'";
                     }
-                    table = folder.GetTable(instantSearch, OlDefaultFolders.olFolderContacts);
+                    table = folder.GetTable(instantSearch, OlTableContents.olUserItems);
                 }
                 else
-                    table = folder.GetTable(Missing.Value, OlDefaultFolders.olFolderContacts);
+                    table = folder.GetTable(Missing.Value, OlTableContents.olUserItems);
                 // The extra contact columns must be added before the rows are read;
                 // CreateCommoItem reads them by these names.
                 Columns col = table.Columns;
@@ -322,7 +322,7 @@ namespace TELLATIA.WinNetStar.Business
                 var filterOutlookCalendarIncludingRecurringItems = outlookCalendarIncludingRecurringItems.Restrict(restriction);
                 // This table is built but not read; the result comes from the restricted Items
                 // collection.
-                var table = folder.GetTable(restriction, OlDefaultFolders.olFolderCalendar);
+                var table = folder.GetTable(restriction, OlTableContents.olUserItems);
                 if (!string.IsNullOrEmpty(sSearch))
                 {
                     instantSearch = @"@SQL=""urn:schemas:httpmail:subject"" like '%" + EscapeFilterValue(sSearch) + "%'";
@@ -359,7 +359,7 @@ namespace TELLATIA.WinNetStar.Business
                 // Compares DueDate to short date strings, so the time part of dateFrom and dateTo
                 // is ignored.
                 restriction = "[DueDate] >= '" + dateFrom.ToShortDateString() + "' AND [DueDate] <= '" + dateTo.ToShortDateString() + "'";
-                var table = folder.GetTable(restriction, OlDefaultFolders.olFolderTasks);
+                var table = folder.GetTable(restriction, OlTableContents.olUserItems);
                 if (!string.IsNullOrEmpty(sSearch))
                 {
                     instantSearch = @"@SQL=""urn:schemas:httpmail:subject"" like '%" + EscapeFilterValue(sSearch) + "%'";
