@@ -15,7 +15,7 @@ namespace TELLATIA.WinNetStar.Business
 
 		protected override object AddNewCore()
 		{
-			var item = MapItem.NewMapItem();
+			var item = MapItem.NewMapItemChild();
 			Add(item);
 			return item;
 		}
