@@ -96,6 +96,7 @@ namespace TELLATIA.WinNetStar.Business
         /// see a null list.
         /// </summary>
         private MiscShopChargeDetails _details = MiscShopChargeDetails.NewMiscShopChargeDetails();
+        private Guid _newId = Guid.NewGuid();
 
         /// <summary>
         /// Gets the Miscshopcharge.
@@ -186,9 +187,9 @@ namespace TELLATIA.WinNetStar.Business
             set 
             {
                 CanWriteProperty("TaxType", true);
-                // Unlike Description, a null value here is not turned into an empty string and is
-                // stored as null. Equals on a null TaxType would then throw the next time it is
-                // set.
+                // As with Description, a null value here is turned into an empty string so that
+                // Equals below never runs on null and StringRequired can report it.
+                if (value == null) value = string.Empty;
                 if (!_taxType.Equals(value))
                 {
                     _taxType = value;
@@ -882,8 +883,9 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         protected override object GetIdValue()
         {
-            // For a new object that has not been inserted yet, the ID is 0, so all such objects
-            // share the same ID value.
+            // For a new object that has not been inserted yet, the ID is 0, so a per-object value
+            // is used instead to keep such objects distinct.
+            if (_miscshopchargeId == 0) return _newId;
             return _miscshopchargeId;
         }
 
@@ -1018,9 +1020,8 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         private void AddCustomRules()
         {
-            // Description and TaxType must be non-empty. The setters turn a null Description into
-            // an empty string, so a null Description fails this rule rather than throwing. TaxType
-            // has no such null handling.
+            // Description and TaxType must be non-empty. The setters turn a null Description or
+            // TaxType into an empty string, so a null value fails this rule rather than throwing.
             ValidationRules.AddRule(CommonRules.StringRequired, "Description");
             ValidationRules.AddRule(CommonRules.StringRequired, "TaxType");
 
