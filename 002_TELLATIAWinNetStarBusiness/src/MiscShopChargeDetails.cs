@@ -294,12 +294,16 @@ namespace TELLATIA.WinNetStar.Business
 
 		#region Key Properties
 
+		private Guid _tempId = Guid.NewGuid();
+
 		/// <summary>
-		/// The database id serves as identity; it is 0 for every new detail until the insert
-		/// returns its key.
+		/// The database id serves as identity; a new detail, whose id is 0 until the insert
+		/// returns its key, uses its own per-instance value instead.
 		/// </summary>
 		protected override object GetIdValue()
 		{
+			if (_miscshopchargedetailId == 0)
+				return _tempId;
 			return _miscshopchargedetailId;
 		}
 
