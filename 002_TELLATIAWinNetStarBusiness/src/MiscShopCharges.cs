@@ -161,14 +161,15 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
             RaiseListChangedEvents = false;
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
-                // Deletes run before inserts and updates, all on one connection with no
-                // transaction, so a failure part way leaves earlier writes saved.
+                // Deletes run before inserts and updates, all on one connection inside one
+                // transaction scope, so a failure part way rolls back earlier writes.
                 foreach (MiscShopCharge item in DeletedList)
                 {
                     item.DeleteSelf(cn);
