@@ -773,9 +773,9 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlCommand cm = cn.CreateCommand())
             {
                 cm.CommandType = CommandType.StoredProcedure;
-                // The delete uses a procedure named for parts details with this detail's ID as its
+                // The delete uses the mobile picklist detail procedure with this detail's ID as its
                 // only argument.
-                cm.CommandText = "DeletePicklistPartsDetail";
+                cm.CommandText = "DeleteMobilePicklistDetail";
                 cm.Parameters.AddWithValue("@ID", _id);
                 cm.ExecuteNonQuery();
             }
