@@ -746,7 +746,7 @@ namespace TELLATIA.WinNetStar.Business
                         { ERROR_LOCATION = "Create_PPDEntryDetailRecord..Foreach..PersonName: " + thisPELI.PersonName; }
 
                         // 22 and 32 credit checking and savings accounts, and 23 and 33 are their
-                        // zero-dollar pre-note forms. Any other account type sets no code.
+                        // zero-dollar pre-note forms. Any other account type is rejected.
                         switch (thisPELI.DirectDepositAcctType)
                         {
                             case "Checking":
@@ -762,7 +762,7 @@ namespace TELLATIA.WinNetStar.Business
                                 { PPDEntryDetails.TransactionCode = "32"; }
                                 break;
                             default:
-                                break;
+                                throw new Exception("Unsupported direct deposit account type: " + thisPELI.DirectDepositAcctType);
                         }
 
                         // A routing number shorter than eight characters is padded with spaces.
@@ -788,10 +788,10 @@ namespace TELLATIA.WinNetStar.Business
                             // TransactionTotal collects only the amounts actually paid and becomes
                             // the offset debit, so the batch's debits equal its credits.
                             TransactionTotal += thisPPI.PaymentAmount;
-                            // Removing the point gives cents only when the value prints with
-                            // exactly two decimals and '.' as the separator. Example: 1234.50
+                            // The value prints with exactly two decimals and '.' as the
+                            // separator, so removing the point gives cents. Example: 1234.50
                             // becomes 123450 and then 0000123450.
-                            string AmountString = thisPPI.PaymentAmount.ToString();
+                            string AmountString = thisPPI.PaymentAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
                             string AmountStringChanged = AmountString.Replace(".", "");
                             PPDEntryDetails.Amount = AmountStringChanged.PadLeft(10, '0');
                         }
@@ -868,7 +868,7 @@ namespace TELLATIA.WinNetStar.Business
                         { BankPPDEntryDetails.Amount = "0000000000"; }
                         else
                         {
-                            string AmountString = TransactionTotal.ToString();
+                            string AmountString = TransactionTotal.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
                             string AmountStringChanged = AmountString.Replace(".", "");
                             BankPPDEntryDetails.Amount = AmountStringChanged.PadLeft(10, '0');
                         }
