@@ -219,9 +219,8 @@ namespace TELLATIA.WinNetStar.Business
 
         private void FetchObject(SafeDataReader dr)
         {
-            // Any read error is swallowed. The fields read before the failure keep their values
-            // and the rest stay zero or empty, so a missing or renamed column gives a partly
-            // filled line and no exception.
+            // Any read error is passed on to the caller, so a missing or renamed column
+            // fails the fetch rather than giving a partly filled line.
             try
             {
                 _senderAccountID = dr.GetInt32("SenderAccountID");
@@ -237,6 +236,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             catch
             {
+                throw;
             }
         }
 
