@@ -268,12 +268,12 @@ namespace TELLATIA.WinNetStar.Business
 
         #region Method
         /// <summary>
-        /// Identity is the product detail id alone, so the same product detail at two locations
-        /// counts as equal items.
+        /// Identity is the product detail id together with the location id, so the same product
+        /// detail at two locations counts as different items.
         /// </summary>
         protected override object GetIdValue()
         {
-            return _productdetailId;
+            return string.Format("{0}/{1}", _productdetailId, _locationId);
         }
 
         protected override void AddAuthorizationRules()
