@@ -327,8 +327,8 @@ namespace TELLATIA.WinNetStar.Business
         newPoLine.POLNumberName = poline.POLNumberName;
         newPoLine.POLOrderType = poline.POLOrderType;
         newPoLine.POLQuantity = poline.POLQuantity;
-        // The received quantity is carried over as it stands rather than being reset.
-        newPoLine.POLQuantityReceived = poline.POLQuantityReceived;
+        // The received quantity starts at zero, since nothing has been received on the new order.
+        newPoLine.POLQuantityReceived = 0;
         newPoLine.POLReferencedAccountDescription = poline.POLReferencedAccountDescription;
         newPoLine.POLReferencedAccountID = poline.POLReferencedAccountID;
         newPoLine.POLStatus = poline.POLStatus;
