@@ -1899,11 +1899,13 @@ namespace TELLATIA.WinNetStar.Business
             // internal costs onto internalTD.
             ProcessDetails(accts, defaults, internalTD, taxTD, _posDocument.CustomerType == 2, customerrefid);
 
-            // Balance is the net debit of the tender lines. The check and tax lines are not added
-            // in, and additionalTaxTD is only counted when it already exists on the transaction,
-            // since this method never creates one.
+            // Balance is the net debit of the tender lines. The tax line is not added in, and
+            // additionalTaxTD is only counted when it already exists on the transaction, since
+            // this method never creates one.
             if (creditcardTD != null)
             { _document.Balance += creditcardTD.AmountDebit - creditcardTD.AmountCredit; }
+            if (checkTD != null)
+            { _document.Balance += checkTD.AmountDebit - checkTD.AmountCredit; }
             if (cashTD != null)
             { _document.Balance += cashTD.AmountDebit - cashTD.AmountCredit; }
             if (accountTD != null)
@@ -1986,7 +1988,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Builds or refreshes one general-ledger line for a document line. A saved line
         /// (PosdocumentdetailId &gt; 0) reuses the existing detail matched by line and
-        /// item.AccountId, so reposting overwrites amounts instead of duplicating them. Amounts are
+        /// accountid, so reposting overwrites amounts instead of duplicating them. Amounts are
         /// signed: positive becomes a debit, negative a credit, and reverse flips the sign first.
         /// </summary>
         private TransactionDetail NewTransactionDetail(POSDocumentDetail item, int accountid, string accountdesc, decimal amount,
@@ -1995,7 +1997,7 @@ namespace TELLATIA.WinNetStar.Business
             TransactionDetail tran=null;
             if (item.PosdocumentdetailId > 0)
             {
-                tran = _transaction.Details.FindDetailByDocumentLineAccountID(item.PosdocumentdetailId, item.AccountId);
+                tran = _transaction.Details.FindDetailByDocumentLineAccountID(item.PosdocumentdetailId, accountid);
             }
             if (tran == null)
             {
@@ -2067,10 +2069,9 @@ namespace TELLATIA.WinNetStar.Business
 
                         if (isInternal)
                         {
-                            // Internal lines charge the internal account with the line's average
-                            // cost, while the inventory line below uses costamount; these two can
-                            // differ when the looked-up average cost is not zero.
-                            AdjustTransactionDetail(InternalAccount, de.RoundTotalAvgCost, false);
+                            // Internal lines charge the internal account with costamount, the
+                            // same amount the inventory line below uses.
+                            AdjustTransactionDetail(InternalAccount, costamount, false);
                             NewTransactionDetail(de, partAccounts.InvAccountID, partAccounts.InvDesc, costamount, de.ItemNumber, de.ItemID,
                                 Transaction.ReferenceType.ePart, counter, true, -1 * de.Quantity);
                             continue;
