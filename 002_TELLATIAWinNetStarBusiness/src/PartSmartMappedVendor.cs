@@ -20,6 +20,7 @@ namespace TELLATIA.WinNetStar.Business
         #region Business Methods
 
         private int _id = 0;
+        private Guid _tempId = Guid.NewGuid();
         private string _partSmartOEM = string.Empty;
         private string _partSmartName = string.Empty;
         private string _priceBook = string.Empty;
@@ -116,11 +117,13 @@ namespace TELLATIA.WinNetStar.Business
         }
         
         /// <summary>
-        /// CSLA uses this to tell objects apart; every unsaved object shares Id 0 until it is
-        /// inserted.
+        /// CSLA uses this to tell objects apart; an unsaved object uses its own temporary value
+        /// until it is inserted.
         /// </summary>
         protected override object GetIdValue()
         {
+            if (_id == 0)
+                return _tempId;
             return _id;
         }
         
