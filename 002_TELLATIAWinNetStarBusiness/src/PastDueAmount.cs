@@ -450,7 +450,7 @@ namespace TELLATIA.WinNetStar.Business
             // MaxValue is the empty last-charge date, meaning never charged. Otherwise charging
             // resumes the day after the last charge, so no day is billed twice. For example, a
             // last charge on 20 March starts on 21 March.
-            if (LastFinanceChargeDate != DateTime.MaxValue && LastFinanceChargeDate > FinanceChargeDate)
+            if (LastFinanceChargeDate != DateTime.MaxValue && LastFinanceChargeDate >= FinanceChargeDate)
             {
                 FinanceChargeDate = LastFinanceChargeDate.AddDays(1);
             }
