@@ -449,9 +449,11 @@ namespace TELLATIA.WinNetStar.Business
 
             cm.Parameters.AddWithValue("@SubType", _subtype);
             cm.Parameters["@SubType"].Direction = ParameterDirection.Output;
+            cm.Parameters["@SubType"].Size = -1;
 
             cm.Parameters.AddWithValue("@Reference", _reference);
             cm.Parameters["@Reference"].Direction = ParameterDirection.Output;
+            cm.Parameters["@Reference"].Size = -1;
 
             cm.ExecuteNonQuery();
             _exists = ((bool)cm.Parameters["@Exists"].Value);
