@@ -940,7 +940,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Transaction = tr;
                 cm.CommandType = CommandType.StoredProcedure;
                 cm.CommandTimeout = 0;
-                cm.CommandText = "UpdatePayment";
+                cm.CommandText = "UpdatePaymentCheck";
 
                 AddUpdateParameters(cm, parent);
 
