@@ -47,6 +47,7 @@ namespace TELLATIA.WinNetStar.Business
         private decimal _dLastPayPeriodTotalHours;
         private decimal _dTimeSlipHours;
         private int _iGrossPayItemRegularHoursID;
+        private bool _bCalculationFailed;
 
         public decimal GrossVariance
         {
@@ -144,10 +145,11 @@ namespace TELLATIA.WinNetStar.Business
             _allocatetimeslips = allocatetimeslips;
             _paymentid = 0;
 
+            _bCalculationFailed = false;
             InitializeTotals();
             DoCalculations();
 
-            return true;
+            return !_bCalculationFailed;
         }
 
         private void InitializeTotals()
@@ -180,10 +182,12 @@ namespace TELLATIA.WinNetStar.Business
             else
                 _payrollPayments = PayrollPayments.GetPayrollPaymentList(_payrollemployee.CompanyID, "", _CheckDate, _CheckDate, _payrollemployee.PartyId, "Employee Checks", 0);
 
-            // When no prior payment exists, _ytdAmounts keeps whatever a previous run left in it.
+            // When no prior payment exists, _ytdAmounts is cleared.
             // Every YTD lookup tolerates null.
             if (_payrollPayments.Count > 0)
                 _ytdAmounts = _payrollPayments[0].PayrollPaymentDetails;
+            else
+                _ytdAmounts = null;
 
             // The order matters here. Adjustments use the gross total, income taxes read the
             // adjusted AmountPerPayPeriod values, net pay needs the totals of all three, and
@@ -294,6 +298,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 _dTAMT = 0;
                 _dTHRS = 0;
+                _bCalculationFailed = true;
             }
         }
         private void CalculateTimeSlipHours(PayrollEmployeeGrossPayItems grosspayitems, DateTime hourlydate, bool allocatetimeslips)
@@ -451,6 +456,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             catch
             {
+                _bCalculationFailed = true;
             }
         }
         private decimal GetGrossPayLTDYTDAmounts(int grosspayid)
@@ -1002,7 +1008,7 @@ namespace TELLATIA.WinNetStar.Business
                                                             //to the federal tax to get the total federalWH which matches the numbers on the fed 941
                                                             if (_pt.Id == 2 | _pt.Id == 1)
                                                             {
-                                                                _dAnnualFederalWH += (dGrossPayItemSecondaryWH * _payrollemployee.PayPeriodsPerYear);
+                                                                _dAnnualFederalWH -= (dGrossPayItemSecondaryWH * _payrollemployee.PayPeriodsPerYear);
                                                             }
 
                                                             WritePaymentDetailSecWH(_pt.Description, _peGrossPayItem.GrossPayItemDescription, dGrossPayItemSecondaryWH, _dSecondaryWithholdingPct, _peGrossPayItem.AmountPerPayPeriod);
@@ -1074,6 +1080,7 @@ namespace TELLATIA.WinNetStar.Business
                 _dTax = 0;
                 _dTotTax = 0;
                 Console.WriteLine(x.Message);
+                _bCalculationFailed = true;
             }
         }
         private decimal PayrollTaxRounding(decimal _dTax, bool bRoundToNearestDollar)
@@ -1210,12 +1217,12 @@ namespace TELLATIA.WinNetStar.Business
                             else
                                 _table = _tables.FindByAmount(0);
 
-                            // A missing table row ends the whole method, so any employer taxes
-                            // after this one are skipped.
+                            // A missing table row skips this employer tax and moves on to the
+                            // next one.
                             if (_table == null)
                             {
                                 _dTax = 0;
-                                return;
+                                continue;
                             }
 
                             //Calculate Withholding Amount
@@ -1336,6 +1343,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             catch 
             {
+                _bCalculationFailed = true;
             }
         }
         private void CalculateEmployerCosts()
@@ -1443,6 +1451,7 @@ namespace TELLATIA.WinNetStar.Business
             }
             catch
             {
+                _bCalculationFailed = true;
             }
         }
         private void CalculateVariances()
