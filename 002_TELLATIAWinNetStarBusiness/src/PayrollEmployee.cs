@@ -911,10 +911,11 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Inserts a new object.
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Insert()
         {
-            // One connection is shared by the insert and all child saves. No transaction is opened
-            // here.
+            // One connection is shared by the insert and all child saves, and they all run inside
+            // one transaction.
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
@@ -994,10 +995,11 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Updates in the database all changes made to the object.
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
-            // One connection is shared by the update and all child saves. No transaction is opened
-            // here.
+            // One connection is shared by the update and all child saves, and they all run inside
+            // one transaction.
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
