@@ -154,6 +154,7 @@ namespace TELLATIA.WinNetStar.Business {
                 if (!_referenceDebitID.Equals(value)) {
                     _referenceDebitID = value;
                     PropertyHasChanged("ReferenceDebitID");
+                    PropertyHasChanged("GLAccountDebitID");
                 }
             }
         }
@@ -200,6 +201,7 @@ namespace TELLATIA.WinNetStar.Business {
                 if (!_referenceCreditID.Equals(value)) {
                     _referenceCreditID = value;
                     PropertyHasChanged("ReferenceCreditID");
+                    PropertyHasChanged("GLAccountCreditID");
                 }
             }
         }
