@@ -119,7 +119,7 @@ namespace TELLATIA.WinNetStar.Business
             int nextSurrogateKey = 1;
 
             // An existing ledger line is matched first by the saved line's database ID, then by
-            // surrogate key for unsaved lines. Only when neither matches is a new ledger line
+            // surrogate key. Only when neither matches is a new ledger line
             // added, so posting again updates lines and does not duplicate them.
             foreach (PayrollPaymentDetail ppd in _payrollPayment.PayrollPaymentDetails)
             {
@@ -128,7 +128,7 @@ namespace TELLATIA.WinNetStar.Business
                 if (ppd.DatabaseID > 0)
                     ttd = _transaction.Details.FindDetailByDocumentLineID(ppd.DatabaseID);
 
-                else if (ppd.SurrogateKey > 0)
+                if (ttd == null && ppd.SurrogateKey > 0)
                     ttd = _transaction.Details.FindDetailBySurrogateKey(ppd.SurrogateKey);
 
                 if (ttd == null)
@@ -156,10 +156,11 @@ namespace TELLATIA.WinNetStar.Business
         {
             // Removes only the first ledger line whose DocumentLineID equals the payroll line's
             // database ID, then stops. The loop exits right after Remove, before the enumerator
-            // advances. For an unsaved line the ID matches ledger lines not yet linked.
+            // advances. An unsaved line is matched by its surrogate key instead.
             foreach (TransactionDetail ttd in _transaction.Details)
             {
-                if (ppd.DatabaseID == ttd.DocumentLineID)
+                if (ppd.DatabaseID > 0 ? ppd.DatabaseID == ttd.DocumentLineID
+                    : ppd.SurrogateKey > 0 && ppd.SurrogateKey == ttd.SurrogateKey)
                 {
                     _transaction.Details.Remove(ttd);
                     break;
@@ -582,9 +583,10 @@ namespace TELLATIA.WinNetStar.Business
             }
 
             _transaction.DocumentID = _document.ID;
+            _payrollPayment.PayrollPaymentDetails.Update(tr, _payrollPayment);
             // Copies each payroll line's database ID to the ledger line with the same surrogate
-            // key. This runs before PayrollPaymentDetails.Update, so lines inserted in this save
-            // pass on the ID they held beforehand and not the one just assigned.
+            // key. This runs after PayrollPaymentDetails.Update, so lines inserted in this save
+            // pass on the ID just assigned.
             foreach (PayrollPaymentDetail ppd in _payrollPayment.PayrollPaymentDetails)
             {
                 foreach (TransactionDetail ttd in _transaction.Details)
@@ -596,7 +598,6 @@ namespace TELLATIA.WinNetStar.Business
                     }
                 }
             }
-            _payrollPayment.PayrollPaymentDetails.Update(tr, _payrollPayment);
 
             if (_transaction.IsNew)
                 _transaction.Insert(tr, this);
