@@ -249,8 +249,10 @@ namespace TELLATIA.WinNetStar.Business
         /// <remarks> Do not use to create a Csla object. Use factory methods instead.</remarks>
         private PayrollTaxListItem(SafeDataReader dr)
         {
-            // The item is not marked as a child, and MarkOld is not called after loading.
+            // The item is marked as a child, and MarkOld is called after loading.
+            MarkAsChild();
             Fetch(dr);
+            MarkOld();
         }
 
         #endregion
