@@ -76,6 +76,7 @@ namespace TELLATIA.WinNetStar.Business
       }
     }
 
+    [Transactional(TransactionalTypes.TransactionScope)]
     protected override void DataPortal_Update()
     {
       this.RaiseListChangedEvents = false;
