@@ -790,7 +790,7 @@ namespace TELLATIA.WinNetStar.Business
             MarkAsChild();
             // New objects get ids -1, -2, -3… from a static counter shared by all instances, so
             // unsaved records never collide with each other or with database ids, which this code
-            // only ever reads from the reader. Interlocked keeps the sequence unique when several
+            // reads from the reader or from the insert procedure. Interlocked keeps the sequence unique when several
             // threads create contacts at once.
             _contactMechanismId = System.Threading.Interlocked.Decrement(ref _lastId);
         }
@@ -910,6 +910,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "AddPersonContact";
                 AddInsertParameters(cm);
                 cm.ExecuteNonQuery();
+                _contactMechanismId = (int)cm.Parameters["@NewContact_Mechanism_ID"].Value;
             }
         }
 
@@ -1072,9 +1073,9 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@SecondaryLicenseState", _secondaryLicenseState);
             cm.Parameters.AddWithValue("@SecondaryLicenseExpires", _secondaryLicenseExpires.DBValue);
 
-            // This output parameter carries the id the procedure assigns, but the command is
-            // disposed without reading it back, so after Insert the object keeps its negative
-            // temporary id as ContactMechanismId and GetIdValue.
+            // This output parameter carries the id the procedure assigns; ExecuteInsert reads it
+            // back after the command runs, so after Insert the object uses the database id as
+            // ContactMechanismId and GetIdValue.
             cm.Parameters.AddWithValue("@NewContact_Mechanism_ID", _contactMechanismId).Direction = System.Data.ParameterDirection.Output;
         }
 
