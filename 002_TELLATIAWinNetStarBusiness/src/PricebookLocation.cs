@@ -164,10 +164,18 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         protected override object GetIdValue()
         {
-            // New items all report 0 until Insert reads back the generated key, so unsaved items
-            // share one identity.
+            // New items have no key until Insert reads back the generated key, so unsaved items
+            // report their own temporary identity.
+            if (_pricebooklocationId == 0)
+                return _temporaryId;
             return _pricebooklocationId;
         }
+
+        /// <summary>
+        /// Identity used before the generated key is known.
+        /// </summary>
+        [NotUndoable]
+        private Guid _temporaryId = Guid.NewGuid();
 
         /// <summary>
         /// Allows the set up of custom rules to be run on properties.
