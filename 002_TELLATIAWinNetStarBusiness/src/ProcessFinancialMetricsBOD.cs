@@ -97,6 +97,7 @@ namespace TELLATIA.WinNetStar.Business
             // sit inside the SOAP content element, where a declaration would be illegal.
             xWs.OmitXmlDeclaration = true;
             // The detail rows must exist before the loop further down iterates them.
+            _processFinancialMetricsDataArea.FinancialMetrics.FinancialMetricsHeader.FinancialMetricsDetails.Clear();
             CreateFinancialMetricsDetails(lines);
 
             // The stream is rewound and truncated so that a longer earlier payload leaves no
@@ -107,8 +108,8 @@ namespace TELLATIA.WinNetStar.Business
             XmlWriter xWriter = XmlWriter.Create(ms, xWs);
             xWriter.WriteStartDocument();
             // This is built as raw text rather than through xWriter, so none of it reaches ms. The
-            // credentials are concatenated without escaping, so a user name or password containing
-            // markup characters ends up in the header as is. If bIncludeSOAP is false, SOAPHeader
+            // credentials are escaped before they are concatenated, so markup characters in a user
+            // name or password become entities. If bIncludeSOAP is false, SOAPHeader
             // keeps whatever an earlier call set.
             if (bIncludeSOAP == true)
             {
@@ -123,8 +124,8 @@ namespace TELLATIA.WinNetStar.Business
                 sSOAPHeader = sSOAPHeader + "<wsse:Security soapenv:mustUnderstand=\"1\" xmlns:wsse=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd\">";
             
                 sSOAPHeader = sSOAPHeader + "<wsse:UsernameToken>" + System.Environment.NewLine;
-                sSOAPHeader = sSOAPHeader + "<wsse:Username>" + UserAuth.UserName + "</wsse:Username>" + System.Environment.NewLine;
-                sSOAPHeader = sSOAPHeader + "<wsse:Password wsse:Type=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">" + UserAuth.Password + "</wsse:Password>" + System.Environment.NewLine;
+                sSOAPHeader = sSOAPHeader + "<wsse:Username>" + System.Security.SecurityElement.Escape(UserAuth.UserName) + "</wsse:Username>" + System.Environment.NewLine;
+                sSOAPHeader = sSOAPHeader + "<wsse:Password wsse:Type=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText\">" + System.Security.SecurityElement.Escape(UserAuth.Password) + "</wsse:Password>" + System.Environment.NewLine;
                 sSOAPHeader = sSOAPHeader + "</wsse:UsernameToken>" + System.Environment.NewLine;
                 sSOAPHeader = sSOAPHeader + "</wsse:Security>" + System.Environment.NewLine;
                 sSOAPHeader = sSOAPHeader + "<tran:userLogin xmlns:tran=\"http://www.starstandards.org/webservices/2005/10/transport\"/>" + System.Environment.NewLine;
@@ -303,10 +304,9 @@ namespace TELLATIA.WinNetStar.Business
                     FinancialMetricsDetail myDetail = new FinancialMetricsDetail();
 
                     myDetail.SenderAccountID = _line.SenderAccountID.ToString();
-                    // The description is passed through SecurityElement.Escape before it is
-                    // stored, so markup characters in it are already replaced with entities.
-                    // XmlWriter then escapes the stored text again when it writes it.
-                    myDetail.SenderAccountDescription = System.Security.SecurityElement.Escape(_line.SenderAccountDescription);
+                    // The description is stored as is. XmlWriter escapes any markup characters
+                    // in it when it writes it.
+                    myDetail.SenderAccountDescription = _line.SenderAccountDescription;
                     myDetail.ReceiverAccountTypeID = _line.ReceiverAccountTypeID;
                     myDetail.CategoryCode = _line.CategoryCode;
                     myDetail.DetailNumber = i.ToString();
@@ -349,7 +349,7 @@ namespace TELLATIA.WinNetStar.Business
                 {
                     FinancialMetricsDetail myDetail = new FinancialMetricsDetail();
                     myDetail.SenderAccountID = _line.SenderAccountID.ToString();
-                    myDetail.SenderAccountDescription = System.Security.SecurityElement.Escape(_line.SenderAccountDescription);
+                    myDetail.SenderAccountDescription = _line.SenderAccountDescription;
                     myDetail.ReceiverAccountTypeID = _line.ReceiverAccountTypeID;
                     myDetail.CategoryCode = _line.CategoryCode;
                     myDetail.DetailNumber = i.ToString();
@@ -370,7 +370,7 @@ namespace TELLATIA.WinNetStar.Business
                 {
                     FinancialMetricsDetail myDetail = new FinancialMetricsDetail();
                     myDetail.SenderAccountID = _line.SenderAccountID.ToString();
-                    myDetail.SenderAccountDescription = System.Security.SecurityElement.Escape(_line.SenderAccountDescription);
+                    myDetail.SenderAccountDescription = _line.SenderAccountDescription;
                     myDetail.ReceiverAccountTypeID = _line.ReceiverAccountTypeID;
                     myDetail.CategoryCode = _line.CategoryCode;
                     myDetail.DetailNumber = i.ToString();
@@ -409,7 +409,7 @@ namespace TELLATIA.WinNetStar.Business
                 {
                     FinancialMetricsDetail myDetail = new FinancialMetricsDetail();
                     myDetail.SenderAccountID = _line.SenderAccountID.ToString();
-                    myDetail.SenderAccountDescription = System.Security.SecurityElement.Escape(_line.SenderAccountDescription);
+                    myDetail.SenderAccountDescription = _line.SenderAccountDescription;
                     myDetail.ReceiverAccountTypeID = _line.ReceiverAccountTypeID;
                     myDetail.CategoryCode = _line.CategoryCode;
                     myDetail.DetailNumber = i.ToString();
