@@ -270,16 +270,15 @@ namespace TELLATIA.WinNetStar.Business
 			{
 				x.WriteStartElement("ShipTo");
 
-                // Escaping these fields turns markup characters into entities, and the writer then
-                // escapes the '&' once more. State and Zipcode go out unescaped.
-                x.WriteElementString("Name", SecurityElement.Escape(this.ShipToAddress.Name));
+                // The writer escapes markup characters in all of these fields itself.
+                x.WriteElementString("Name", this.ShipToAddress.Name);
 				x.WriteStartElement("Address");
-				x.WriteElementString("AddressLine", SecurityElement.Escape( this.ShipToAddress.Address1 ));
+				x.WriteElementString("AddressLine", this.ShipToAddress.Address1);
 				if (this.ShipToAddress.Address2.Trim().Length > 0)
 				{
-                    x.WriteElementString("AddressLine", SecurityElement.Escape( this.ShipToAddress.Address2 ));
+                    x.WriteElementString("AddressLine", this.ShipToAddress.Address2);
 				}
-                x.WriteElementString("City", SecurityElement.Escape( this.ShipToAddress.City ));
+                x.WriteElementString("City", this.ShipToAddress.City);
 				x.WriteElementString("StateOrProvince", this.ShipToAddress.State);
 				x.WriteElementString("Country", "US");
 				x.WriteElementString("PostalCode", this.ShipToAddress.Zipcode);
@@ -327,7 +326,7 @@ namespace TELLATIA.WinNetStar.Business
 						x.WriteElementString("SupplierItemId", si.SupplierItemID);
 						if(si.BinLocation!=null && si.BinLocation.Trim().Length>0)
 						{
-							x.WriteElementString("BinLocation", SecurityElement.Escape(si.BinLocation));
+							x.WriteElementString("BinLocation", si.BinLocation);
 						}
 					x.WriteEndElement();
 			}
