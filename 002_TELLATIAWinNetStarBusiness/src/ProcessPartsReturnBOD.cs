@@ -207,7 +207,8 @@ namespace TELLATIA.WinNetStar.Business
 
 			ms.Seek(0, System.IO.SeekOrigin.Begin);
 			}
-			catch{System.Windows.Forms.MessageBox.Show(ms.ToString());
+			catch(Exception ex){System.Windows.Forms.MessageBox.Show(ex.Message);
+				throw;
 			}
 		}
 
