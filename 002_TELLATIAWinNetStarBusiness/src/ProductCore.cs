@@ -923,9 +923,15 @@ namespace TELLATIA.WinNetStar.Business
             {
                 CanWriteProperty("Description", true);
                 if (value == null) value = string.Empty;
+                if (this.SaleInvoiceNumber != 0)
+                {
+                    string suffix = " (Inv. " + this.SaleInvoiceNumber.ToString() + ")";
+                    if (value.EndsWith(suffix, StringComparison.Ordinal))
+                        value = value.Substring(0, value.Length - suffix.Length);
+                }
                 // The setter compares against the stored description without the invoice suffix.
-                // Writing back a displayed value that includes the suffix therefore changes the
-                // stored text.
+                // A displayed value written back has that suffix removed first, so the stored
+                // text stays without it.
                 if (!_description.Equals(value))
                 {
                     _description = value;
