@@ -169,6 +169,8 @@ namespace TELLATIA.WinNetStar.Business
 
         protected override object GetIdValue()
         {
+            if (_databaseId == 0)
+                return _gSurrogateKey;
             return _databaseId;
         }
 
