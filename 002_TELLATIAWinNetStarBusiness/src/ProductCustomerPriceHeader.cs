@@ -466,7 +466,7 @@ namespace TELLATIA.WinNetStar.Business {
 		/// <value><c>true</c> if this instance is valid; otherwise, <c>false</c>.</value>
 		public override bool IsValid
         {
-			get { return base.IsValid; }
+			get { return base.IsValid && _details.IsValid; }
 		}
 
 		/// <summary>
