@@ -123,13 +123,12 @@ namespace TELLATIA.WinNetStar.Business
                 cmd.CommandTimeout = 0;
 
                 cmd.Parameters.AddWithValue("@ProductDetail_ID", criteria.ProductDetail_ID);
-                // The string values are passed as given; a null Name or SelDocType leaves
-                // AddWithValue with a null value, which SqlClient does not send as a database
-                // null.
-                cmd.Parameters.AddWithValue("@DocumentType", criteria.SelDocType);
+                // The string values are passed as given; a null Name or SelDocType is passed
+                // as DBNull.Value, so SqlClient sends it as a database null.
+                cmd.Parameters.AddWithValue("@DocumentType", (object)criteria.SelDocType ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@FromDate", criteria.FromDate);
                 cmd.Parameters.AddWithValue("@ToDate", criteria.ToDate);
-                cmd.Parameters.AddWithValue("@Name", criteria.Name);
+                cmd.Parameters.AddWithValue("@Name", (object)criteria.Name ?? DBNull.Value);
                 // The parameter name is spelled as the procedure expects it and must keep that
                 // spelling to bind.
                 cmd.Parameters.AddWithValue("@OnlyComitted", criteria.OnlyCommitted);
