@@ -3901,9 +3901,14 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@ProductDetail_ID", System.DBNull.Value);
             }
 
-            // PriceBook_ID is always sent as its value here, so 0 reaches the procedure as 0.
-            // Insert sends DBNull for 0 instead.
-            cm.Parameters.AddWithValue("@PriceBook_ID", _pricebookId);
+            if (_pricebookId != 0)
+            {
+                cm.Parameters.AddWithValue("@PriceBook_ID", _pricebookId);
+            }
+            else
+            {
+                cm.Parameters.AddWithValue("@PriceBook_ID", System.DBNull.Value);
+            }
 
             if (_oemVendor != 0)
             {
