@@ -468,8 +468,8 @@ public class ProductPromotionCode :  BusinessBase<ProductPromotionCode> {
 	}
 	
 	internal void DeleteSelf(SqlTransaction tr) {
-	    // A product id of -1 marks a catalogue item; it has no row of its own to delete.
-	    if (_productId == -1) return;
+	    // A product id of -1, or the IsCatalog flag, marks a catalogue item; it has no row of its own to delete.
+	    if (_productId == -1 || IsCatalog) return;
 		// if we're not dirty then don't update the database
 		if (!IsDirty) { return; }
 
