@@ -79,6 +79,7 @@ public class ProductReferenceGroups :  BusinessListBase<ProductReferenceGroups, 
 		}
 	}
 
+	[Transactional(TransactionalTypes.TransactionScope)]
 	protected override void DataPortal_Update() {
 		this.RaiseListChangedEvents = false;
 		
@@ -99,8 +100,8 @@ public class ProductReferenceGroups :  BusinessListBase<ProductReferenceGroups, 
 			// loop through each non-deleted child object
 			foreach (ProductReferenceGroup obj in this) 
 			{
-				// Each call runs on the open connection with no transaction, so a failure part way
-				// leaves earlier rows saved.
+				// Each call runs on the open connection inside the ambient transaction, so a failure
+				// part way rolls back earlier rows.
 				if (obj.IsNew) {obj.Insert(cn);}
 				else {obj.Update(cn);}
 			}
