@@ -827,6 +827,10 @@ namespace TELLATIA.WinNetStar.Business
 
             prlink._pricebookdefaults = pricebookdefaults;
             prlink._pricesources = pricesources;
+            prlink._fromPartNumber = frompartnumber;
+            prlink._fromPriceBook = frompricebook;
+            prlink._fromOEMVendor = fromoemvendor;
+            prlink._fromOEMDivision = fromoemdivision;
             prlink._pricetypes = pricetypes;    
             
             return prlink;
