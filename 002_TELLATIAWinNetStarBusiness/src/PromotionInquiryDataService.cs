@@ -442,8 +442,8 @@ namespace TELLATIA.WinNetStar.Business {
                             groupRow["scaleType"] = group.scaleList.scaleType;
                             groupRow["applyDFS"] = group.scaleList.applyDFS;
 
-                            // Only scaleList is null-checked, not its scaleLevel array. A
-                            // scaleList without levels throws NullReferenceException in this loop.
+                            // A scaleList with no levels adds no scale rows here.
+                            if (group.scaleList.scaleLevel != null)
                             foreach(promotionGroupListTypePromotionGroupScaleListScaleLevel scaleLevel in group.scaleList.scaleLevel) {
                                 DataRow scaleRow = dt5.NewRow();
                                 scaleRow["promotionCode"] = promotion.promotionCode;
@@ -558,7 +558,8 @@ namespace TELLATIA.WinNetStar.Business {
                         }
                         // Trims the trailing ", " left by the loop, e.g. "3 (Stock), 7 (Rush), "
                         // becomes "3 (Stock), 7 (Rush)". An empty orderTypeList leaves ot empty,
-                        // and Substring(0, -2) then throws ArgumentOutOfRangeException.
+                        // and it is kept as is.
+                        if (ot.Length >= 2)
                         ot = ot.Substring(0, ot.Length - 2);
                         csps_promotion.OrderTypes = ot;
                 }
@@ -600,8 +601,8 @@ namespace TELLATIA.WinNetStar.Business {
                         csps_group.ScaleType = group.scaleList.scaleType;
                         csps_group.ApplyDFS = group.scaleList.applyDFS;
 
-                            // As in the dataset builder, scaleLevel itself is not null-checked, so
-                            // a scaleList with no levels throws here.
+                            // A scaleList with no levels adds no scales here.
+                            if (group.scaleList.scaleLevel != null)
                             foreach(promotionGroupListTypePromotionGroupScaleListScaleLevel scaleLevel in group.scaleList.scaleLevel) {
 
                                 CSPS_PromotionGroupScale csps_scale = csps_group.PromotionGroupScales.AddNew();
