@@ -1102,12 +1102,12 @@ namespace TELLATIA.WinNetStar.Business
 			/// </summary>
 			public string Interface_CustomerContactDate
 			{
-				get { return DateTime.Now.ToString("DDMMMCCYY"); } 
+				get { return DateTime.Now.ToString("ddMMMyyyy"); } 
 			}
 
 			public string Interface_CustomerContactTime
 			{
-				get { return DateTime.Now.ToString("HHMM"); } 
+				get { return DateTime.Now.ToString("HHmm"); } 
 			}
 
 			public string Interface_DealerContactName
