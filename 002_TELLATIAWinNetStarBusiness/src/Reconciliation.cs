@@ -666,6 +666,7 @@ namespace TELLATIA.WinNetStar.Business
                // The key and row version given back by the procedure replace the placeholder
                // values sent in.
                _reconID = (int)cm.Parameters["@NewReconID"].Value;
+               _documentID = parent.DocumentID;
                _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
            }
        }
