@@ -82,8 +82,8 @@ private class ReferenceDescriptionCommand : CommandBase
                 // off.
                 cm.Parameters.Add("@ReferenceDescription", SqlDbType.VarChar, 255).Direction = ParameterDirection.Output;
                 cm.ExecuteNonQuery();
-                // A NULL output arrives as DBNull, and this cast would throw on it.
-                _referenceDescription = (string)cm.Parameters["@ReferenceDescription"].Value;
+                // A NULL output arrives as DBNull and leaves the description empty.
+                _referenceDescription = cm.Parameters["@ReferenceDescription"].Value as string ?? string.Empty;
             }
         }
     }
@@ -99,8 +99,8 @@ private class ReferenceDescriptionCommand : CommandBase
 			private int _companyid ;
 			
 			/// <summary>
-			/// This default is used only if the procedure is never run; a successful run always
-			/// overwrites it.
+			/// This default is used if the procedure is never run or leaves the output NULL;
+			/// otherwise a successful run overwrites it.
 			/// </summary>
 			private string _LastCheckNumberUsed = "0";
 			public string LastCheckNumberUsed
@@ -130,8 +130,8 @@ private class ReferenceDescriptionCommand : CommandBase
 						// A 50-character varchar output, so cheque numbers are kept as text.
 						cm.Parameters.Add("@LastCheckNumber", SqlDbType.VarChar, 50).Direction = ParameterDirection.Output;
 						cm.ExecuteNonQuery();
-						// The cast throws if the procedure leaves the output NULL.
-						_LastCheckNumberUsed  = (string)cm.Parameters["@LastCheckNumber"].Value;
+						// A NULL output keeps the default.
+						_LastCheckNumberUsed  = cm.Parameters["@LastCheckNumber"].Value as string ?? _LastCheckNumberUsed;
 						}
 				}
 
