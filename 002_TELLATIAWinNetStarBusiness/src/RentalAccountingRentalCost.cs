@@ -215,7 +215,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </remarks>
         private void AddCustomRules()
         {
-            ValidationRules.AddRule(AcctCode, new Csla.Validation.RuleArgs("AcctCode"));
+            ValidationRules.AddRule(AcctCode, new Csla.Validation.RuleArgs("RentalCostAcctCodeID"));
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public void ManualDoValidation()
         {
-            ValidationRules.CheckRules("AcctCode");
+            ValidationRules.CheckRules("RentalCostAcctCodeID");
         }
 
         /// <summary>
