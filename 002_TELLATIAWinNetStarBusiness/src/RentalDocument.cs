@@ -3632,6 +3632,7 @@ namespace TELLATIA.WinNetStar.Business
                 // The new key comes back only through the output parameter. It is valid only after
                 // ExecuteNonQuery returns.
                 _rentaldocumentId =  (int)cm.Parameters["@NewRentalDocument_ID"].Value;
+                _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
 
             }
         }
@@ -3883,6 +3884,7 @@ namespace TELLATIA.WinNetStar.Business
                     cm.CommandText = "UpdateRentalDocument";
                     AddUpdateParameters(cm,parent);
                     cm.ExecuteNonQuery();
+                    _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
                 }
             }
         }
