@@ -418,6 +418,7 @@ namespace TELLATIA.WinNetStar.Business
         // Replaces the id with the identity assigned by the stored procedure. Later updates and
         // deletes depend on it.
         _databaseId = ((int)cm.Parameters["@NewDatabase_ID"].Value);
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
 
       }
 
@@ -489,6 +490,7 @@ namespace TELLATIA.WinNetStar.Business
         AddUpdateParameters(cm, parent);
 
         cm.ExecuteNonQuery();
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
 
       }
 
