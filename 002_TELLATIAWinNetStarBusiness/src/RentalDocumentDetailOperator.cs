@@ -650,6 +650,7 @@ namespace TELLATIA.WinNetStar.Business
         // The output parameter is read only after ExecuteNonQuery; the procedure must set it,
         // otherwise the cast of DBNull to int throws.
         _databaseId = (int)cm.Parameters["@NewDatabase_ID"].Value;
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
       }
     }
 
@@ -726,8 +727,7 @@ namespace TELLATIA.WinNetStar.Business
       cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
       // Only the output value is used; the value sent in is the current zero.
       cm.Parameters.AddWithValue("@NewDatabase_ID", _databaseId).Direction = ParameterDirection.Output;
-      // Declared as an output, but its result is never read back into _checkStamp after the
-      // insert.
+      // Declared as an output; its result is read back into _checkStamp after the insert.
       cm.Parameters.AddWithValue("@NewCheckStamp", _checkStamp);
       cm.Parameters["@NewCheckStamp"].SqlDbType = SqlDbType.Timestamp;
       cm.Parameters["@NewCheckStamp"].Direction = ParameterDirection.Output;
@@ -759,6 +759,7 @@ namespace TELLATIA.WinNetStar.Business
         cm.CommandText = "UpdateRentalDocumentDetailOperator";
         AddUpdateParameters(cm, parent);
         cm.ExecuteNonQuery();
+        _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
       }
     }
 
@@ -827,8 +828,8 @@ namespace TELLATIA.WinNetStar.Business
 
       cm.Parameters.AddWithValue("@Last_Modified_By", _lastModifiedBy);
       cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
-      // The version stamp from the last fetch goes to the procedure; @NewCheckStamp is not read
-      // afterwards, so _checkStamp keeps its fetched value.
+      // The version stamp from the last fetch or save goes to the procedure; @NewCheckStamp is
+      // read back afterwards into _checkStamp.
       cm.Parameters.AddWithValue("@CheckStamp", _checkStamp);
       cm.Parameters["@CheckStamp"].SqlDbType = SqlDbType.Timestamp;
       cm.Parameters.AddWithValue("@NewCheckStamp", _checkStamp);
