@@ -674,6 +674,7 @@ namespace TELLATIA.WinNetStar.Business
 				// The cast assumes the procedure always fills @NewDatabase_ID. If it comes back as
 				// DBNull, this throws an InvalidCastException inside the caller's transaction.
 				_databaseId = (int)cm.Parameters["@NewDatabase_ID"].Value;
+				_checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
 			}
 		}
 
@@ -741,6 +742,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "UpdateRentalDocumentDetailRate";
 				AddUpdateParameters(cm, parent);
 				cm.ExecuteNonQuery();
+				_checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
 			}
 		}
 
