@@ -1368,6 +1368,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Updates in the database all changes made to the <see cref="DefaultFees"/> object.
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
             this.RaiseListChangedEvents = false;
