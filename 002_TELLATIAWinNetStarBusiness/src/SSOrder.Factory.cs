@@ -25,7 +25,9 @@ namespace TELLATIA.WinNetStar.Business
             if (!CanAddObject())
                 throw new System.Security.SecurityException("User not authorized to add a SSOrder");
 
-            return DataPortal.Create<SSOrder>();
+            SSOrder returnValue = DataPortal.Create<SSOrder>();
+            returnValue._companyId = companyid;
+            return returnValue;
         }
 
         public static SSOrder GetSSOBackOrders(int companyid)
