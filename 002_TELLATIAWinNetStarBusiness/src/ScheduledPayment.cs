@@ -210,6 +210,7 @@ namespace TELLATIA.WinNetStar.Business
 
     private void AddInsertParameters(SqlCommand cm, IRBill parent)
     {
+      _parentIrbillid = parent.ID;
       cm.Parameters.AddWithValue("@Parent_IRBillID", _parentIrbillid);
       cm.Parameters.AddWithValue("@Child_IRBillID", _childIrbillid);
       cm.Parameters.AddWithValue("@DueDate", _dueDate.DBValue);
