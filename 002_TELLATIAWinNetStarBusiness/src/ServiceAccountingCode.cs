@@ -129,6 +129,7 @@ namespace TELLATIA.WinNetStar.Business
                 if (!_isDefault.Equals(value))
                 {
                     _isDefault = value;
+                    ValidationRules.CheckRules("Inactive");
                     PropertyHasChanged("IsDefault");
                 }
             }
@@ -147,6 +148,7 @@ namespace TELLATIA.WinNetStar.Business
                 if (!_inactive.Equals(value))
                 {
                     _inactive = value;
+                    ValidationRules.CheckRules("IsDefault");
                     PropertyHasChanged("Inactive");
                 }
             }
