@@ -125,6 +125,7 @@ namespace TELLATIA.WinNetStar.Business {
 				// Replaces the temporary negative id with the key from the output parameter,
 				// before MarkOld.
 				_id = (int)cm.Parameters["@NewID"].Value;
+				_servicecomplaintcodeId = Convert.ToInt32(parent.DatabaseId);
 			}
 		}
 		private void AddInsertParameters(SqlCommand cm, ServiceComplaintCode parent) {
