@@ -172,6 +172,7 @@ namespace TELLATIA.WinNetStar.Business {
 				// The procedure returns the key through the output parameter. It replaces the
 				// temporary negative id, so MarkOld must come after this.
 				_databaseId = (int)cm.Parameters["@NewDatabase_ID"].Value;
+				_servicecomplaintcodeId = parent.DatabaseId;
 			}
 		}
 		private void AddInsertParameters(SqlCommand cm, ServiceComplaintCode parent) {
