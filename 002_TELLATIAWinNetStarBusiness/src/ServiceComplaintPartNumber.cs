@@ -171,6 +171,7 @@ namespace TELLATIA.WinNetStar.Business {
 				// Reads the key the procedure set. MarkOld must follow, so the row is not inserted
 				// again.
 				_id = (int)cm.Parameters["@NewID"].Value;
+				_servicecomplaintcodeId = Convert.ToInt32(parent.DatabaseId);
 			}
 		}
 		private void AddInsertParameters(SqlCommand cm, ServiceComplaintCode parent) {
