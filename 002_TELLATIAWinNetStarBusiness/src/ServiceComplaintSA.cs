@@ -145,16 +145,15 @@ namespace TELLATIA.WinNetStar.Business
                 switch (value)
                 {
                     case "Open":
-                        // This writes the field directly, so unlike Status it skips
-                        // CanWriteProperty and PropertyHasChanged and does not mark the object
-                        // dirty.
-                        _status = 0;
+                        // This writes through Status, so it runs CanWriteProperty and
+                        // PropertyHasChanged and marks the object dirty.
+                        Status = 0;
                         break;
                     case "Partial":
-                        _status = 1;
+                        Status = 1;
                         break;
                     case "Closed":
-                        _status = 2;
+                        Status = 2;
                         break;
                     default:
                         break;
