@@ -448,6 +448,7 @@ namespace TELLATIA.WinNetStar.Business
                 if (!_dueDate.Equals(value))
                 {
                     _dueDate.Date = value;
+                    PropertyHasChanged("DueDate");
                 }
             }
         }
