@@ -61,7 +61,7 @@ namespace TELLATIA.WinNetStar.Business
                     out_of_balance += td.AmountCredit;
                 }
 
-                return out_of_balance == 0;
+                return out_of_balance != 0;
             }
         }
 
@@ -1700,7 +1700,7 @@ namespace TELLATIA.WinNetStar.Business
                 else
                     AdjustTransactionDetail(wholegoodinvdetail, _posDocument.AmountWholegood, false);
 
-                _document.Balance += wholegoodinvdetail.AmountDebit + wholegoodinvdetail.AmountCredit;
+                _document.Balance += wholegoodinvdetail.AmountDebit + wholegoodinvdetail.AmountCredit + wholegoodcogsdetail.AmountDebit + wholegoodcogsdetail.AmountCredit;
             }
 
             bool hasinternal = false;
@@ -1802,7 +1802,7 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Reuses the detail already posted for this line and its inventory account when the line
+        /// Reuses the detail already posted for this line and the account being posted when the line
         /// is saved. Otherwise it adds a new one. Both sides are then cleared, so calling this
         /// again replaces the amount rather than adding to it.
         /// </summary>
@@ -1811,7 +1811,7 @@ namespace TELLATIA.WinNetStar.Business
             TransactionDetail detail = null;
 
             if (item.ServiceDocumentDetailId > 0)
-                detail = _transaction.Details.FindDetailByDocumentLineAccountID(item.ServiceDocumentDetailId, item.InvAccountId);
+                detail = _transaction.Details.FindDetailByDocumentLineAccountID(item.ServiceDocumentDetailId, accountid);
 
             if (detail == null)
             {
