@@ -250,10 +250,12 @@ namespace TELLATIA.WinNetStar.Business
 		#region  Validation Rules
 
 		/// <summary>
-		/// New notes all share id 0 until inserted, so CSLA identifies them as equal until then.
+		/// New notes all share id 0 until inserted, so CSLA identifies them by the surrogate key until then.
 		/// </summary>
 		protected override object GetIdValue()
 		{
+			if (_servicenoteId == 0)
+				return _gSurrogateKey;
 			return _servicenoteId;
 		}
 
