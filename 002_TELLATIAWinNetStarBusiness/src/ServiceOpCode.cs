@@ -832,6 +832,7 @@ namespace TELLATIA.WinNetStar.Business
                     // the fields directly and raises no property-changed events, so broken rules
                     // would otherwise stay stale.
                     ValidationRules.CheckRules(); // added in to cause business rules to re-evaluate in UI
+                    _currentlocationid = criteria.CurrentLocationID;
                     FetchChildren(dr);
                 }
             }
