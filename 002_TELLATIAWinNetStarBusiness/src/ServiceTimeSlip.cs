@@ -514,6 +514,7 @@ namespace TELLATIA.WinNetStar.Business
                     // Assigning Text parses the string. Text that can't be parsed as a date throws
                     // here.
                     _dateIn.Text = value;
+                    ValidationRules.CheckRules("DateOutString");
                     PropertyHasChanged("DateInString");
                 }
             }
@@ -548,6 +549,7 @@ namespace TELLATIA.WinNetStar.Business
                 if (!_dateOut.Equals(value))
                 {
                     _dateOut.Text = value;
+                    ValidationRules.CheckRules("DateInString");
                     PropertyHasChanged("DateOutString");
                 }
             }
@@ -767,6 +769,9 @@ namespace TELLATIA.WinNetStar.Business
             // combination is invalid.
             ValidationRules.AddRule<ServiceTimeSlip>(ValidateTask<ServiceTimeSlip>, "RepairOrderDocumentID");
             ValidationRules.AddRule<ServiceTimeSlip>(ValidateTask<ServiceTimeSlip>, "OpCodeID");
+            // Make sure the clock-out is not earlier than the clock-in.
+            ValidationRules.AddRule<ServiceTimeSlip>(ValidateDateOut, "DateInString");
+            ValidationRules.AddRule<ServiceTimeSlip>(ValidateDateOut, "DateOutString");
         }
 
         /// <summary>
@@ -1128,6 +1133,8 @@ namespace TELLATIA.WinNetStar.Business
             // The value passed is whatever the slip held before the insert, and on a new slip that
             // is null.
             cm.Parameters.AddWithValue("@NewCheckStamp", _checkStamp);
+            cm.Parameters["@NewCheckStamp"].SqlDbType = System.Data.SqlDbType.Timestamp;
+            cm.Parameters["@NewCheckStamp"].Direction = ParameterDirection.Output;
             if (_linkID != System.Guid.Empty)
             {
                 cm.Parameters.AddWithValue("@LinkID", _linkID);
