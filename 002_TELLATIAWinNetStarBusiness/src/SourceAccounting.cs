@@ -15,8 +15,8 @@ namespace TELLATIA.WinNetStar.Business {
 		#region " Custom Rules "
 
 		private void AddCustomRules() {
-			// The rule is attached to Inactive, so it reruns when Inactive changes, not when
-			// IsDefault does.
+			// The rule is attached to Inactive; it reruns when Inactive changes, and the IsDefault
+			// setter reruns it as well.
 			ValidationRules.AddRule<SourceAccounting>(NoInactiveDefaults, "Inactive");
 		}
 
@@ -188,6 +188,7 @@ namespace TELLATIA.WinNetStar.Business {
 				CanWriteProperty("IsDefault", true);
 				if (!_isDefault.Equals(value)) {
 					_isDefault = value;
+					ValidationRules.CheckRules("Inactive");
 					PropertyHasChanged("IsDefault");
 				}
 			}
