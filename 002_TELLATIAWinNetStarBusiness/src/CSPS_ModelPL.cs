@@ -141,13 +141,15 @@ namespace TELLATIA.WinNetStar.Business
 
 		#region " Methods "
 
+		private Guid _rowId = Guid.NewGuid();
+
 		/// <summary>
-		/// The part number is the identity, so two objects with the same part number count as equal
-		/// in lists and lookups.
+		/// Identity is a per-row value, not the part number, so rows with the same part number
+		/// keep distinct ids in lists and lookups.
 		/// </summary>
 		protected override object GetIdValue()
 		{
-			return _partNumber;
+			return _rowId;
 		}
 
 		private void AddCustomRules()
