@@ -71,7 +71,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_HeaderCoProductPromotion NewCSPS_HeaderCoProductPromotion()
         {
-            return new CSPS_HeaderCoProductPromotion();
+            CSPS_HeaderCoProductPromotion item = new CSPS_HeaderCoProductPromotion();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
