@@ -77,7 +77,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_HeaderDFSCustomerPickup NewCSPS_HeaderDFSCustomerPickup()
         {
-            return new CSPS_HeaderDFSCustomerPickup();
+            CSPS_HeaderDFSCustomerPickup item = new CSPS_HeaderDFSCustomerPickup();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
