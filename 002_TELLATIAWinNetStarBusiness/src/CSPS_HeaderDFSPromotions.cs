@@ -107,7 +107,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_HeaderDFSPromotion NewCSPS_HeaderDFSPromotion()
         {
-            return new CSPS_HeaderDFSPromotion();
+            CSPS_HeaderDFSPromotion item = new CSPS_HeaderDFSPromotion();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
