@@ -71,7 +71,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_HeaderMessage NewCSPS_HeaderMessage()
         {
-            return new CSPS_HeaderMessage();
+            CSPS_HeaderMessage item = new CSPS_HeaderMessage();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
