@@ -76,7 +76,9 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         internal static CSPS_OpenOrderDetailAvailabilityOther NewCSPS_OpenOrderDetailAvailabilityOther()
         {
-            return new CSPS_OpenOrderDetailAvailabilityOther();
+            CSPS_OpenOrderDetailAvailabilityOther item = new CSPS_OpenOrderDetailAvailabilityOther();
+            item.MarkAsChild();
+            return item;
         }
 
         #endregion
