@@ -71,7 +71,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_OpenOrderExpense NewCSPS_OpenOrderExpense()
         {
-            return new CSPS_OpenOrderExpense();
+            CSPS_OpenOrderExpense item = new CSPS_OpenOrderExpense();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
