@@ -91,7 +91,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_OpenOrderServiceLevel NewCSPS_OpenOrderServiceLevel()
         {
-            return new CSPS_OpenOrderServiceLevel();
+            CSPS_OpenOrderServiceLevel item = new CSPS_OpenOrderServiceLevel();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
