@@ -71,7 +71,9 @@ namespace TELLATIA.WinNetStar.Business
         #region Factory Methods
         internal static CSPS_OpenOrderTax NewCSPS_OpenOrderTax()
         {
-            return new CSPS_OpenOrderTax();
+            CSPS_OpenOrderTax item = new CSPS_OpenOrderTax();
+            item.MarkAsChild();
+            return item;
         }
         #endregion
     }
