@@ -14,7 +14,7 @@ using Csla.Validation;
 namespace TELLATIA.WinNetStar.Business
 {
   /// <summary>
-  /// Root-style item: created through a local data portal call and never marked as a child.
+  /// Child item: created through a local data portal call and marked as a child there.
   /// </summary>
   [Serializable]
 	public class CSPS_PartDimension : BusinessBase<CSPS_PartDimension>
@@ -234,6 +234,7 @@ namespace TELLATIA.WinNetStar.Business
 		[RunLocal()]
 		protected override void DataPortal_Create()
 		{
+			MarkAsChild();
 			// Rules are checked here, so the new item starts out invalid.
 			ValidationRules.CheckRules();
 		}
