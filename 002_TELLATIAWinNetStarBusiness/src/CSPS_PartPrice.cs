@@ -7,7 +7,7 @@ using Csla.Validation;
 namespace TELLATIA.WinNetStar.Business
 {
     /// <summary>
-    /// Root object for one part's price data; created only through NewCSPS_PartPrice and has no
+    /// Child object for one part's price data; created only through NewCSPS_PartPrice and has no
     /// fetch or save of its own, so its values and order types are filled in by the caller.
     /// </summary>
     [Serializable]
@@ -156,6 +156,7 @@ namespace TELLATIA.WinNetStar.Business
         [RunLocal]
         protected override void DataPortal_Create()
         {
+            MarkAsChild();
             ValidationRules.CheckRules();
         }
         #endregion
