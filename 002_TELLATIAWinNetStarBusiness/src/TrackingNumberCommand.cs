@@ -7,6 +7,7 @@ namespace TELLATIA.WinNetStar.Business
     /// Saves a tracking number on a document. Unlike the other commands, it has no explicit
     /// transaction, so the procedure runs under whatever the connection does by default.
     /// </summary>
+    [Serializable]
     public  class TrackingNumberCommand : Csla.CommandBase
     {
         int _documentID;
