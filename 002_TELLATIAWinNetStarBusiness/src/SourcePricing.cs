@@ -372,6 +372,7 @@ namespace TELLATIA.WinNetStar.Business {
 				if (!_isDefault.Equals(value))
 				{
 					_isDefault = value;
+					ValidationRules.CheckRules("Inactive");
 					PropertyHasChanged("IsDefault");
 				}
 			}
@@ -489,8 +490,8 @@ namespace TELLATIA.WinNetStar.Business {
 
 		private void AddCustomRules()
 		{
-			// Attached to Inactive only, so it runs when Inactive changes or rules are checked in
-			// full, not when only IsDefault changes.
+			// Attached to Inactive, so it runs when Inactive changes or rules are checked in full,
+			// and the IsDefault setter reruns it as well.
 			ValidationRules.AddRule<SourcePricing>(NoInactiveDefaults<SourcePricing>, "Inactive");
 			// CoreReturnDays must be 0 or more.
 			ValidationRules.AddRule(CommonRules.IntegerMinValue, new CommonRules.IntegerMinValueRuleArgs("CoreReturnDays", "Core Return Policy days", 0));
