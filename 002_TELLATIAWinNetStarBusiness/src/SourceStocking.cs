@@ -171,6 +171,7 @@ namespace TELLATIA.WinNetStar.Business
 				if (!_isDefault.Equals(value))
 				{
 					_isDefault = value;
+					ValidationRules.CheckRules("Inactive");
 					PropertyHasChanged("IsDefault");
 				}
 			}
@@ -392,8 +393,8 @@ namespace TELLATIA.WinNetStar.Business
 			ValidationRules.AddRule(CommonRules.IntegerMinValue, new CommonRules.IntegerMinValueRuleArgs("ExistingMonthsSale", "Num of Months with a Sale", 1));
 			ValidationRules.AddRule(CommonRules.IntegerMinValue, new CommonRules.IntegerMinValueRuleArgs("NewMonthsReview", "Num of Months to Review", 1));
 			ValidationRules.AddRule(CommonRules.IntegerMinValue, new CommonRules.IntegerMinValueRuleArgs("NewMonthsSale", "Num of Months with a Sale", 1));
-			// Attached to Inactive only, so the check reruns when Inactive changes, not when
-			// IsDefault changes.
+			// Attached to Inactive, so the check reruns when Inactive changes, and the IsDefault
+			// setter reruns it as well.
 			ValidationRules.AddRule<SourceStocking>(NoInactiveDefaults, "Inactive");
 		}
 
