@@ -22,6 +22,16 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
+        public override bool IsDirty
+        {
+            get { return base.IsDirty || orderTypes.IsDirty; }
+        }
+
+        public override bool IsValid
+        {
+            get { return base.IsValid && orderTypes.IsValid; }
+        }
+
         #endregion
         
         #region " Properties "
