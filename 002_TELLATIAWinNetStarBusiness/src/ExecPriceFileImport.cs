@@ -186,10 +186,11 @@ namespace TELLATIA.WinNetStar.Business
                 _error_Message = "No errors reported.";
                 try
                 {
-                    // A NULL output arrives as DBNull and this cast throws. The catch then returns
-                    // the exception text as the message, so the read never rolls back a completed
-                    // run.
-                    _error_Message = (string)cm.Parameters["@Error_Message"].Value;
+                    // A NULL output arrives as DBNull and the default message set above is kept.
+                    // A failed read never rolls back a completed run.
+                    object errValue = cm.Parameters["@Error_Message"].Value;
+                    if (!(errValue is DBNull))
+                        _error_Message = (string)errValue;
                 }
                 catch (Exception ex)
                 {
