@@ -154,8 +154,10 @@ namespace TELLATIA.WinNetStar.Business
                 try
                 {
                     // The output value replaces any earlier text, so callers see exactly what the
-                    // procedure reported.
-                    _error_Message = (string)cm.Parameters["@Error_Message"].Value;
+                    // procedure reported; a NULL output keeps the default message set above.
+                    object errValue = cm.Parameters["@Error_Message"].Value;
+                    if (!(errValue is DBNull))
+                        _error_Message = (string)errValue;
                 }
                 catch (Exception cex)
                 {
