@@ -102,9 +102,11 @@ namespace TELLATIA.WinNetStar.Business
                 _error_Message = "No errors reported.";
                 try
                 {
-                    // If the procedure leaves the output as DBNull, the cast throws and the
-                    // exception text becomes the message instead.
-                    _error_Message = (string)cmd.Parameters["@Error_Message"].Value;
+                    // If the procedure leaves the output as DBNull, the default message set above
+                    // is kept.
+                    object errValue = cmd.Parameters["@Error_Message"].Value;
+                    if (!(errValue is DBNull))
+                        _error_Message = (string)errValue;
                 }
                 catch (Exception ex)
                 {
