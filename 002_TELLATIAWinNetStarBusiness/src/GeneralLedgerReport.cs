@@ -153,10 +153,11 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Updates in the database all changes made to the <see cref="GeneralLedgerReport"/> collection.
         /// </summary>
+        [Csla.Transactional(Csla.TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
-            // Every command opens its own call on the same connection with no transaction, so a
-            // failure part way leaves the earlier deletes and saves in place.
+            // Every command runs on the same connection inside the data portal's transaction
+            // scope, so a failure part way rolls back the earlier deletes and saves.
             this.RaiseListChangedEvents = false;
 
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
