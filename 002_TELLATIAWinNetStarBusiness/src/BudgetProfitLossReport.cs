@@ -271,6 +271,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Saves in the database all deleted, new and changed lines of this list.
         /// </summary>
+        [Csla.Transactional(Csla.TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
             RaiseListChangedEvents = false;
@@ -278,8 +279,8 @@ namespace TELLATIA.WinNetStar.Business
             {
                 cn.Open();
                 // Deletions run first and the deleted list is cleared before inserts and updates.
-                // There is no transaction, so a failure part way through leaves earlier changes
-                // applied.
+                // The data portal runs this in a transaction scope, so a failure part way through
+                // rolls back earlier changes.
                 foreach (BudgetProfitLossReportLine deleted in DeletedList)
                 {
                     deleted.DeleteSelf(cn);
