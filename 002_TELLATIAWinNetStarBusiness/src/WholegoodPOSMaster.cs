@@ -1478,7 +1478,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// Returns the ledger line for one POS line and account, creating it when needed. It reuses
         /// an existing line only when the POS line is already saved (id &gt; 0) and a line with
-        /// that document line id and the line's own AccountId exists. Otherwise it adds a new one.
+        /// that document line id and the account being posted exists. Otherwise it adds a new one.
         /// Both amounts are reset before posting, so a rerun replaces the value instead of adding
         /// to it. As in AdjustTransactionDetail, reverse turns a positive amount into a credit.
         /// </summary>
@@ -1487,7 +1487,7 @@ namespace TELLATIA.WinNetStar.Business
             TransactionDetail newDetail = null;
             if (item.PosdocumentdetailId > 0)
             {
-                newDetail = _transaction.Details.FindDetailByDocumentLineAccountID(item.PosdocumentdetailId, item.AccountId);
+                newDetail = _transaction.Details.FindDetailByDocumentLineAccountID(item.PosdocumentdetailId, accountid);
             }
             if (newDetail == null)
             {
