@@ -351,7 +351,7 @@ namespace TELLATIA.WinNetStar.Business
             // MaxValue marks a credit never charged, because an empty SmartDate(false) reads as
             // MaxValue. A later charge date restarts the count on the following day, so days
             // already charged are not counted again.
-            if (this.LastFinanceChargeDate != DateTime.MaxValue && this.LastFinanceChargeDate > startDate)
+            if (this.LastFinanceChargeDate != DateTime.MaxValue && this.LastFinanceChargeDate >= startDate)
             {
                 startDate = this.LastFinanceChargeDate.AddDays(1);
             }
