@@ -199,21 +199,21 @@ namespace TELLATIA.WinNetStar.Business
             _writer.WriteElementString("SecondaryReferenceNumberString", this.SecondaryReferenceNumber);
             _writer.WriteStartElement("OwnerParty");
             _writer.WriteStartElement("SpecifiedOrganization");
-            _writer.WriteElementString("CompanyName", SecurityElement.Escape(this.Address.Name));
+            _writer.WriteElementString("CompanyName", this.Address.Name);
             // The PostalAddress block is written only when line one, state and city are all
             // present; otherwise the owner has only a CompanyName. The inner checks on City and
             // State therefore always pass.
             if (!string.IsNullOrEmpty(this.Address.Address1) && !string.IsNullOrEmpty(this.Address.State) && !string.IsNullOrEmpty(this.Address.City))
             {
                 _writer.WriteStartElement("PostalAddress");
-                _writer.WriteElementString("LineOne", SecurityElement.Escape(this.Address.Address1));
+                _writer.WriteElementString("LineOne", this.Address.Address1);
                 if (!string.IsNullOrEmpty(this.Address.Address2))
                 {
-                    _writer.WriteElementString("LineTwo", SecurityElement.Escape(this.Address.Address2));
+                    _writer.WriteElementString("LineTwo", this.Address.Address2);
                 }
                 if (!string.IsNullOrEmpty(this.Address.City))
                 {
-                    _writer.WriteElementString("CityName", SecurityElement.Escape(this.Address.City));
+                    _writer.WriteElementString("CityName", this.Address.City);
                 }
                 // The country is always written as US, whatever Address.Country holds.
                 _writer.WriteElementString("CountryID", "US");
@@ -231,8 +231,8 @@ namespace TELLATIA.WinNetStar.Business
             _writer.WriteEndElement();
             _writer.WriteStartElement("RepairOrderVehicleLineItem");
             _writer.WriteStartElement("Vehicle");
-            _writer.WriteElementString("ModelDescription", SecurityElement.Escape(this.Vehicle.ModelDescription));
-            _writer.WriteElementString("VehicleID", SecurityElement.Escape(this.Vehicle.VehicleID));
+            _writer.WriteElementString("ModelDescription", this.Vehicle.ModelDescription);
+            _writer.WriteElementString("VehicleID", this.Vehicle.VehicleID);
             _writer.WriteEndElement();
             _writer.WriteStartElement("DeliveryDistanceMeasure");
             _writer.WriteAttributeString("unitCode", "mile");
@@ -241,7 +241,7 @@ namespace TELLATIA.WinNetStar.Business
             _writer.WriteStartElement("FleetAccount");
             if (!string.IsNullOrEmpty(this.Vehicle.FleetID))
             {
-                _writer.WriteElementString("FleetVehicleID", SecurityElement.Escape(this.Vehicle.FleetID));
+                _writer.WriteElementString("FleetVehicleID", this.Vehicle.FleetID);
             }
             _writer.WriteEndElement();
             _writer.WriteEndElement();
@@ -269,13 +269,13 @@ namespace TELLATIA.WinNetStar.Business
             _writer.WriteEndElement();
             if (!string.IsNullOrEmpty(this.OrderNotes))
             {
-                _writer.WriteElementString("OrderNotes", SecurityElement.Escape(this.OrderNotes));
+                _writer.WriteElementString("OrderNotes", this.OrderNotes);
             }
             if (string.IsNullOrEmpty(this.DepartmentType))
             {
                 throw (new STARException("DepartmentType Cannot Be Blank Or Null"));
             }
-            _writer.WriteElementString("DepartmentType", SecurityElement.Escape(this.DepartmentType));
+            _writer.WriteElementString("DepartmentType", this.DepartmentType);
             _writer.WriteStartElement("Price");
             _writer.WriteStartElement("ChargeAmount");
             _writer.WriteAttributeString("currencyID", "USD");
@@ -331,14 +331,14 @@ namespace TELLATIA.WinNetStar.Business
             {
                 throw (new STARException("ClaimNumber Cannot Be Blank or Null"));
             }
-            writer.WriteElementString("ClaimNumberString", SecurityElement.Escape(claim.ClaimNumber));
-            writer.WriteElementString("ClaimTypeString", SecurityElement.Escape(claim.ClaimType));
-            writer.WriteElementString("AccessoryClaimTypeString", SecurityElement.Escape(claim.AccessoryClaimType));
+            writer.WriteElementString("ClaimNumberString", claim.ClaimNumber);
+            writer.WriteElementString("ClaimTypeString", claim.ClaimType);
+            writer.WriteElementString("AccessoryClaimTypeString", claim.AccessoryClaimType);
             // A DefectCode is emitted only for claim type "59" and a WarrantyProgramCode only for
             // type "39".
             if (claim.ClaimType == "59")
             {
-                writer.WriteElementString("DefectCode", SecurityElement.Escape(claim.DefectCode));
+                writer.WriteElementString("DefectCode", claim.DefectCode);
             }
             if (!string.IsNullOrEmpty(claim.CausalItem.ItemID))
             {
@@ -353,13 +353,13 @@ namespace TELLATIA.WinNetStar.Business
             }
             if (claim.ClaimType == "39")
             {
-                writer.WriteElementString("WarrantyProgramCode", SecurityElement.Escape(claim.WarrantyProgramCode));
+                writer.WriteElementString("WarrantyProgramCode", claim.WarrantyProgramCode);
             }
-            writer.WriteElementString("AuthorizationNumberString", SecurityElement.Escape(claim.AuthorizationNumber));
+            writer.WriteElementString("AuthorizationNumberString", claim.AuthorizationNumber);
             writer.WriteStartElement("Job");
-            writer.WriteElementString("JobNumberString", SecurityElement.Escape(claim.JobNumber));
-            writer.WriteElementString("OperationID", SecurityElement.Escape(claim.OperationID));
-            writer.WriteElementString("OperationName", SecurityElement.Escape(claim.OperationName));
+            writer.WriteElementString("JobNumberString", claim.JobNumber);
+            writer.WriteElementString("OperationID", claim.OperationID);
+            writer.WriteElementString("OperationName", claim.OperationName);
             writer.WriteStartElement("CodesAndCommentsExpanded");
             // A hyphenated code such as "A - Adjusted" is reduced to its first character after
             // trimming, "A". A null CauseCode throws NullReferenceException here.
@@ -368,13 +368,13 @@ namespace TELLATIA.WinNetStar.Business
                 claim.CauseCode = claim.CauseCode.Trim();
                 claim.CauseCode = claim.CauseCode.Substring(0, 1);
             }
-            writer.WriteElementString("CauseCode", SecurityElement.Escape(claim.CauseCode));
-            writer.WriteElementString("CauseDescription", SecurityElement.Escape(claim.CauseDescription));
-            writer.WriteElementString("ComplaintDescription", SecurityElement.Escape(claim.ComplaintDescription));
-            writer.WriteElementString("CorrectionDescription", SecurityElement.Escape(claim.CorrectionDescription));
+            writer.WriteElementString("CauseCode", claim.CauseCode);
+            writer.WriteElementString("CauseDescription", claim.CauseDescription);
+            writer.WriteElementString("ComplaintDescription", claim.ComplaintDescription);
+            writer.WriteElementString("CorrectionDescription", claim.CorrectionDescription);
             writer.WriteEndElement();
             writer.WriteStartElement("Diagnostics");
-            writer.WriteElementString("FailureCode", SecurityElement.Escape(claim.FailureCode));
+            writer.WriteElementString("FailureCode", claim.FailureCode);
             writer.WriteEndElement();
             foreach (StarItem item in claim.ItemList)
             {
@@ -388,7 +388,7 @@ namespace TELLATIA.WinNetStar.Business
             // 2.25.
             writer.WriteElementString("LaborActualHoursNumeric", claim.ActualLaborHoursTotal.ToString());
             writer.WriteStartElement("ServiceTechnicianParty");
-            writer.WriteElementString("PartyID", SecurityElement.Escape(claim.ServiceTechnician));
+            writer.WriteElementString("PartyID", claim.ServiceTechnician);
             writer.WriteEndElement();
             foreach (STARComponentItem component in claim.ComponentList)
             {
@@ -415,7 +415,7 @@ namespace TELLATIA.WinNetStar.Business
             int partquantity = decimal.ToInt32(item.Quantity);
             writer.WriteStartElement("ServiceParts");
             writer.WriteElementString("ItemID", item.ItemID);
-            writer.WriteElementString("ItemIdDescription", SecurityElement.Escape(item.Description));
+            writer.WriteElementString("ItemIdDescription", item.Description);
             writer.WriteElementString("ItemQuantity", partquantity.ToString());
             writer.WriteStartElement("Pricing");
             writer.WriteStartElement("Price");
@@ -430,10 +430,10 @@ namespace TELLATIA.WinNetStar.Business
         private void WriteLaborSectionXML(STARLaborItem labor, MemoryStream ms, XmlWriter writer)
         {
             writer.WriteStartElement("ServiceLabor");
-            writer.WriteElementString("LaborOperationID", SecurityElement.Escape(labor.OperationID));
+            writer.WriteElementString("LaborOperationID", labor.OperationID);
            if(!string.IsNullOrEmpty(labor.OperationDescription))
             {
-                writer.WriteElementString("LaborOperationDescription", SecurityElement.Escape(labor.OperationDescription));
+                writer.WriteElementString("LaborOperationDescription", labor.OperationDescription);
             }
             // The allowance is omitted when it is zero or negative; actual hours are always
             // written.
@@ -447,13 +447,12 @@ namespace TELLATIA.WinNetStar.Business
         private void WriteComponentSectionXML(STARComponentItem component, MemoryStream ms, XmlWriter writer)
         {
             writer.WriteStartElement("ServiceComponents");
-            writer.WriteElementString("ComponentTypeCode", SecurityElement.Escape(component.ComponentTypeCode));
+            writer.WriteElementString("ComponentTypeCode", component.ComponentTypeCode);
             if (!string.IsNullOrEmpty(component.ServiceCode))
             {
-                writer.WriteElementString("ServiceCode", SecurityElement.Escape(component.ServiceCode));
+                writer.WriteElementString("ServiceCode", component.ServiceCode);
             }
-            // Only Miscellaneous components carry a description, cut to its first 30 characters
-            // before escaping, so escaping can still make the output longer than 30.
+            // Only Miscellaneous components carry a description, cut to its first 30 characters.
             if (!string.IsNullOrEmpty(component.Description) && component.ComponentTypeCode == "Miscellaneous")
             {
                 string _description = component.Description;
@@ -461,7 +460,7 @@ namespace TELLATIA.WinNetStar.Business
                 {
                     _description = component.Description.Substring(0, 30);
                 }
-                writer.WriteElementString("ServiceDescription", SecurityElement.Escape(_description));
+                writer.WriteElementString("ServiceDescription", _description);
             }
             writer.WriteStartElement("Pricing");
             writer.WriteStartElement("Price");
@@ -493,8 +492,8 @@ namespace TELLATIA.WinNetStar.Business
                 return;
             }
             writer.WriteStartElement("ReplacementSerialNumbers");
-            writer.WriteElementString("OriginalSerialNumberString", SecurityElement.Escape(replacement.OriginalSerialNumber));
-            writer.WriteElementString("ReplacementSerialNumberString", SecurityElement.Escape(replacement.ReplacementSerialNumber));
+            writer.WriteElementString("OriginalSerialNumberString", replacement.OriginalSerialNumber);
+            writer.WriteElementString("ReplacementSerialNumberString", replacement.ReplacementSerialNumber);
             writer.WriteElementString("ItemID", replacement.ItemID);
             writer.WriteEndElement();
         }
