@@ -155,21 +155,21 @@ namespace TELLATIA.WinNetStar.Business
 
                 }
             }
-            // Unrecognized text leaves the status unchanged, and this setter neither checks write
-            // rights nor marks the object changed.
+            // Unrecognized text leaves the status unchanged; a known text is written through
+            // Status, so it checks write rights and marks the object changed.
             set
             {
                 if (value == "Open")
                 {
-                    _status = (int)eComplaintStatus.eOpen;
+                    Status = (int)eComplaintStatus.eOpen;
                 }
                 else if (value == "Partial")
                 {
-                    _status = (int)eComplaintStatus.ePartial;
+                    Status = (int)eComplaintStatus.ePartial;
                 }
                 else if (value == "Closed")
                 {
-                    _status = (int)eComplaintStatus.eClosed;
+                    Status = (int)eComplaintStatus.eClosed;
                 }
 
             }
