@@ -1014,6 +1014,7 @@ namespace TELLATIA.WinNetStar.Business
                 // The new key is read from the output parameter after the procedure runs. If the
                 // procedure leaves it unset, this cast throws.
                 _databaseId = (int)cm.Parameters["@NewDatabase_ID"].Value;
+                _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
             }
         }
 
@@ -1120,6 +1121,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "UpdateRentalDocumentDetailUsage";
                 AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _checkStamp = (byte[])cm.Parameters["@NewCheckStamp"].Value;
             }
         }
         /// <summary>
