@@ -54,7 +54,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 var partNumber = Convert.ToString(row["origPartNumber"]);
                 var warehouseName = Convert.ToString(row["warehouseName"]);
-                // Convert.ToInt32 throws on non-numeric text and returns 0 for a DBNull quantity.
+                // Convert.ToInt32 throws on non-numeric text; a DBNull quantity counts as 0.
                 var warehouseQty = row.IsNull("quantity") ? 0 : Convert.ToInt32(row["quantity"]);
 
 

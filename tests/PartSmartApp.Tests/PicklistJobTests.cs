@@ -39,7 +39,7 @@ namespace PartSmartApp.Tests
 
             Assert.Empty(ProgramRun.Query("SELECT ID FROM Picklist WHERE ExternalID = @id", "@id", id));
             Assert.Contains("...at PartSmartApp.SavePicklist", run.Log);
-            // The order is not lost: the request stays for the catalog to send again.
+            // The order is not lost: the request is kept.
             Assert.True(System.IO.File.Exists(run.Request));
         }
 
