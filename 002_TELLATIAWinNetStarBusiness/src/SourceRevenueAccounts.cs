@@ -128,9 +128,10 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Deletes run before inserts and updates on one connection without a transaction, so a
-        /// failure partway leaves earlier changes saved.
+        /// Deletes run before inserts and updates on one connection within a transaction, so a
+        /// failure partway rolls back earlier changes.
         /// </summary>
+        [Transactional(TransactionalTypes.TransactionScope)]
         protected override void DataPortal_Update()
         {
             this.RaiseListChangedEvents = false;
