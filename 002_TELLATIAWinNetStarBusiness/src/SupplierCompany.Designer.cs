@@ -693,6 +693,7 @@ namespace TELLATIA.WinNetStar.Business
                 AddInsertParameters(cm);
 
                 cm.ExecuteNonQuery();
+                this._databaseId = (int)cm.Parameters["@NewDatabase_ID"].Value;
             }
         }
 
