@@ -282,8 +282,8 @@ namespace TELLATIA.WinNetStar.Business
                 // This join reads ShipTo.Contact_Mechanism_ID, so it depends on the ShipTo alias,
                 // which the substring check above adds for this token as well. The stg alias it
                 // introduces backs the ShipToTaxGroup column.
-                returnValue.Append("LEFT JOIN ContactMechanism_SalesTaxGroup cmstg ON cmstg.Contact_Mechanism_ID = Cast(ShipTo.Contact_Mechanism_ID as int) and cmstg.Party_ID = @locationid ");
-                returnValue.Append("LEFT JOIN SalesTaxGroup stg on cmstg.Sales_Tax_Group_ID = stg.Sales_Tax_Group_ID ");
+                returnValue.Append("LEFT JOIN ContactMechanism_SalesTaxGroup cmstgl ON cmstgl.Contact_Mechanism_ID = Cast(ShipTo.Contact_Mechanism_ID as int) and cmstgl.Party_ID = @locationid ");
+                returnValue.Append("LEFT JOIN SalesTaxGroup stg on cmstgl.Sales_Tax_Group_ID = stg.Sales_Tax_Group_ID ");
             }
             // A substring match, so any of UDF1 through UDF20 adds the single fv join that all
             // twenty user-defined columns read from.
