@@ -302,6 +302,8 @@ namespace TELLATIA.WinNetStar.Business
             get { return _memo; }
             set
             {
+                if (value == null)
+                    value = String.Empty;
                 if (!_memo.Equals(value))
                 {
                     _memo = value;
