@@ -944,6 +944,14 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@RecipientName", _recipientName);
             else
                 cm.Parameters.AddWithValue("@RecipientName", DBNull.Value);
+            if (_recipientAddress.Length > 0)
+                cm.Parameters.AddWithValue("@RecipientAddress", _recipientAddress);
+            else
+                cm.Parameters.AddWithValue("@RecipientAddress", DBNull.Value);
+            if (_recipientCity.Length > 0)
+                cm.Parameters.AddWithValue("@RecipientCity", _recipientCity);
+            else
+                cm.Parameters.AddWithValue("@RecipientCity", DBNull.Value);
             // DBValue gives DBNull for an empty SmartDate, so no null check is needed here.
             cm.Parameters.AddWithValue("@FirstPaymentMade", _firstPaymentMade.DBValue);
             cm.Parameters.AddWithValue("@LastPaymentMade", _lastPaymentMade.DBValue);
@@ -1092,6 +1100,14 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@RecipientName", _recipientName);
             else
                 cm.Parameters.AddWithValue("@RecipientName", DBNull.Value);
+            if (_recipientAddress.Length > 0)
+                cm.Parameters.AddWithValue("@RecipientAddress", _recipientAddress);
+            else
+                cm.Parameters.AddWithValue("@RecipientAddress", DBNull.Value);
+            if (_recipientCity.Length > 0)
+                cm.Parameters.AddWithValue("@RecipientCity", _recipientCity);
+            else
+                cm.Parameters.AddWithValue("@RecipientCity", DBNull.Value);
             cm.Parameters.AddWithValue("@FirstPaymentMade", _firstPaymentMade.DBValue);
             cm.Parameters.AddWithValue("@LastPaymentMade", _lastPaymentMade.DBValue);
             if (_totalNumberofPayments != 0)
