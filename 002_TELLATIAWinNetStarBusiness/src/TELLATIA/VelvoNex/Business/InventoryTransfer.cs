@@ -126,6 +126,7 @@ namespace TELLATIA.WinNetStar.Business
 				if (!_fromLocationID.Equals(value))
 				{
 					_fromLocationID = value;
+					ValidationRules.CheckRules("ToLocationID");
 					PropertyHasChanged("FromLocationID");
 				}
 			}
@@ -312,6 +313,10 @@ namespace TELLATIA.WinNetStar.Business
 				if (!_postedDate.Equals(value))
 				{
 					_postedDate.Text = value;
+					foreach (InventoryTransferDetail item in _details)
+					{
+						item.PostedDate = _postedDate.Date;
+					}
 					PropertyHasChanged("PostedDateString");
 				}
 			}
@@ -352,6 +357,10 @@ namespace TELLATIA.WinNetStar.Business
 				if (!_documentDate.Equals(value))
 				{
 					_documentDate.Text = value;
+					foreach (InventoryTransferDetail item in _details)
+					{
+						item.DocumentDate = _documentDate.Date;
+					}
 					PropertyHasChanged("DocumentDateString");
 				}
 			}
