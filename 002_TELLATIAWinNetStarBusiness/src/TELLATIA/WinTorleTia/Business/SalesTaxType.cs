@@ -50,6 +50,10 @@ namespace TELLATIA.WinNetStar.Business
         /// a change to it is not saved by those paths.
         /// </summary>
         private string _description = string.Empty;
+        /// <summary>
+        /// Identity used for a new object until it has been inserted.
+        /// </summary>
+        private Guid _tempId = Guid.NewGuid();
 
         [DataObjectField(true, true)]
         public int Id
@@ -295,8 +299,9 @@ namespace TELLATIA.WinNetStar.Business
         /// <returns>Id of type <see cref="int"/>.</returns>
         protected override object GetIdValue()
         {
-            // The database key is the identity. Every new object shares the id zero until it is
-            // inserted.
+            // The database key is the identity. A new object uses its own temporary identity until
+            // it is inserted.
+            if (IsNew) return _tempId;
             return _id;
         }
 
