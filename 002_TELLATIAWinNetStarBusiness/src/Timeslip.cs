@@ -141,24 +141,28 @@ namespace TELLATIA.WinNetStar.Business
                 // The lock is taken before loading, so the regenerated labor lines are saved
                 // against a document no other session can edit at the same time.
                 DocumentLock.LockDocument(documentid, (int)SystemSubject.eServiceManagement, "Time Slip Process", "Server");
-
-                ServiceMaster doc = ServiceMaster.GetServiceMaster(documentid);
-                doc.RegenerateLaborLines();
-                if (doc != null)
+                try
                 {
-                    doc.Save();
+                    ServiceMaster doc = ServiceMaster.GetServiceMaster(documentid);
+                    doc.RegenerateLaborLines();
+                    if (doc != null)
+                    {
+                        doc.Save();
+                    }
                 }
-
-                // Unlock comes after Save, so the lock covers the whole load-regenerate-save
-                // sequence.
-                DocumentLock.UnlockDocument(documentid, (int)SystemSubject.eServiceManagement, "Time Slip Process", "Server");
+                finally
+                {
+                    // Unlock comes after Save, so the lock covers the whole load-regenerate-save
+                    // sequence.
+                    DocumentLock.UnlockDocument(documentid, (int)SystemSubject.eServiceManagement, "Time Slip Process", "Server");
+                }
 
                 // The processed flag is set only after the document is saved and unlocked.
                 IsProcessedRepairOrder(documentid);
             }
             catch
             {
-
+                throw;
             }
             return true;
         }
@@ -1412,8 +1416,8 @@ namespace TELLATIA.WinNetStar.Business
             _serviceIssueID = dr.GetInt32("ServiceIssueID");
             _serviceIssue = dr.GetString("ServiceIssue");
             _opCodeID = dr.GetInt32("OpCodeID");
-            _dateIn = dr.GetDateTime("DateIn");
-            _dateOut = dr.GetDateTime("DateOut");
+            _dateIn = dr["DateIn"] == null ? (DateTime?)null : dr.GetDateTime("DateIn");
+            _dateOut = dr["DateOut"] == null ? (DateTime?)null : dr.GetDateTime("DateOut");
             _totalHours = dr.GetDecimal("TotalHours");
             _notes = dr.GetString("Notes");
             _rOSettled = dr.GetBoolean("ROSettled");
