@@ -75,9 +75,10 @@ namespace TELLATIA.WinNetStar.Business {
     internal void ReconciledHandler(object obj, EventArgs e)
     {
       // Raises OnReconciled with this Transaction as sender, so subscribers see the header rather
-      // than the detail list that raised it. If nothing has subscribed, OnReconciled is null and
-      // this call throws a NullReferenceException.
-      this.OnReconciled(this, new EventArgs());
+      // than the detail list that raised it. If nothing has subscribed, nothing is raised.
+      ReconciledDelegate handler = this.OnReconciled;
+      if (handler != null)
+        handler(this, new EventArgs());
     }
     #endregion
 
@@ -969,11 +970,13 @@ namespace TELLATIA.WinNetStar.Business {
     {
       dr.NextResult();
       // The handler is moved from the old list to the new one. Without this, CheckRules would fire
-      // from a list the object no longer holds. OnReconciled is not moved, so the new list has no
-      // ReconciledHandler attached.
+      // from a list the object no longer holds. OnReconciled is moved the same way, so the new list
+      // has ReconciledHandler attached.
       _details.ListChanged -= HandleTransactionDetailsChange;
+      _details.OnReconciled -= new TransactionDetails.ReconciledDelegate(ReconciledHandler);
       _details = TransactionDetails.GetTransactionDetails(dr);
       _details.ListChanged += new ListChangedEventHandler(HandleTransactionDetailsChange);
+      _details.OnReconciled += new TransactionDetails.ReconciledDelegate(ReconciledHandler);
     }
 
     internal void Insert(SqlTransaction tr, IMasterDocument parent)
