@@ -443,6 +443,8 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@Last_Modified_By", _lastModifiedBy);
             // DBValue sends an empty date as DBNull instead of a minimum date.
             cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
+            cm.Parameters.AddWithValue("@Category_ID", _categoryId);
+            cm.Parameters.AddWithValue("@Field_Sort_Order", _fieldSortorder);
             cm.Parameters.AddWithValue("@CreateNoteOnPOS", _createNoteOnPOS);
             // The initial value only types the parameter; the stored procedure supplies the real
             // id on output.
