@@ -130,8 +130,8 @@ namespace WCFMain
 
                 if (!string.IsNullOrEmpty(csps_Cookie))
                 {
-                    // The stored cookie is sent back under the Set-Cookie name, not Cookie.
-                    httpRequestProperty.Headers.Add("Set-Cookie", ((HybridDictionary)ApplicationContext.GlobalContext)["CSPS_Cookie"].ToString());
+                    // The stored cookie is sent back under the Cookie request header.
+                    httpRequestProperty.Headers.Add("Cookie", ((HybridDictionary)ApplicationContext.GlobalContext)["CSPS_Cookie"].ToString());
                     request.Properties[HttpRequestMessageProperty.Name] = httpRequestProperty;
                 }
             }
