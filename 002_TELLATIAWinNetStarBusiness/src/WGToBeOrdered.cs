@@ -144,13 +144,17 @@ namespace TELLATIA.WinNetStar.Business
         #endregion
         #region "Business Methods"
         /// <summary>
-        /// CSLA uses this for equality, so every unsaved item shares ID 0 until the insert returns
-        /// its real ID.
+        /// CSLA uses this for equality, so each unsaved item uses its own temporary ID until the
+        /// insert returns its real ID.
         /// </summary>
         protected override object GetIdValue()
         {
+            if (_tobeorderedId == 0)
+                return _tempId;
             return _tobeorderedId;
         }
+
+        private Guid _tempId = Guid.NewGuid();
 
         private void AddCustomRules()
         {
