@@ -21,7 +21,7 @@ namespace TELLATIA.WinNetStar.Business
         #region Business Methods
 
         /// <summary>
-        /// Row ID from the result. It is not used for identity, which comes from CompanyID.
+        /// Row ID from the result. It is used for identity.
         /// </summary>
         public int Id
         {
@@ -103,8 +103,8 @@ namespace TELLATIA.WinNetStar.Business
         /// </remarks>
         protected override object GetIdValue()
         {
-            // Identity is the company, so lines in one list are not told apart by CSLA equality.
-            return _companyID;
+            // Identity is the row, so lines in one list are told apart by CSLA equality.
+            return _id;
         }
         #endregion
 

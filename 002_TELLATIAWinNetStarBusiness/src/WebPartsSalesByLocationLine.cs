@@ -67,8 +67,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </remarks>
         protected override object GetIdValue()
         {
-            // Unlike the balance sheet and P&L lines, identity here is the row ID, so duplicate
-            // IDs from the procedure would compare as equal.
+            // Identity is the row ID, so duplicate IDs from the procedure would compare as equal.
             return _id;
         }
         #endregion
