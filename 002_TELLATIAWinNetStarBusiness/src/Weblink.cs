@@ -23,6 +23,7 @@ namespace TELLATIA.WinNetStar.Business
 		/// Stays 0 for a new link until the insert returns the value the database generated.
 		/// </summary>
 		private int _databaseId = default(int);
+		private Guid _newId = Guid.NewGuid();
 		string _weblinkName = string.Empty;
 		private int _locationId = default(int);
 		string _weblinkURL = string.Empty;
@@ -300,11 +301,13 @@ namespace TELLATIA.WinNetStar.Business
         #endregion
         #region Common
         /// <summary>
-        /// The ID is 0 for every unsaved link, so all new links share the same identity value until
-        /// each one is inserted.
+        /// The ID is 0 for every unsaved link, so each new link is identified by its own generated
+        /// value until it is inserted.
         /// </summary>
         protected override object GetIdValue()
         {
+            if (IsNew)
+                return _newId;
             return _databaseId;
         }
 
