@@ -3556,6 +3556,7 @@ namespace TELLATIA.WinNetStar.Business
 		{
             FetchObject(dr);
             FetchChildren(dr);
+            MarkOld();
 
 
 			WholegoodDetails myDetails = Details;
@@ -3914,10 +3915,9 @@ namespace TELLATIA.WinNetStar.Business
                 using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
                 {
                     FetchObject(dr);
-                    // Rules run after the header fields are read, before the child collections are
-                    // replaced.
-                    ValidationRules.CheckRules();
                     FetchChildren(dr);
+                    // Rules run after the header fields and the child collections are read.
+                    ValidationRules.CheckRules();
                     WholegoodDetails myDetails = Details;
                 }
             }
