@@ -252,7 +252,7 @@ namespace TELLATIA.WinNetStar.Business
 
         protected override object GetIdValue()
         {
-            return _documentID;
+            return string.Format("{0}:{1}", _documentID, _transactionDetailID);
         }
         
 
