@@ -1320,12 +1320,15 @@ namespace TELLATIA.WinNetStar.Business
       }
     }
 
+    private Guid _unsavedId = Guid.NewGuid();
+
     /// <summary>
-    /// CSLA uses this value for object identity, so all unsaved lines share the id 0 until they are
-    /// inserted.
+    /// CSLA uses this value for object identity, so each unsaved line uses its own generated value
+    /// until it is inserted.
     /// </summary>
     protected override object GetIdValue()
     {
+      if (_id == 0) return _unsavedId;
       return _id;
     }
 
