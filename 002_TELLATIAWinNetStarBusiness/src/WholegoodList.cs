@@ -449,7 +449,11 @@ namespace TELLATIA.WinNetStar.Business
             if (ownerIndex > -1 || locationIndex > -1 || index > -1)
             {
                 if (index > -1)
+                {
                     selectlist.RemoveAt(index);
+                    ownerIndex = selectlist.IndexOf("CurrentOwnerCustomer");
+                    locationIndex = selectlist.IndexOf("CurrentOwnerLocation");
+                }
                 if (ownerIndex > -1)
                     selectlist[ownerIndex] = "CASE WHEN (p.Party_Type_ID = 1) THEN (p.Organization_Name) ELSE (IsNull(p.Last_Name,'') + ', ' + IsNull(p.First_Name,'') + ' ' + IsNull(p.Middle_Name,'')) END + ' (' + CONVERT(varchar(255),p.Party_ID) + ')' as CurrentOwnerCustomer";
                 else
