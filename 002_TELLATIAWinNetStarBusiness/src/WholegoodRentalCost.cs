@@ -15,6 +15,7 @@ namespace TELLATIA.WinNetStar.Business
         #region Business Methods
 
         private int _databaseID;
+        private Guid _tempID = Guid.NewGuid();
         private int _wholegoodID;
         private string _description = string.Empty;
         private string _variable = string.Empty;
@@ -274,8 +275,10 @@ namespace TELLATIA.WinNetStar.Business
         /// <returns>The new object identifier.</returns>
         protected override object GetIdValue()
         {
-            // CSLA uses this ID for equality, so all unsaved items share ID 0 until their insert
-            // returns a real one.
+            // CSLA uses this ID for equality, so each unsaved item uses its own temporary ID
+            // until its insert returns a real one.
+            if (_databaseID == 0)
+                return _tempID;
             return _databaseID;
         }
         #endregion
