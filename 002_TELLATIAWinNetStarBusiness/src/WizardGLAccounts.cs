@@ -127,9 +127,8 @@ namespace TELLATIA.WinNetStar.Business
         {
             if (!CanGetObject())
                 throw new System.Security.SecurityException("User not authorized to view a WizardGLAccounts");
-            // Runs command 0, which reads only LocationId, passed here as 0. The databaseid value
-            // goes into DataId, which command 0 does not send.
-            return DataPortal.Fetch<WizardGLAccounts>(new FilterCriteria(0, databaseid, 0, 0));
+            // Runs command 1, which sends the databaseid value in DataId as @Database_ID.
+            return DataPortal.Fetch<WizardGLAccounts>(new FilterCriteria(0, databaseid, 1, 0));
         }
         public static WizardGLAccounts GetCOA(int companyId)
         {
