@@ -340,7 +340,7 @@ namespace TELLATIA.WinNetStar.Business
             }
 
             DateTime startDate;
-            startDate = this.DueDate.AddDays(GraceDays);
+            startDate = this.DueDate == DateTime.MaxValue ? this.DueDate : this.DueDate.AddDays(GraceDays);
             // DateTime.MinValue means no override. An override only moves the start later, never
             // earlier.
             if (OverrideDate != DateTime.MinValue && OverrideDate > startDate)
@@ -349,8 +349,8 @@ namespace TELLATIA.WinNetStar.Business
             }
 
             // MaxValue marks a credit never charged, because an empty SmartDate(false) reads as
-            // MaxValue. A later charge date restarts the count on the following day, so days
-            // already charged are not counted again.
+            // MaxValue. A charge date on or after the start restarts the count on the following day,
+            // so days already charged are not counted again.
             if (this.LastFinanceChargeDate != DateTime.MaxValue && this.LastFinanceChargeDate >= startDate)
             {
                 startDate = this.LastFinanceChargeDate.AddDays(1);
