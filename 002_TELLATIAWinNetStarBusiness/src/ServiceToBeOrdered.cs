@@ -99,6 +99,7 @@ namespace TELLATIA.WinNetStar.Business {
 		private int _posdocumentdetailId;
 		private int _purchaseorderId;
 		private int _irbillId;
+		private Guid _tempId = Guid.NewGuid();
 
 		[System.ComponentModel.DataObjectField(true, true)]
 		public int TobeorderedId {
@@ -179,9 +180,11 @@ namespace TELLATIA.WinNetStar.Business {
 		}
 
 		/// <summary>
-		/// Zero for a new item until the insert returns the database key.
+		/// A new item uses its own temporary ID until the insert returns the database key.
 		/// </summary>
 		protected override object GetIdValue() {
+			if (_tobeorderedId == 0)
+				return _tempId;
 			return _tobeorderedId;
 		}
 
