@@ -16,8 +16,8 @@ namespace TELLATIA.WinNetStar.Business
         #region Business Methods
 
         /// <summary>
-        /// Row identifier taken from the "ID" column. Identity for CSLA comes from GetIdValue,
-        /// which returns CompanyID, not this value.
+        /// Row identifier taken from the "ID" column. GetIdValue returns this value for CSLA
+        /// identity.
         /// </summary>
         public int Id
         {
@@ -213,9 +213,8 @@ namespace TELLATIA.WinNetStar.Business
         /// </remarks>
         protected override object GetIdValue()
         {
-            // Returns the company, not the row ID, so every line of one report compares as equal
-            // under CSLA identity.
-            return _companyID;
+            // Identity is the row, so lines of one report are told apart by CSLA equality.
+            return _id;
         }
 
         #endregion
