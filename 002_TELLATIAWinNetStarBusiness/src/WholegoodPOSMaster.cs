@@ -1381,13 +1381,21 @@ namespace TELLATIA.WinNetStar.Business
             }
             if (DirtyCoreReturnAccount == null && _posDocument.CustomerType == 2)
             {
+                DirtyCoreReturnAccount = _transaction.Details.AddNew();
+                DirtyCoreReturnAccount.PostedDate = _document.PostedDate;
+                DirtyCoreReturnAccount.DueDate = _posDocument.DueDate;
+                DirtyCoreReturnAccount.DocumentLineID = (int)eLineItemId.eDirtyCoreReturn;
                 GLAccount glAccount = glAccts.GetItem(defaultaccounts.InternalAccountID);
                 DirtyCoreReturnAccount.GLAccountID = glAccount.DatabaseId;
                 DirtyCoreReturnAccount.GlAccountDescription = glAccount.AccountDescription;
                 _document.Balance += DirtyCoreReturnAccount.AmountDebit + DirtyCoreReturnAccount.AmountCredit;
             }
-            if (DirtyCoreReturnAccount == null && _posDocument.CustomerType == 3)
+            if (WarrantyAccount == null && _posDocument.CustomerType == 3)
             {
+                WarrantyAccount = _transaction.Details.AddNew();
+                WarrantyAccount.PostedDate = _document.PostedDate;
+                WarrantyAccount.DueDate = _posDocument.DueDate;
+                WarrantyAccount.DocumentLineID = (int)eLineItemId.eWarrantyAccount;
                 GLAccount glAccount = glAccts.GetItem(defaultaccounts.WarrantyAccountID);
                 WarrantyAccount.GLAccountID = glAccount.DatabaseId;
                 WarrantyAccount.GlAccountDescription = glAccount.AccountDescription;
@@ -1686,8 +1694,8 @@ namespace TELLATIA.WinNetStar.Business
                             item.RevenueAccountId = item_.RevAccountID;
                             item.CogsAccountId = item_.CogsAccountID;
                             NewTransactionDetail(item, item_.RevAccountID, item_.RevDesc, item.OverAllowanceSubtotal, item.ItemNumber, item.ItemID, Transaction.ReferenceType.eWholegood, true, 1);
-                            NewTransactionDetail(item, item_.CogsAccountID, item_.CogsDesc, item_.InvAmount, item.ItemNumber, item.ItemID, Transaction.ReferenceType.eWholegood, true, 1);
-                            NewTransactionDetail(item, item_.InvAccountID, item_.InvDesc, item_.InvAmount, item.ItemNumber, item.ItemID, Transaction.ReferenceType.eWholegood, false, -1);
+                            NewTransactionDetail(item, item_.CogsAccountID, item_.CogsDesc, item_.InvAmount, item.ItemNumber, item.ItemID, Transaction.ReferenceType.eWholegood, false, 1);
+                            NewTransactionDetail(item, item_.InvAccountID, item_.InvDesc, item_.InvAmount, item.ItemNumber, item.ItemID, Transaction.ReferenceType.eWholegood, true, -1);
                             AdjustTransactionDetail(TaxAccount, item.RoundTax, true);
                         }
                         break;
