@@ -7,7 +7,7 @@
 # With no arguments it only starts the services.
 set -euo pipefail
 cd "$(dirname "$0")"
-[ -f 001_PartSmartApp/bin/Debug/net48/PartSmartApp.exe ] && [ -f stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll ] ||
+[ -f PartSmartApp/bin/Debug/net48/PartSmartApp.exe ] && [ -f stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll ] ||
   { dotnet build PartSmartApp.sln -v q -nologo && dotnet build stubs/SqlServer -v q -nologo; }
 if ! mariadb-admin ping >/dev/null 2>&1; then
   service mariadb start >/dev/null || { (mysqld_safe >/dev/null 2>&1 &); sleep 5; }
@@ -21,5 +21,5 @@ appdata=/usr/share/TELLATIA/TELLATIA.WinNetStar
 mkdir -p "$appdata"
 [ -f "$appdata/PartSmartApp.dat" ] || printf '\n\n\n1\n2\n' > "$appdata/PartSmartApp.dat"
 if [ $# -eq 2 ]; then
-  MONO_IOMAP=all xvfb-run -a mono 001_PartSmartApp/bin/Debug/net48/PartSmartApp.exe "$1" "$2"
+  MONO_IOMAP=all xvfb-run -a mono PartSmartApp/bin/Debug/net48/PartSmartApp.exe "$1" "$2"
 fi

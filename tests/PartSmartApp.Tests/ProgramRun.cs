@@ -34,10 +34,10 @@ namespace PartSmartApp.Tests
             {
                 string tests = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
                 string root = tests;
-                while (!Directory.Exists(Path.Combine(root, "001_PartSmartApp")))
+                while (!Directory.Exists(Path.Combine(root, "PartSmartApp")))
                     root = Path.GetDirectoryName(root);
                 string configuration = new DirectoryInfo(tests).Parent.Name;
-                return Path.Combine(root, "001_PartSmartApp", "bin", configuration, "net48");
+                return Path.Combine(root, "PartSmartApp", "bin", configuration, "net48");
             }
         }
 
