@@ -146,7 +146,7 @@ namespace TELLATIA.WinNetStar.Business
           
             // Works on a clone so the fetched list keeps its raw signs. PerformPreFormat flips
             // signs in place, so running it twice on one list would flip non-asset lines back.
-            BalanceSheetReport reports = (BalanceSheetReport)Clone();
+            BalanceSheetReport reports = Clone();
 
             reports.PerformPreFormat();
 
@@ -196,7 +196,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public BalanceSheetReport CreateSummaryList(bool ShowingPrior, bool ShowZeroBalances)
         {
-            BalanceSheetReport reports = (BalanceSheetReport)Clone();
+            BalanceSheetReport reports = Clone();
 
             reports.PerformPreFormat();
 

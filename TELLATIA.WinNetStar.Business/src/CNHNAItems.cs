@@ -34,7 +34,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 throw new System.Security.SecurityException("User not authorized to view a CNHNAItems");
             }
-            return (CNHNAItems)DataPortal.Fetch<CNHNAItems>(new FilterCriteria(LocationID));
+            return DataPortal.Fetch<CNHNAItems>(new FilterCriteria(LocationID));
         }
 
         #endregion

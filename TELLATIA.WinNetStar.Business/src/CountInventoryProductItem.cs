@@ -416,7 +416,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (this._prices == null)
                 {
-                    this._prices = ProductPricingValues.GetProductPricingValues((IPricingParent)this, this._pricetypes);
+                    this._prices = ProductPricingValues.GetProductPricingValues(this, this._pricetypes);
                     this._prices.NumOfPricingUnitsIncludedInCost = this._numOfUnitsIncludedInCost;
                     this._prices.PricingSource = _pricesources.GetSourcePrice(PricingSource);
                 }

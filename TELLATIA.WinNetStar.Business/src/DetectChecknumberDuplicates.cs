@@ -18,7 +18,7 @@ namespace TELLATIA.WinNetStar.Business
     
     public static DetectChecknumberDuplicates GetDetectDuplicates(string checkNumber, int glacctid)
     {
-      return (DetectChecknumberDuplicates)DataPortal.Fetch<DetectChecknumberDuplicates>(new FilterCriteria(checkNumber, glacctid));
+      return DataPortal.Fetch<DetectChecknumberDuplicates>(new FilterCriteria(checkNumber, glacctid));
     }
     #endregion
 
@@ -58,8 +58,8 @@ namespace TELLATIA.WinNetStar.Business
         cm.CommandTimeout = 0;
 
         cm.CommandText = "DetectChecknumberDuplicates";
-        cm.Parameters.AddWithValue("@paymentReference", (object)criteria.checkNumber);
-        cm.Parameters.AddWithValue("@glaccountID", (object)criteria.glacctid);
+        cm.Parameters.AddWithValue("@paymentReference", criteria.checkNumber);
+        cm.Parameters.AddWithValue("@glaccountID", criteria.glacctid);
 
         using (var dr = new SafeDataReader(cm.ExecuteReader()))
         {

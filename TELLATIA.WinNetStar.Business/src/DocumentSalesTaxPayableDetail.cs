@@ -699,52 +699,52 @@ namespace  TELLATIA.WinNetStar.Business
             if (parent != null)
                 _sourceDocumentId = parent.DocumentID;
 
-            cm.Parameters.AddWithValue("@Source_Document_ID", (object)_sourceDocumentId);
+            cm.Parameters.AddWithValue("@Source_Document_ID", _sourceDocumentId);
             // Zero ids are sent as NULL. For example, InvoiceId 0 is stored as NULL, not 0.
             if (_invoiceId != 0)
-                cm.Parameters.AddWithValue("@Invoice_ID", (object)_invoiceId);
+                cm.Parameters.AddWithValue("@Invoice_ID", _invoiceId);
             else
-                cm.Parameters.AddWithValue("@Invoice_ID", (object)DBNull.Value);
-            cm.Parameters.AddWithValue("@Document_Type", (object)_documentType);
-            cm.Parameters.AddWithValue("@Location_ID", (object)_locationId);
-            cm.Parameters.AddWithValue("@ItemCustomerTaxStatus", (object)_itemCustomerTaxStatus);
-            cm.Parameters.AddWithValue("@LineItem_ID", (object)_lineitemId);
-            cm.Parameters.AddWithValue("@TaxGroup_ID", (object)_taxgroupId);
-            cm.Parameters.AddWithValue("@SalesTaxItem_ID", (object)_salestaxitemId);
-            cm.Parameters.AddWithValue("@SalesTaxItem_Description", (object)_salestaxitemDescription);
-            cm.Parameters.AddWithValue("@LineAmount", (object)_lineAmount);
-            cm.Parameters.AddWithValue("@SalesTaxAgency_ID", (object)_salestaxagencyId);
-            cm.Parameters.AddWithValue("@SalesTaxAmount", (object)_salesTaxAmount);
-            cm.Parameters.AddWithValue("@DueDate", (object)_dueDate.DBValue);
-            cm.Parameters.AddWithValue("@TaxRate", (object)_taxRate);
+                cm.Parameters.AddWithValue("@Invoice_ID", DBNull.Value);
+            cm.Parameters.AddWithValue("@Document_Type", _documentType);
+            cm.Parameters.AddWithValue("@Location_ID", _locationId);
+            cm.Parameters.AddWithValue("@ItemCustomerTaxStatus", _itemCustomerTaxStatus);
+            cm.Parameters.AddWithValue("@LineItem_ID", _lineitemId);
+            cm.Parameters.AddWithValue("@TaxGroup_ID", _taxgroupId);
+            cm.Parameters.AddWithValue("@SalesTaxItem_ID", _salestaxitemId);
+            cm.Parameters.AddWithValue("@SalesTaxItem_Description", _salestaxitemDescription);
+            cm.Parameters.AddWithValue("@LineAmount", _lineAmount);
+            cm.Parameters.AddWithValue("@SalesTaxAgency_ID", _salestaxagencyId);
+            cm.Parameters.AddWithValue("@SalesTaxAmount", _salesTaxAmount);
+            cm.Parameters.AddWithValue("@DueDate", _dueDate.DBValue);
+            cm.Parameters.AddWithValue("@TaxRate", _taxRate);
             // An empty LimitType, a zero TaxableLimit and a zero RateAfterLimit are sent as NULL.
             // A real limit of 0 is therefore stored the same as no limit.
             if (_limitType.Length > 0)
-                cm.Parameters.AddWithValue("@LimitType", (object)_limitType);
+                cm.Parameters.AddWithValue("@LimitType", _limitType);
             else
-                cm.Parameters.AddWithValue("@LimitType", (object)DBNull.Value);
+                cm.Parameters.AddWithValue("@LimitType", DBNull.Value);
             if (_taxableLimit != 0)
-                cm.Parameters.AddWithValue("@TaxableLimit", (object)_taxableLimit);
+                cm.Parameters.AddWithValue("@TaxableLimit", _taxableLimit);
             else
-                cm.Parameters.AddWithValue("@TaxableLimit", (object)DBNull.Value);
+                cm.Parameters.AddWithValue("@TaxableLimit", DBNull.Value);
             if (_rateAfterLimit != 0)
-                cm.Parameters.AddWithValue("@RateAfterLimit", (object)_rateAfterLimit);
+                cm.Parameters.AddWithValue("@RateAfterLimit", _rateAfterLimit);
             else
-                cm.Parameters.AddWithValue("@RateAfterLimit", (object)DBNull.Value);
-            cm.Parameters.AddWithValue("@TaxableSales", (object)_taxableSales);
-            cm.Parameters.AddWithValue("@NonTaxableSales", (object)_nonTaxableSales);
+                cm.Parameters.AddWithValue("@RateAfterLimit", DBNull.Value);
+            cm.Parameters.AddWithValue("@TaxableSales", _taxableSales);
+            cm.Parameters.AddWithValue("@NonTaxableSales", _nonTaxableSales);
             if (_paymentDocumentId != 0)
-                cm.Parameters.AddWithValue("@Payment_Document_ID", (object)_paymentDocumentId);
+                cm.Parameters.AddWithValue("@Payment_Document_ID", _paymentDocumentId);
             else
-                cm.Parameters.AddWithValue("@Payment_Document_ID", (object)DBNull.Value);
-            cm.Parameters.AddWithValue("@TaxGroupName", (object)_taxgroupname);
-            cm.Parameters.AddWithValue("@PrintOnInvoice", (object)_printOnInvoice);
-            cm.Parameters.AddWithValue("@CustomerSalesTaxStatus_ID", (object)_customerSalesTaxStatusId);
-            cm.Parameters.AddWithValue("@ItemSalesTaxStatus_ID", (object)_itemSalesTaxStatusId);
+                cm.Parameters.AddWithValue("@Payment_Document_ID", DBNull.Value);
+            cm.Parameters.AddWithValue("@TaxGroupName", _taxgroupname);
+            cm.Parameters.AddWithValue("@PrintOnInvoice", _printOnInvoice);
+            cm.Parameters.AddWithValue("@CustomerSalesTaxStatus_ID", _customerSalesTaxStatusId);
+            cm.Parameters.AddWithValue("@ItemSalesTaxStatus_ID", _itemSalesTaxStatusId);
 
             // Seeded with the current id only to give the parameter a type. Setting Direction to
             // Output makes the procedure's value overwrite it.
-            cm.Parameters.AddWithValue("@NewDatabase_ID", (object)_databaseId);
+            cm.Parameters.AddWithValue("@NewDatabase_ID", _databaseId);
             cm.Parameters["@NewDatabase_ID"].Direction = ParameterDirection.Output;
         }
 
@@ -784,48 +784,48 @@ namespace  TELLATIA.WinNetStar.Business
         {
             // The row is found by Database_ID. Unlike insert, the parent's document id is not
             // applied here; the stored SourceDocumentId is sent.
-            cm.Parameters.AddWithValue("@Database_ID", (object)_databaseId);
-            cm.Parameters.AddWithValue("@Source_Document_ID", (object)_sourceDocumentId);
+            cm.Parameters.AddWithValue("@Database_ID", _databaseId);
+            cm.Parameters.AddWithValue("@Source_Document_ID", _sourceDocumentId);
             // Same zero-to-NULL and empty-to-NULL mapping as insert, so both paths store the same
             // values.
             if (_invoiceId != 0)
-                cm.Parameters.AddWithValue("@Invoice_ID", (object)_invoiceId);
+                cm.Parameters.AddWithValue("@Invoice_ID", _invoiceId);
             else
-                cm.Parameters.AddWithValue("@Invoice_ID", (object)DBNull.Value);
-            cm.Parameters.AddWithValue("@Document_Type", (object)_documentType);
-            cm.Parameters.AddWithValue("@Location_ID", (object)_locationId);
-            cm.Parameters.AddWithValue("@ItemCustomerTaxStatus", (object)_itemCustomerTaxStatus);
-            cm.Parameters.AddWithValue("@LineItem_ID", (object)_lineitemId);
-            cm.Parameters.AddWithValue("@TaxGroup_ID", (object)_taxgroupId);
-            cm.Parameters.AddWithValue("@SalesTaxItem_ID", (object)_salestaxitemId);
-            cm.Parameters.AddWithValue("@SalesTaxItem_Description", (object)_salestaxitemDescription);
-            cm.Parameters.AddWithValue("@LineAmount", (object)_lineAmount);
-            cm.Parameters.AddWithValue("@SalesTaxAgency_ID", (object)_salestaxagencyId);
-            cm.Parameters.AddWithValue("@SalesTaxAmount", (object)_salesTaxAmount);
-            cm.Parameters.AddWithValue("@DueDate", (object)_dueDate.DBValue);
-            cm.Parameters.AddWithValue("@TaxRate", (object)_taxRate);
+                cm.Parameters.AddWithValue("@Invoice_ID", DBNull.Value);
+            cm.Parameters.AddWithValue("@Document_Type", _documentType);
+            cm.Parameters.AddWithValue("@Location_ID", _locationId);
+            cm.Parameters.AddWithValue("@ItemCustomerTaxStatus", _itemCustomerTaxStatus);
+            cm.Parameters.AddWithValue("@LineItem_ID", _lineitemId);
+            cm.Parameters.AddWithValue("@TaxGroup_ID", _taxgroupId);
+            cm.Parameters.AddWithValue("@SalesTaxItem_ID", _salestaxitemId);
+            cm.Parameters.AddWithValue("@SalesTaxItem_Description", _salestaxitemDescription);
+            cm.Parameters.AddWithValue("@LineAmount", _lineAmount);
+            cm.Parameters.AddWithValue("@SalesTaxAgency_ID", _salestaxagencyId);
+            cm.Parameters.AddWithValue("@SalesTaxAmount", _salesTaxAmount);
+            cm.Parameters.AddWithValue("@DueDate", _dueDate.DBValue);
+            cm.Parameters.AddWithValue("@TaxRate", _taxRate);
             if (_limitType.Length > 0)
-                cm.Parameters.AddWithValue("@LimitType", (object)_limitType);
+                cm.Parameters.AddWithValue("@LimitType", _limitType);
             else
-                cm.Parameters.AddWithValue("@LimitType", (object)DBNull.Value);
+                cm.Parameters.AddWithValue("@LimitType", DBNull.Value);
             if (_taxableLimit != 0)
-                cm.Parameters.AddWithValue("@TaxableLimit", (object)_taxableLimit);
+                cm.Parameters.AddWithValue("@TaxableLimit", _taxableLimit);
             else
-                cm.Parameters.AddWithValue("@TaxableLimit", (object)DBNull.Value);
+                cm.Parameters.AddWithValue("@TaxableLimit", DBNull.Value);
             if (_rateAfterLimit != 0)
-                cm.Parameters.AddWithValue("@RateAfterLimit", (object)_rateAfterLimit);
+                cm.Parameters.AddWithValue("@RateAfterLimit", _rateAfterLimit);
             else
-                cm.Parameters.AddWithValue("@RateAfterLimit", (object)DBNull.Value);
-            cm.Parameters.AddWithValue("@TaxableSales", (object)_taxableSales);
-            cm.Parameters.AddWithValue("@NonTaxableSales", (object)_nonTaxableSales);
+                cm.Parameters.AddWithValue("@RateAfterLimit", DBNull.Value);
+            cm.Parameters.AddWithValue("@TaxableSales", _taxableSales);
+            cm.Parameters.AddWithValue("@NonTaxableSales", _nonTaxableSales);
             if (_paymentDocumentId != 0)
-                cm.Parameters.AddWithValue("@Payment_Document_ID", (object)_paymentDocumentId);
+                cm.Parameters.AddWithValue("@Payment_Document_ID", _paymentDocumentId);
             else
-                cm.Parameters.AddWithValue("@Payment_Document_ID", (object)DBNull.Value);
-            cm.Parameters.AddWithValue("@PrintOnInvoice", (object)_printOnInvoice);
-            cm.Parameters.AddWithValue("@CustomerSalesTaxStatus_ID", (object)_customerSalesTaxStatusId);
-            cm.Parameters.AddWithValue("@ItemSalesTaxStatus_ID", (object)_itemSalesTaxStatusId);
-            cm.Parameters.AddWithValue("@TaxGroupName", (object)_taxgroupname);
+                cm.Parameters.AddWithValue("@Payment_Document_ID", DBNull.Value);
+            cm.Parameters.AddWithValue("@PrintOnInvoice", _printOnInvoice);
+            cm.Parameters.AddWithValue("@CustomerSalesTaxStatus_ID", _customerSalesTaxStatusId);
+            cm.Parameters.AddWithValue("@ItemSalesTaxStatus_ID", _itemSalesTaxStatusId);
+            cm.Parameters.AddWithValue("@TaxGroupName", _taxgroupname);
         }
 
         private void UpdateChildren(SqlTransaction tr)
@@ -858,7 +858,7 @@ namespace  TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandText = "DeleteSalesTaxPayableDetail";
                 // Deletes by Database_ID only, within the caller's transaction.
-                cm.Parameters.AddWithValue("@Database_ID", (object)_databaseId);
+                cm.Parameters.AddWithValue("@Database_ID", _databaseId);
                 cm.ExecuteNonQuery();
             }
         }

@@ -43,7 +43,7 @@ namespace TELLATIA.WinNetStar.Business
         /// Captured when the object is constructed, so a principal must already be set;
         /// ExecuteInsert and ExecuteUpdate overwrite it at save time anyway.
         /// </summary>
-        private string _lastModifiedBy = (string)ApplicationContext.User.Identity.Name;
+        private string _lastModifiedBy = ApplicationContext.User.Identity.Name;
         private SmartDate _lastModifiedDate = new SmartDate(DateTime.Now);
         private bool _cSalaried;
         private bool _cServiceTech;
@@ -693,7 +693,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             // The audit fields are stamped at save time on the data portal side, which overrides
             // any value set through the properties.
-            _lastModifiedBy = (string)ApplicationContext.User.Identity.Name;
+            _lastModifiedBy = ApplicationContext.User.Identity.Name;
             _lastModifiedDate = new SmartDate(DateTime.Now);
 
             using (SqlCommand cm = cn.CreateCommand())
@@ -834,7 +834,7 @@ namespace TELLATIA.WinNetStar.Business
 
         private void ExecuteUpdate(SqlConnection cn)
         {
-            _lastModifiedBy = (string)ApplicationContext.User.Identity.Name;
+            _lastModifiedBy = ApplicationContext.User.Identity.Name;
             _lastModifiedDate = new SmartDate(DateTime.Now);
 
             using (SqlCommand cm = cn.CreateCommand())

@@ -133,7 +133,7 @@ namespace TELLATIA.WinNetStar.Business
         public decimal Itemamt
         {
             // Decimal fallback, cast so both branches of the conditional share one type.
-            get { return CanReadProperty("Itemamt", true) ? _itemamt : (decimal)0; }
+            get { return CanReadProperty("Itemamt", true) ? _itemamt : 0; }
             set
             {
                 if (CanWriteProperty("Itemamt", true))
@@ -191,7 +191,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public decimal Itemrate
         {
-            get { return CanReadProperty("Itemrate", true) ? _itemrate : (decimal)0; }
+            get { return CanReadProperty("Itemrate", true) ? _itemrate : 0; }
             set
             {
                 if (CanWriteProperty("Itemrate", true))
@@ -211,7 +211,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public decimal Itemqty
         {
-            get { return CanReadProperty("Itemqty", true) ? _itemqty : (decimal)0; }
+            get { return CanReadProperty("Itemqty", true) ? _itemqty : 0; }
             set
             {
                 if (CanWriteProperty("Itemqty", true))

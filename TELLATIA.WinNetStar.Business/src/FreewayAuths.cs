@@ -33,17 +33,17 @@ namespace TELLATIA.WinNetStar.Business {
                 throw new System.Security.SecurityException("User not authorized to view a FreewayAuths");
             }
             // Empty strings select the procedure that returns all authorizations.
-            return (FreewayAuths)DataPortal.Fetch<FreewayAuths>(new FilterCriteria("",""));
+            return DataPortal.Fetch<FreewayAuths>(new FilterCriteria("", ""));
         }
 
         public static FreewayAuths GetFreewayAuths(string customerID)
         {
-            return (FreewayAuths)DataPortal.Fetch<FreewayAuths>(new FilterCriteria(customerID, ""));
+            return DataPortal.Fetch<FreewayAuths>(new FilterCriteria(customerID, ""));
         }
 
         public static FreewayAuths GetFreewayAuths(string customerID, string documentType)
         {
-            return (FreewayAuths)DataPortal.Fetch<FreewayAuths>(new FilterCriteria(customerID, documentType));
+            return DataPortal.Fetch<FreewayAuths>(new FilterCriteria(customerID, documentType));
         }
         
 

@@ -38,7 +38,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 throw new System.Security.SecurityException("User not authorized to view a FreewayTRItems");
             }
-            return (FreewayTRItems)DataPortal.Fetch<FreewayTRItems>(new FilterCriteria(companyid, customername, invoicenumber, referencenumber, startdate, enddate, includePreAuths));
+            return DataPortal.Fetch<FreewayTRItems>(new FilterCriteria(companyid, customername, invoicenumber, referencenumber, startdate, enddate, includePreAuths));
         }
 
         #endregion

@@ -565,7 +565,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 finally
                 {
-                    if (connection != null){((IDisposable)connection).Dispose();}
+                    if (connection != null){ connection.Dispose();}
                 }
             }
         }
@@ -619,7 +619,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 finally
                 {
-                    if (connection != null) { ((IDisposable)connection).Dispose(); }
+                    if (connection != null) { connection.Dispose(); }
                 }
             }
         }
@@ -654,7 +654,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 finally
                 {
-                    if (connection != null) { ((IDisposable)connection).Dispose(); }
+                    if (connection != null) { connection.Dispose(); }
                 }
             }
         }
@@ -688,7 +688,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 finally
                 {
-                    if (connection != null) { ((IDisposable)connection).Dispose(); }
+                    if (connection != null) { connection.Dispose(); }
                 }
             }
         }

@@ -59,7 +59,7 @@ namespace TELLATIA.WinNetStar.Business
 
         public static GrossPayItemDetails GetGrossPayItemDetails_ForLookup(int companyid)
         {
-            GrossPayItemDetails gitems = (GrossPayItemDetails)DataPortal.Fetch<GrossPayItemDetails>(new FilterCriteria(companyid));
+            GrossPayItemDetails gitems = DataPortal.Fetch<GrossPayItemDetails>(new FilterCriteria(companyid));
             // A blank entry with id 0 and empty text lets a lookup show no selection. It is
             // inserted after the fetch, so index 0 always holds it.
             gitems.Insert(0, GrossPayItemDetail.GetGrossPayItemDetail_ForLookupOnly(0, "", false));

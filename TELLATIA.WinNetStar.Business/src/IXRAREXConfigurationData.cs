@@ -154,7 +154,7 @@ namespace TELLATIA.WinNetStar.Business
                             // connection is released even when CheckResponseForError throws.
                             client.Close();
                             CheckResponseForError(getWarehouseListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getWarehouseListResponseType)getWarehouseListResponse);
+                            ds = CreateGenericDataset(getWarehouseListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getOrderTypeList:
@@ -165,7 +165,7 @@ namespace TELLATIA.WinNetStar.Business
                             getOrderTypeListResponseType getOrderTypeListResponse = client.getOrderTypeList(credentials.UserID, credentials.DMSSource, getOrderTypeListRequest);
                             client.Close();
                             CheckResponseForError(getOrderTypeListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getOrderTypeListResponseType)getOrderTypeListResponse);
+                            ds = CreateGenericDataset(getOrderTypeListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getOrderTypeListByAddress:
@@ -179,7 +179,7 @@ namespace TELLATIA.WinNetStar.Business
                             getOrderTypeListByAddressResponseType getOrderTypeListByAddressResponse = client.getOrderTypeListByAddress(credentials.UserID, credentials.DMSSource, getOrderTypeListByAddressRequest);
                             client.Close();
                             CheckResponseForError(getOrderTypeListByAddressResponse.returnCode.description);
-                            ds = CreateGenericDataset((getOrderTypeListByAddressResponseType)getOrderTypeListByAddressResponse);
+                            ds = CreateGenericDataset(getOrderTypeListByAddressResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getOrderLineStatusList:
@@ -190,7 +190,7 @@ namespace TELLATIA.WinNetStar.Business
                             getOrderLineStatusListResponseType getOrderLineStatusListResponse = client.getOrderLineStatusList(credentials.UserID, credentials.DMSSource, getOrderLineStatusListRequest);
                             client.Close();
                             CheckResponseForError(getOrderLineStatusListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getOrderLineStatusListResponseType)getOrderLineStatusListResponse);
+                            ds = CreateGenericDataset(getOrderLineStatusListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getInvoiceDocumentTypeList:
@@ -201,7 +201,7 @@ namespace TELLATIA.WinNetStar.Business
                             getInvoiceDocumentTypeListResponseType getInvocdeDocumentTypeListResponse = client.getInvoiceDocumentTypeList(credentials.UserID, credentials.DMSSource, getInvocdeDocumentTypeListRequest);
                             client.Close();
                             CheckResponseForError(getInvocdeDocumentTypeListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getInvoiceDocumentTypeListResponseType)getInvocdeDocumentTypeListResponse);
+                            ds = CreateGenericDataset(getInvocdeDocumentTypeListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getClaimReasonList:
@@ -215,7 +215,7 @@ namespace TELLATIA.WinNetStar.Business
                             // Claim reasons use their own builder because they carry flags,
                             // amounts, day counts and field-enable values that the generic
                             // Code/Description table cannot hold.
-                            ds = CreateClaimReasonListDataset((getClaimReasonListResponseType)getClaimReasonListResponse);
+                            ds = CreateClaimReasonListDataset(getClaimReasonListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getClaimStatusList:
@@ -226,7 +226,7 @@ namespace TELLATIA.WinNetStar.Business
                             getClaimStatusListResponseType getClaimStatusListResponse = client.getClaimStatusList(credentials.UserID, credentials.DMSSource, getClaimStatusListRequest);
                             client.Close();
                             CheckResponseForError(getClaimStatusListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getClaimStatusListResponseType)getClaimStatusListResponse);
+                            ds = CreateGenericDataset(getClaimStatusListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getBuybackStatusList:
@@ -237,7 +237,7 @@ namespace TELLATIA.WinNetStar.Business
                             getBuybackStatusListResponseType getBuybackStatusListResponse = client.getBuybackStatusList(credentials.UserID, credentials.DMSSource, getBuybackStatusListRequest);
                             client.Close();
                             CheckResponseForError(getBuybackStatusListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getBuybackStatusListResponseType)getBuybackStatusListResponse);
+                            ds = CreateGenericDataset(getBuybackStatusListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getBuybackTypeList:
@@ -248,7 +248,7 @@ namespace TELLATIA.WinNetStar.Business
                             getBuybackTypeListResponseType getBuybackTypeListResponse = client.getBuybackTypeList(credentials.UserID, credentials.DMSSource, getBuybackTypeListRequest);
                             client.Close();
                             CheckResponseForError(getBuybackTypeListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getBuybackTypeListResponseType)getBuybackTypeListResponse);
+                            ds = CreateGenericDataset(getBuybackTypeListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getBDAsubSystems:
@@ -259,7 +259,7 @@ namespace TELLATIA.WinNetStar.Business
                             getBDAsubSystemsResponseType getBDAsubSystemsResponse = client.getBDAsubSystems(credentials.UserID, credentials.DMSSource, getBDAsubSystemsRequest);
                             client.Close();
                             CheckResponseForError(getBDAsubSystemsResponse.returnCode.description);
-                            ds = CreateGenericDataset((getBDAsubSystemsResponseType)getBDAsubSystemsResponse);
+                            ds = CreateGenericDataset(getBDAsubSystemsResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getSurchargeTypeList:
@@ -270,7 +270,7 @@ namespace TELLATIA.WinNetStar.Business
                             getSurchargeTypeListResponseType getSurchargeTypeListResponse = client.getSurchargeTypeList(credentials.UserID, credentials.DMSSource, getSurchargeTypeListRequest);
                             client.Close();
                             CheckResponseForError(getSurchargeTypeListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getSurchargeTypeListResponseType)getSurchargeTypeListResponse);
+                            ds = CreateGenericDataset(getSurchargeTypeListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getCarrierList:
@@ -283,7 +283,7 @@ namespace TELLATIA.WinNetStar.Business
                             // result is built.
                             client.Close();
                             CheckResponseForError(getCarrierListResponse.returnCode.description);
-                            ds = CreateGenericDataset((getCarrierListResponseType)getCarrierListResponse);
+                            ds = CreateGenericDataset(getCarrierListResponse);
                             break;
                             #endregion
                         case WebServiceOperation.getServiceLevelList:
@@ -301,7 +301,7 @@ namespace TELLATIA.WinNetStar.Business
                             // Unlike the batch method, this single request throws on a non-OK
                             // return code and returns warehouses and service levels as two related
                             // tables.
-                            ds = CreateServiceLevelListDataset((getServiceLevelListResponseType)getServiceLevelListResponse);
+                            ds = CreateServiceLevelListDataset(getServiceLevelListResponse);
                             break;
                             #endregion
                     }

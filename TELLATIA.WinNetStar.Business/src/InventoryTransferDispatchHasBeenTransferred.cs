@@ -15,7 +15,7 @@ namespace TELLATIA.WinNetStar.Business
 		public static bool HasBeenTransferred(int productdetailidfrom, int productdetailidto)
 		{
 
-			InventoryTransferDispatchHasBeenTransferredCommand command = (InventoryTransferDispatchHasBeenTransferredCommand) Csla.DataPortal.Execute(new InventoryTransferDispatchHasBeenTransferredCommand(productdetailidfrom, productdetailidto));
+			InventoryTransferDispatchHasBeenTransferredCommand command = Csla.DataPortal.Execute(new InventoryTransferDispatchHasBeenTransferredCommand(productdetailidfrom, productdetailidto));
 			return command._hasBeenTransferred;
 		}
 

@@ -131,7 +131,7 @@ namespace TELLATIA.WinNetStar.Business
 
             foreach (InventoryTransferPartList part in transferparts)
             {
-                ProductItem fromProduct = ProductItem.GetProductItem(part.FromProductDetail_ID, fromlocationid, false, (SourcePriceLookup)null, (PriceLevelTypes)null, (PricebookDefaultListItems)null);
+                ProductItem fromProduct = ProductItem.GetProductItem(part.FromProductDetail_ID, fromlocationid, false, null, null, null);
                 ProductItem toProduct = null;
                 SelectToPart(fromProduct, tolocationid, ref toProduct);
 
@@ -221,7 +221,7 @@ namespace TELLATIA.WinNetStar.Business
                                                 InventoryTransferPartList transferpart,
                                                 bool convertUnitOfCost)
         {
-			ProductItem fromProduct = ProductItem.GetProductItem(transferpart.FromProductDetail_ID, fromlocationid, false, (SourcePriceLookup)null, (PriceLevelTypes)null, (PricebookDefaultListItems)null);
+			ProductItem fromProduct = ProductItem.GetProductItem(transferpart.FromProductDetail_ID, fromlocationid, false, null, null, null);
             ProductItem toProduct = null;
 
             InventoryTransferDispatchDetail det = InventoryTransferDispatchDetail.NewInventoryTransferDispatchDetail();
@@ -250,7 +250,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 else
                 {
-                    divideTo = (decimal)fromProduct.NumOfUnitsInCost;
+                    divideTo = fromProduct.NumOfUnitsInCost;
                 }
 
                 // Quantity is scaled up by the number of units in cost, e.g. 3 requested with
@@ -553,7 +553,7 @@ namespace TELLATIA.WinNetStar.Business
                 //Removes new transaction details and zeroes out the remaining ones.
                 //this will prevent the duplication of GL entries.
 
-                foreach (TransactionDetail td in (TransactionDetails)_transaction.Details)
+                foreach (TransactionDetail td in _transaction.Details)
                 {
                     // New lines are removed and the rest are zeroed, so reposting rewrites
                     // existing lines instead of adding a second set of GL entries.

@@ -15,7 +15,7 @@ namespace TELLATIA.WinNetStar.Business
 		public static InventoryTransferDispatchMaster.eStatus CheckStatus(int receiptid)
 		{
 
-			InventoryTransferDispatchStatusCommand command = (InventoryTransferDispatchStatusCommand) Csla.DataPortal.Execute(new InventoryTransferDispatchStatusCommand(receiptid));
+			InventoryTransferDispatchStatusCommand command = Csla.DataPortal.Execute(new InventoryTransferDispatchStatusCommand(receiptid));
 			return command.status;
 		}
 

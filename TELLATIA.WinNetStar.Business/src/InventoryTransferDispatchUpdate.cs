@@ -30,7 +30,7 @@ namespace TELLATIA.WinNetStar.Business
 		public static eStatus CheckStatus(int fromlocation, int tolocation, bool istransferrequest, ref int inventorytransferdispatchid)
 		{
 	
-			InventoryTransferDispatchUpdateCommand command = (InventoryTransferDispatchUpdateCommand) Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(null, fromlocation, tolocation, istransferrequest, 0, 1));
+			InventoryTransferDispatchUpdateCommand command = Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(null, fromlocation, tolocation, istransferrequest, 0, 1));
 			inventorytransferdispatchid = command.InventoryTransferDispatchId;
 			return command.Status;
 		}
@@ -44,7 +44,7 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			// The to-location and transfer-request flag are unused by operation 2, hence 0 and
 			// false.
-			InventoryTransferDispatchUpdateCommand command = (InventoryTransferDispatchUpdateCommand) Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(detail, fromlocation, 0, false, inventorytransferdispatchid, 2));
+			InventoryTransferDispatchUpdateCommand command = Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(detail, fromlocation, 0, false, inventorytransferdispatchid, 2));
 			return command.Detail.InventorytransferdispatchdetailId;
 		}
 
@@ -55,7 +55,7 @@ namespace TELLATIA.WinNetStar.Business
 		/// </summary>
 		public static string CheckLocks(int documentid)
 		{
-			InventoryTransferDispatchUpdateCommand command = (InventoryTransferDispatchUpdateCommand) Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(documentid));
+			InventoryTransferDispatchUpdateCommand command = Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(documentid));
 			return command.Locks;
 		}
 
@@ -65,7 +65,7 @@ namespace TELLATIA.WinNetStar.Business
 		/// </summary>
 		public static void UpdateAvgCost(int inventorydispatchid)
 		{
-			InventoryTransferDispatchUpdateCommand command = (InventoryTransferDispatchUpdateCommand) Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(inventorydispatchid, true));
+			InventoryTransferDispatchUpdateCommand command = Csla.DataPortal.Execute(new InventoryTransferDispatchUpdateCommand(inventorydispatchid, true));
 		}		
 		#region InventoryTransferDispatchUpdateCommand
 

@@ -22,29 +22,29 @@ namespace TELLATIA.WinNetStar.Business
 
 		#region State Fields
 
-		private int _id = (int)0;
+		private int _id = 0;
 		/// <summary>
 		/// SmartDate(false) makes an empty date sort as the latest possible date rather than the
 		/// earliest. DownloadDate returns DateTime.MaxValue until a date is set.
 		/// </summary>
 		private SmartDate _downloadDate = new SmartDate(false);
-		private int _locationID = (int)0;
+		private int _locationID = 0;
 		private string _dealerNumber = string.Empty;
 		private string _dealerPO = string.Empty;
 		private string _invoiceID = string.Empty;
 		private SmartDate _orderDate = new SmartDate(false);
 		private string _orderID = string.Empty;
-		private int _orderLineNbr = (int)0;
+		private int _orderLineNbr = 0;
 		private string _orderType = string.Empty;
 		private string _partDesc = string.Empty;
 		private string _partNumber = string.Empty;
-		private int _qty = (int)0;
+		private int _qty = 0;
 		private SmartDate _shipDate = new SmartDate(false);
 		private string _shipVia = string.Empty;
 		private string _status = string.Empty;
 		private string _trackNbr = string.Empty;
 		private string _wh = string.Empty;
-		private bool _processed = (bool)false;
+		private bool _processed = false;
 
 		#endregion
 

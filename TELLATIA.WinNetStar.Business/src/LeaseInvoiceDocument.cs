@@ -274,7 +274,7 @@ namespace TELLATIA.WinNetStar.Business
             returnValue.GlaccountId = charge.GlaccountId;
             // The subtotal is rounded to 2 places through SqlDecimal. Total is copied unrounded
             // from the charge, so Total and Subtotal can disagree in the third decimal place.
-            returnValue.Subtotal = System.Data.SqlTypes.SqlDecimal.Round(charge.Subtotal, (byte)2).Value;
+            returnValue.Subtotal = System.Data.SqlTypes.SqlDecimal.Round(charge.Subtotal, 2).Value;
             returnValue.ScheduleNumber = invoice.ScheduleNumber;
             returnValue.Variable1 = invoice.CurrentVariable1;
             returnValue.Variable2 = invoice.CurrentVariable2;

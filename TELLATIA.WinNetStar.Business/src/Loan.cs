@@ -598,7 +598,7 @@ namespace TELLATIA.WinNetStar.Business
                     // Additional interest is the daily rate times extra days times amount. For
                     // example, 12% over 360 days, with 15 days on 10000, gives 50.
                     decimal mCalcTriPerint = _interestRate / _daysPerYear;
-                    decimal mCalcLate = mCalcTriPerint * (decimal)this.AdditionalDaysInterest;
+                    decimal mCalcLate = mCalcTriPerint * AdditionalDaysInterest;
                     dAdditionalInterest = mCalcLate * Amount;
                     AdditionalInterest = dAdditionalInterest;
                 }
@@ -762,7 +762,7 @@ namespace TELLATIA.WinNetStar.Business
 
                 // Growth of one unit of payment by maturity at the periodic rate. It is used to turn
                 // the remaining gap into a payment change on shorter terms.
-                double dPayments = (double)(MonthsToMaturity * PaymentsPerYear / 12);
+                double dPayments = MonthsToMaturity * PaymentsPerYear / 12;
                 decimal dGrowth = Convert.ToDecimal(i != 0 ? (Math.Pow(1 + i, dPayments) - 1) / i : dPayments);
 
                 do

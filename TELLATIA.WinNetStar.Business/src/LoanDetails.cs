@@ -23,7 +23,7 @@ namespace TELLATIA.WinNetStar.Business
       /// </summary>
       public LoanDetail GetMostRecentlyBilled()
       {
-          SortedBindingList<LoanDetail> sortedDetails = new SortedBindingList<LoanDetail>((IList<LoanDetail>)this);
+          SortedBindingList<LoanDetail> sortedDetails = new SortedBindingList<LoanDetail>(this);
           sortedDetails.ApplySort("StatementID", System.ComponentModel.ListSortDirection.Descending);
           return sortedDetails[0];
       }
@@ -53,7 +53,7 @@ namespace TELLATIA.WinNetStar.Business
       public LoanDetail FindPaymentNumberBasedOnDueDate(DateTime date)
       {
 
-          SortedBindingList<LoanDetail> sortedDetails = new SortedBindingList<LoanDetail>((IList<LoanDetail>)this);
+          SortedBindingList<LoanDetail> sortedDetails = new SortedBindingList<LoanDetail>(this);
           sortedDetails.ApplySort("DueDate", System.ComponentModel.ListSortDirection.Ascending);
           LoanDetail result = null;
           bool firstRecord = true;

@@ -23,7 +23,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public static NAVFinancialStatementLines GetNAVFinancialStatementLines(int companyid, DateTime asofdate)
         {
-            return (NAVFinancialStatementLines)DataPortal.Fetch<NAVFinancialStatementLines>(new FilterCriteria(companyid, asofdate));
+            return DataPortal.Fetch<NAVFinancialStatementLines>(new FilterCriteria(companyid, asofdate));
         }
 
         /// <summary>

@@ -199,7 +199,7 @@ namespace TELLATIA.WinNetStar.Business
   {
     get
     {
-      return base.IsValid && ((Csla.Core.BusinessBase)this._purchaseorder).IsValid && ((Csla.Core.BusinessBase)this._document).IsValid;
+      return base.IsValid && _purchaseorder.IsValid && _document.IsValid;
     }
   }
 
@@ -211,7 +211,7 @@ namespace TELLATIA.WinNetStar.Business
   {
     get
     {
-      return base.IsDirty || ((Csla.Core.BusinessBase)this._purchaseorder).IsDirty || ((Csla.Core.BusinessBase)this._document).IsDirty;
+      return base.IsDirty || _purchaseorder.IsDirty || _document.IsDirty;
     }
   }
 
@@ -409,12 +409,12 @@ namespace TELLATIA.WinNetStar.Business
             productUpdateItem.IsDirty = true;
             break;
           }
-          if (pol.POLItemID == productUpdateItem.ProductDetailID && ((Csla.Core.BusinessBase)pol).IsNew && pol.POLQuantity != 0)
+          if (pol.POLItemID == productUpdateItem.ProductDetailID && pol.IsNew && pol.POLQuantity != 0)
           {
             productUpdateItem.IsDirty = true;
             break;
           }
-          else if (pol.POLItemID == productUpdateItem.ProductDetailID && ((Csla.Core.BusinessBase)pol).IsDirty && !((Csla.Core.BusinessBase)pol).IsNew)
+          else if (pol.POLItemID == productUpdateItem.ProductDetailID && pol.IsDirty && !pol.IsNew)
           {
             productUpdateItem.IsDirty = true;
             break;
@@ -592,7 +592,7 @@ namespace TELLATIA.WinNetStar.Business
         private void UpdateChildren(SqlTransaction tr)
         {
 
-            if (((Csla.Core.BusinessBase)_document).IsNew)
+            if (_document.IsNew)
                 _document.Insert(tr, this);
             else
                 _document.Update(tr, this);
@@ -602,7 +602,7 @@ namespace TELLATIA.WinNetStar.Business
             // was just generated for its header.
             _purchaseorder.DocumentID = _document.ID;
 
-            if (((Csla.Core.BusinessBase)_purchaseorder).IsNew)
+            if (_purchaseorder.IsNew)
                 _purchaseorder.Insert(tr, this);
             else
                 _purchaseorder.Update(tr, this);

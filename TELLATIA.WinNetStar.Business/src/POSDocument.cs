@@ -3957,7 +3957,7 @@ namespace TELLATIA.WinNetStar.Business
             retvalue.TaxGroupId = taxgroupid;
             retvalue.LineType = POSMaster.POSLineType.eCoreReturn;
             retvalue.SetCoreInfomation(group);
-            retvalue.Quantity = (decimal)group.Quantity;
+            retvalue.Quantity = group.Quantity;
             retvalue.ItemID = group.ProductId;
             retvalue.OriginalPrice = retvalue.Price;
             return retvalue;

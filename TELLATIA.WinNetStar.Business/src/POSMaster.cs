@@ -302,7 +302,7 @@ namespace TELLATIA.WinNetStar.Business
         public static POSMaster GenerateDeposit(POSMaster pos, Customer customer, FeesAndCharge custdeposit, int taxgroup, 
             decimal depositamount, int companyid, decimal qty, bool isreturn)
         {
-            POSMaster master = (POSMaster)pos.Clone();
+            POSMaster master = pos.Clone();
             master.MakeNew();
             master._posDocument.DocumentType = POSDocumentType.eInvoice;
             master._posDocument.IsDeposit = !isreturn;
@@ -523,7 +523,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public static POSMaster CreateCreditPOSDocument(POSMaster pos, POSDocumentType type)
         {
-            POSMaster master = (POSMaster)pos.Clone();
+            POSMaster master = pos.Clone();
             master.MakeNew();
             master._posDocument.DocumentType = type;
             master.DocumentDate = DateTime.Today;
@@ -570,7 +570,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public static POSMaster ConvertPOSDocument(POSMaster pos, POSDocumentType type)
         {
-            POSMaster master = (POSMaster)pos.Clone();
+            POSMaster master = pos.Clone();
             master.MakeNew();
             master._posDocument.DocumentType = type;
             master.DocumentDate = DateTime.Today;
@@ -776,7 +776,7 @@ namespace TELLATIA.WinNetStar.Business
             // get the property info object and store it in the context
             // so each indicator doesn't need to lookup the property
             // by itself
-            System.Reflection.PropertyInfo propertyInfo = (System.Reflection.PropertyInfo)targetType.GetProperty(e.PropertyName);
+            System.Reflection.PropertyInfo propertyInfo = targetType.GetProperty(e.PropertyName);
 
             if (((DateTime)propertyInfo.GetValue(target, null)) >= DateTime.Today.AddDays(1))
             {
@@ -799,7 +799,7 @@ namespace TELLATIA.WinNetStar.Business
             // get the property info object and store it in the context
             // so each indicator doesn't need to lookup the property
             // by itself
-            System.Reflection.PropertyInfo propertyInfo = (System.Reflection.PropertyInfo)targetType.GetProperty(e.PropertyName);
+            System.Reflection.PropertyInfo propertyInfo = targetType.GetProperty(e.PropertyName);
 
             if (((int)propertyInfo.GetValue(target, null)) < 1)
             {
@@ -1874,7 +1874,7 @@ namespace TELLATIA.WinNetStar.Business
                     otherTD.GlAccountDescription = defaults.OtherAccount;
                     otherTD.ReferencedAccountDescription = "(" + _posDocument.OtherRefID.ToString() + ") " + _posDocument.OtherRef;
                     otherTD.ReferencedAccountId = _posDocument.OtherRefID;
-                    otherTD.ReferenceType = (Transaction.ReferenceType)_posDocument.OtherReferenceType;
+                    otherTD.ReferenceType = _posDocument.OtherReferenceType;
                     AdjustTransactionDetail(otherTD, _posDocument.AmountOther, false);
                 }
             }

@@ -425,7 +425,7 @@ namespace TELLATIA.WinNetStar.Business
             // _document starts as a new Document. If GetDocument returns no row it is never
             // replaced and the null check does not stop the fetch. The payment and transaction are
             // then fetched with the requested ID.
-            if ((object)_document == null)
+            if (_document == null)
                 return;
 
             // Later fetches use the ID read back from the header row.

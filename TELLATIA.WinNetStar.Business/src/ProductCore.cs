@@ -186,7 +186,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             // Quantity times price. For example, 3 at 12.50 gives 37.50, and a quantity of 0 gives
             // 0.
-            get { return ((decimal)_quantity * (decimal)_price); }
+            get { return (_quantity * _price); }
         }
 
         private string _customerName = string.Empty;

@@ -304,7 +304,7 @@ namespace TELLATIA.WinNetStar.Business
             // The parent's id and type replace the detail id and document type before they are
             // sent, so values set earlier on these properties are not used on insert.
             _documentdetailId = parent.CoreContainerParentId;
-            _documenttypeId = (eDocumentType) parent.CoreContainerParentType;
+            _documenttypeId = parent.CoreContainerParentType;
             cm.Parameters.AddWithValue("@DocumentDetail_ID", _documentdetailId);
             cm.Parameters.AddWithValue("@DocumentType_ID", _documenttypeId);
             cm.Parameters.AddWithValue("@SystemGenerated", _systemGenerated);

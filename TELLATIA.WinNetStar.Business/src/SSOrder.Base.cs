@@ -489,7 +489,7 @@ namespace TELLATIA.WinNetStar.Business
          // even though the insert and update code would send 0 as NULL.
          ValidationRules.AddRule
  (Csla.Validation.CommonRules.MinValue<decimal>,
- new Csla.Validation.CommonRules.MinValueRuleArgs<decimal>("ExcludePercentage", (decimal)5));
+ new Csla.Validation.CommonRules.MinValueRuleArgs<decimal>("ExcludePercentage", 5));
          // Years must be at least 1, which matches the field default of 1. The save code sends 0
          // as NULL, but a 0 cannot pass this rule.
          ValidationRules.AddRule

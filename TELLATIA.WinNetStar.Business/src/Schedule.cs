@@ -463,7 +463,7 @@ namespace TELLATIA.WinNetStar.Business
 
             // False is sent as NULL, not as 0, so the AllDay column has to accept NULL for every
             // entry that is not all-day.
-            if ((bool)_allDay)
+            if (_allDay)
                 cm.Parameters.AddWithValue("@AllDay", _allDay);
             else
                 cm.Parameters.AddWithValue("@AllDay", DBNull.Value);
@@ -555,7 +555,7 @@ namespace TELLATIA.WinNetStar.Business
             else
                 cm.Parameters.AddWithValue("@Location", DBNull.Value);
 
-            if ((bool)_allDay)
+            if (_allDay)
                 cm.Parameters.AddWithValue("@AllDay", _allDay);
             else
                 cm.Parameters.AddWithValue("@AllDay", DBNull.Value);

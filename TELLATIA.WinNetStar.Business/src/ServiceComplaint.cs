@@ -598,7 +598,7 @@ namespace TELLATIA.WinNetStar.Business
                 // result is zero, not a partial sum.
                 if (Items == null || Labor == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
@@ -630,7 +630,7 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
-        private decimal _totalParts = (decimal)ServiceMaster.Zero;
+        private decimal _totalParts = ServiceMaster.Zero;
         public decimal TotalParts
         {
 
@@ -638,11 +638,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Items == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _totalParts = (decimal)ServiceMaster.Zero;
+                    _totalParts = ServiceMaster.Zero;
                     //Adding Parts Subtotals
                     foreach (ServiceDocumentDetail detail_item in Items)
                     {
@@ -662,7 +662,7 @@ namespace TELLATIA.WinNetStar.Business
             }
 
         }
-        private decimal _totalMisc = (decimal)ServiceMaster.Zero;
+        private decimal _totalMisc = ServiceMaster.Zero;
         public decimal TotalMisc
         {
 
@@ -670,11 +670,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Items == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _totalMisc = (decimal)ServiceMaster.Zero;
+                    _totalMisc = ServiceMaster.Zero;
                     foreach (ServiceDocumentDetail detail_item in Items)
                     {
                         // Only eMisc lines count here, keeping them out of TotalParts.
@@ -688,7 +688,7 @@ namespace TELLATIA.WinNetStar.Business
 
         }
 
-        private decimal _totalLabor = (decimal)ServiceMaster.Zero;
+        private decimal _totalLabor = ServiceMaster.Zero;
         public decimal TotalLabor
         {
 
@@ -696,11 +696,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Labor == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _totalLabor = (decimal)ServiceMaster.Zero;
+                    _totalLabor = ServiceMaster.Zero;
                     foreach (ServiceDocumentDetail detail_item in Labor)
                     {
                         // All labor lines for this issue count regardless of line type.
@@ -714,7 +714,7 @@ namespace TELLATIA.WinNetStar.Business
 
         }
 
-        private decimal _estimatedHoursTotal = (decimal)ServiceMaster.Zero;
+        private decimal _estimatedHoursTotal = ServiceMaster.Zero;
         public decimal LaborEstimatedHoursTotalByComplaint
         {
 
@@ -722,11 +722,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Labor == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _estimatedHoursTotal = (decimal)ServiceMaster.Zero;
+                    _estimatedHoursTotal = ServiceMaster.Zero;
                     foreach (ServiceDocumentDetail detail_item in Labor)
                     {
                         // Hour totals sum the matching labor lines; with Labor unset they are zero
@@ -740,7 +740,7 @@ namespace TELLATIA.WinNetStar.Business
             }
 
         }
-        private decimal _standardHoursTotal = (decimal)ServiceMaster.Zero;
+        private decimal _standardHoursTotal = ServiceMaster.Zero;
         public decimal LaborStandardHoursTotalByComplaint
         {
 
@@ -748,11 +748,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Labor == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _standardHoursTotal = (decimal)ServiceMaster.Zero;
+                    _standardHoursTotal = ServiceMaster.Zero;
                     foreach (ServiceDocumentDetail detail_item in Labor)
                     {
                         if (detail_item.ComplaintId == this._servicecomplaintId)
@@ -766,7 +766,7 @@ namespace TELLATIA.WinNetStar.Business
 
         }
 
-        private decimal _actualHoursTotal = (decimal)ServiceMaster.Zero;
+        private decimal _actualHoursTotal = ServiceMaster.Zero;
         public decimal LaborActualHoursTotalByComplaint
         {
 
@@ -774,11 +774,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Labor == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _actualHoursTotal = (decimal)ServiceMaster.Zero;
+                    _actualHoursTotal = ServiceMaster.Zero;
                     foreach (ServiceDocumentDetail detail_item in Labor)
                     {
                         if (detail_item.ComplaintId == this._servicecomplaintId)
@@ -790,7 +790,7 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
-        private decimal _billedHoursTotal = (decimal)ServiceMaster.Zero;
+        private decimal _billedHoursTotal = ServiceMaster.Zero;
         public decimal LaborBilledHoursTotalByComplaint
         {
 
@@ -798,11 +798,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (Labor == null)
                 {
-                    return (decimal)ServiceMaster.Zero;
+                    return ServiceMaster.Zero;
                 }
                 else
                 {
-                    _billedHoursTotal = (decimal)ServiceMaster.Zero;
+                    _billedHoursTotal = ServiceMaster.Zero;
                     foreach (ServiceDocumentDetail detail_item in Labor)
                     {
                         if (detail_item.ComplaintId == this._servicecomplaintId)

@@ -308,9 +308,9 @@ namespace TELLATIA.WinNetStar.Business
             newdetail.Description = corereturn.Description;
             // A core return is a credit: both quantity and price are negated. For example, a
             // return of 2 at 50 becomes -2 at -50, and Cost keeps its sign.
-            newdetail.Quantity = (decimal)(corereturn.Quantity * -1);
+            newdetail.Quantity = corereturn.Quantity * -1;
 
-            newdetail.Price = (decimal)(corereturn.Price) * -1;
+            newdetail.Price = corereturn.Price * -1;
             newdetail.Cost = corereturn.Cost;
             newdetail.ProductId = corereturn.ProductId;
             newdetail.ItemId = corereturn.DatabaseId;

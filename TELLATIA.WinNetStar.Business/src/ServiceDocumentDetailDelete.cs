@@ -64,7 +64,7 @@ namespace TELLATIA.WinNetStar.Business
             set
             {
                 CanWriteProperty("DocumentType", true);
-                if (!(_documentType.Equals((ServiceMaster.eDocumentType)value)))
+                if (!(_documentType.Equals(value)))
                 {
                     _documentType = value;
                     PropertyHasChanged("DocumentType");
@@ -167,7 +167,7 @@ namespace TELLATIA.WinNetStar.Business
             set
             {
                 CanWriteProperty("LineType", true);
-                if (!(_lineType.Equals((ServiceMaster.eLineType)value)))
+                if (!(_lineType.Equals(value)))
                 {
                     _lineType = value;
                     PropertyHasChanged("LineType");
@@ -300,7 +300,7 @@ namespace TELLATIA.WinNetStar.Business
                 CanWriteProperty("AddedByDate", true);
                 // The raw DateTime is compared with the SmartDate, so the change check depends on
                 // how SmartDate.Equals treats a DateTime.
-                if (!(_addedByDate.Equals((DateTime)value)))
+                if (!(_addedByDate.Equals(value)))
                 {
                     _addedByDate.Date = value;
                     PropertyHasChanged("AddedByDate");
@@ -318,7 +318,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 CanWriteProperty("AddedByDateString", true);
                 if (value == null) value = string.Empty;
-                if (!_addedByDate.Equals((string)value))
+                if (!_addedByDate.Equals(value))
                 {
                     _addedByDate.Text = value;
                     PropertyHasChanged("AddedByDateString");
@@ -363,7 +363,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 CanWriteProperty("DeletedByDateString", true);
                 if (value == null) value = string.Empty;
-                if (!_deletedByDate.Equals((string)value))
+                if (!_deletedByDate.Equals(value))
                 {
                     _deletedByDate.Text = value;
                     PropertyHasChanged("DeletedByDateString");

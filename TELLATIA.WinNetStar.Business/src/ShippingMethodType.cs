@@ -198,7 +198,7 @@ namespace TELLATIA.WinNetStar.Business
     private static bool NoDuplicates<T>(T target, RuleArgs e) where T : ShippingMethodType
     {
       ShippingMethodTypes col = (ShippingMethodTypes)target.Parent;
-      if ((object)col != null)
+      if (col != null)
       {
         foreach (ShippingMethodType item in col)
         {

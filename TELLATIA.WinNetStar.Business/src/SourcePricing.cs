@@ -502,7 +502,7 @@ namespace TELLATIA.WinNetStar.Business {
 		/// </summary>
 		private static bool NoInactiveDefaults<T>(T target, RuleArgs e) where T : SourcePricing
 		{
-			if (((SourcePricing)target).Inactive && ((SourcePricing)target).IsDefault)
+			if (target.Inactive && target.IsDefault)
 			{
 				e.Description = "The Default Source cannot be inactive";
 				return false;

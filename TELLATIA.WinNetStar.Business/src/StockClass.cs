@@ -42,7 +42,7 @@ namespace TELLATIA.WinNetStar.Business
             if (!((StockClass)item).Inactive)
                 return true;
             else
-                if ((int)((StockClass)item).DatabaseId == (int)filtervalue)
+                if (((StockClass)item).DatabaseId == (int)filtervalue)
                 return true;
             else
                 return false;

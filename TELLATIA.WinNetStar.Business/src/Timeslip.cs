@@ -1416,8 +1416,8 @@ namespace TELLATIA.WinNetStar.Business
             _serviceIssueID = dr.GetInt32("ServiceIssueID");
             _serviceIssue = dr.GetString("ServiceIssue");
             _opCodeID = dr.GetInt32("OpCodeID");
-            _dateIn = dr["DateIn"] == null ? (DateTime?)null : dr.GetDateTime("DateIn");
-            _dateOut = dr["DateOut"] == null ? (DateTime?)null : dr.GetDateTime("DateOut");
+            _dateIn = dr["DateIn"] == null ? null : dr.GetDateTime("DateIn");
+            _dateOut = dr["DateOut"] == null ? null : dr.GetDateTime("DateOut");
             _totalHours = dr.GetDecimal("TotalHours");
             _notes = dr.GetString("Notes");
             _rOSettled = dr.GetBoolean("ROSettled");

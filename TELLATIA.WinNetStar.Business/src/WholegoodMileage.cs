@@ -1567,7 +1567,7 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
             // eUnknown is stored as NULL rather than as 0, so a record saved with an unknown
             // status comes back from the database as NULL, not as status 0.
-            if ((int)_wholegoodStatus != 0)
+            if (_wholegoodStatus != 0)
             {
                 cm.Parameters.AddWithValue("@WholegoodStatus", _wholegoodStatus);
             }
@@ -1728,7 +1728,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@Last_Modified_By", DBNull.Value);
             }
             cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
-            if ((int)_wholegoodStatus != 0)
+            if (_wholegoodStatus != 0)
             {
                 cm.Parameters.AddWithValue("@WholegoodStatus", _wholegoodStatus);
             }

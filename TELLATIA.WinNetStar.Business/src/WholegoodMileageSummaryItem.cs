@@ -291,7 +291,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (this.TotalDays == 0)
                     return 0;
-                return System.Math.Round((decimal)this.DaysRented / (decimal)this.TotalDays, 4);
+                return System.Math.Round(DaysRented / (decimal)this.TotalDays, 4);
             }
         }
 
@@ -301,7 +301,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (this.TotalDays == 0)
                     return 0;
-                return System.Math.Round((decimal)this.DaysAFR / (decimal)this.TotalDays, 4);
+                return System.Math.Round(DaysAFR / (decimal)this.TotalDays, 4);
             }
         }
 
@@ -311,7 +311,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 if (this.TotalDays == 0)
                     return 0;
-                return System.Math.Round((decimal)this.DaysOOS / (decimal)this.TotalDays, 4);
+                return System.Math.Round(DaysOOS / (decimal)this.TotalDays, 4);
             }
         }
 

@@ -207,17 +207,17 @@ namespace TELLATIA.WinNetStar.Business
 
         public IAPIItemDetail AddLineItemPartAPI(Customer customer, ProductItem part, decimal quantity, int taxgroupid, int inventoryaccountid)
         {
-            return AddLineItemPart(customer, part, quantity, taxgroupid, inventoryaccountid) as IAPIItemDetail;
+            return AddLineItemPart(customer, part, quantity, taxgroupid, inventoryaccountid);
         }
 
         public IAPIItemDetail AddLineItemCoreChargeAPI(ProductItem core, decimal quantity, Guid linkid, int taxgroupid, int inventoryaccountid, int coredays)
         {
-            return AddLineItemCoreCharge(core, quantity, linkid, taxgroupid, inventoryaccountid, coredays) as IAPIItemDetail;
+            return AddLineItemCoreCharge(core, quantity, linkid, taxgroupid, inventoryaccountid, coredays);
         }
 
         public IAPIItemDetail AddLineItemMiscAPI(Customer customer, FeesAndCharge misc, decimal quantity, System.Guid linkid, int taxgroupid, decimal partprice)
         {
-            return AddLineItemMisc(customer, misc, quantity, linkid, taxgroupid, partprice, false) as IAPIItemDetail;
+            return AddLineItemMisc(customer, misc, quantity, linkid, taxgroupid, partprice, false);
         }
 
         public void ResetKComChanges()
@@ -5670,7 +5670,7 @@ namespace TELLATIA.WinNetStar.Business
             detail.LineType = WholegoodPOSMaster.eLineType.eCoreReturn;
             detail.SetCoreInfomation(group);
             // The group quantity is cast to decimal.
-            detail.Quantity = (decimal)group.Quantity;
+            detail.Quantity = group.Quantity;
             detail.ItemID = group.ProductId;
             detail.OriginalPrice = detail.Price;
             return detail;

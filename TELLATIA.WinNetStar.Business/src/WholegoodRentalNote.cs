@@ -290,7 +290,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             // The parent's id replaces any wholegood id on the note, which is how a note reset by
             // MakeNew gets attached to its new parent.
-            _wholegoodID = (int)parent.Id;
+            _wholegoodID = parent.Id;
             cm.Parameters.AddWithValue("@WholegoodID", _wholegoodID);
             cm.Parameters.AddWithValue("@IncludeOnContract", _includeOnContract);
             // An empty note is saved as NULL; fetching it back gives an empty string again.
