@@ -515,28 +515,23 @@ namespace PartSmartApp
                 rec.description = anItem.Description;
                 // Adding 0.5 and casting rounds half-up only for non-negative values; a negative
                 // quantity is truncated toward zero.
-                int tempint1 = (int)(anItem.AFS + new decimal(0.5));
-                rec.onHand = tempint1.ToString();
-                int tempint2 = (int)(anItem.BrpOverrideQty + new decimal(0.5));
-                rec.minimum = tempint2.ToString();
-                decimal tempdec01 = anItem.ListStoreTotal * 100;
-                int tempint3 = (int)(tempdec01 + new decimal(0.5));
-                rec.suggestedRetailPrice = tempint3.ToString();
+                rec.onHand = ((int)(anItem.AFS + new decimal(0.5))).ToString();
+                rec.minimum = ((int)(anItem.BrpOverrideQty + new decimal(0.5))).ToString();
+                decimal listPriceCents = anItem.ListStoreTotal * 100;
+                rec.suggestedRetailPrice = ((int)(listPriceCents + new decimal(0.5))).ToString();
                 // Price levels 1 to 6 choose cost, list, trade or one of three special totals;
                 // LoadConfiguration keeps the level within that range, so the list default is the
                 // fallback.
-                decimal tempdec02 = tempdec01;
-                if (PriceLevel == 1) { tempdec02 = anItem.CostStoreTotal * 100; }
-                if (PriceLevel == 2) { tempdec02 = anItem.ListStoreTotal * 100; }
-                if (PriceLevel == 3) { tempdec02 = anItem.TradeStoreTotal * 100; }
-                if (PriceLevel == 4) { tempdec02 = anItem.Special1StoreTotal * 100; }
-                if (PriceLevel == 5) { tempdec02 = anItem.Special2StoreTotal * 100; }
-                if (PriceLevel == 6) { tempdec02 = anItem.Special3StoreTotal * 100; }
-                int tempint4 = (int)(tempdec02 + new decimal(0.5));
-                rec.customerPrice = tempint4.ToString();
+                decimal customerPriceCents = listPriceCents;
+                if (PriceLevel == 1) { customerPriceCents = anItem.CostStoreTotal * 100; }
+                if (PriceLevel == 2) { customerPriceCents = anItem.ListStoreTotal * 100; }
+                if (PriceLevel == 3) { customerPriceCents = anItem.TradeStoreTotal * 100; }
+                if (PriceLevel == 4) { customerPriceCents = anItem.Special1StoreTotal * 100; }
+                if (PriceLevel == 5) { customerPriceCents = anItem.Special2StoreTotal * 100; }
+                if (PriceLevel == 6) { customerPriceCents = anItem.Special3StoreTotal * 100; }
+                rec.customerPrice = ((int)(customerPriceCents + new decimal(0.5))).ToString();
                 rec.bin = anItem.PrimaryBin;
-                int tempint5 = (int)(anItem.CostStoreTotal * 100 + new decimal(0.5));
-                rec.dealerCost = tempint5.ToString();
+                rec.dealerCost = ((int)(anItem.CostStoreTotal * 100 + new decimal(0.5))).ToString();
             }
         }
 
