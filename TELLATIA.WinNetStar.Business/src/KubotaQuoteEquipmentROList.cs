@@ -22,8 +22,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public static KubotaQuoteEquipmentROList NewKubotaQuoteEquipmentROList()
         {
-            KubotaQuoteEquipmentROList anKubotaQuoteEquipmentROItemV = new KubotaQuoteEquipmentROList();
-            return anKubotaQuoteEquipmentROItemV;
+            return new KubotaQuoteEquipmentROList();
         }
 
         private KubotaQuoteEquipmentROList() { }

@@ -19,8 +19,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public static KubotaQuoteIncentiveROList NewKubotaQuoteIncentiveROList()
         {
-            KubotaQuoteIncentiveROList anKubotaQuoteIncentiveROItemV = new KubotaQuoteIncentiveROList();
-            return anKubotaQuoteIncentiveROItemV;
+            return new KubotaQuoteIncentiveROList();
         }
 
         private KubotaQuoteIncentiveROList() { }

@@ -592,8 +592,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             Type tType = target.GetType();
             System.Reflection.PropertyInfo oInfo = tType.GetProperty(e.PropertyName);
-            object stmp = oInfo.GetValue(target, null);
-            int id = (int)stmp;
+            int id = (int)oInfo.GetValue(target, null);
             if (id < 1)
             {
                 e.Description = e.PropertyFriendlyName + " is Required";
