@@ -656,8 +656,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             NameSpace outlookNameSpace = GetNamespace();
             var folder = (Folder)outlookNameSpace.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox);
-            string myString = "Account for Current Folder:\n" + GetAccountForFolder(folder, outlookNameSpace).DisplayName;
-            return myString;
+            return "Account for Current Folder:\n" + GetAccountForFolder(folder, outlookNameSpace).DisplayName;
         }
 
         private static bool LogOff(NameSpace oNS)
