@@ -415,15 +415,15 @@ namespace TELLATIA.WinNetStar.Business
             string beginTag = "<" + TagName + ">";
             string endTag = "</" + TagName + ">";
 
-            int faNum = strSource.IndexOf(beginTag);
-            if (faNum != -1)
+            int tagIndex = strSource.IndexOf(beginTag);
+            if (tagIndex != -1)
             {
-                strSource = strSource.Substring(faNum + beginTag.Length);
+                strSource = strSource.Substring(tagIndex + beginTag.Length);
 
-                faNum = strSource.IndexOf(endTag);
-                if (faNum != -1)
+                tagIndex = strSource.IndexOf(endTag);
+                if (tagIndex != -1)
                 {
-                    retVal = strSource.Substring(0, faNum);
+                    retVal = strSource.Substring(0, tagIndex);
                 }
                 else
                 {
