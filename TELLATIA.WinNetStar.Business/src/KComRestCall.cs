@@ -47,10 +47,10 @@ namespace TELLATIA.WinNetStar.Business
             client.Authenticator = new HttpBasicAuthenticator(username, password);
             try 
 			{	        
-                var r = client.Execute(request);
+                var response = client.Execute(request);
                 // Any status other than 404 counts as sent, including 500 or a transport failure
                 // with status 0; the log holds the real status for checking.
-                KComUpdateLog(Guid.NewGuid(), servicename, locationid, JsonConvert.SerializeObject(requestbody), r.Content, r.StatusCode.ToString(), (r.StatusCode != HttpStatusCode.NotFound), DateTime.Now,requestbody.OrderNumber);
+                KComUpdateLog(Guid.NewGuid(), servicename, locationid, JsonConvert.SerializeObject(requestbody), response.Content, response.StatusCode.ToString(), (response.StatusCode != HttpStatusCode.NotFound), DateTime.Now,requestbody.OrderNumber);
             }
 	        catch
 	        {}
