@@ -290,8 +290,8 @@ namespace TELLATIA.WinNetStar.Business
                     Addresses custAddress = Addresses.GetAddresses(posMstrDoc.CustomerID, "Address", "Bill To");
                     if (custAddress.Count > 0)
                     {
-                        Address d = custAddress[0];
-                        PostalCode = d.PostalCode;
+                        Address billToAddress = custAddress[0];
+                        PostalCode = billToAddress.PostalCode;
                     }
                 }
                 catch
