@@ -201,10 +201,10 @@ namespace TELLATIA.WinNetStar.Business
             /// </summary>
             public int mode;
 
-            public FilterCriteria(int id, int m)
+            public FilterCriteria(int id, int mode)
             {
                 this.ID = id;
-                this.mode = m;
+                this.mode = mode;
             }
         }
     }
