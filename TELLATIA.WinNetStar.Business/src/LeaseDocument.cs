@@ -1049,7 +1049,7 @@ public class LeaseDocument : BusinessBase<LeaseDocument>
             cm.Parameters.AddWithValue("@CustomerType_ID", DBNull.Value);
 
         // A status whose underlying value is 0 is stored as NULL.
-        if (_contractStatus != 0)
+        if (_contractStatus != LeaseMaster.eStatus.eNA)
             cm.Parameters.AddWithValue("@ContractStatus", _contractStatus);
         else
             cm.Parameters.AddWithValue("@ContractStatus", DBNull.Value);
@@ -1197,7 +1197,7 @@ public class LeaseDocument : BusinessBase<LeaseDocument>
             cm.Parameters.AddWithValue("@CustomerType_ID", DBNull.Value);
         }
 
-        if (_contractStatus != 0)
+        if (_contractStatus != LeaseMaster.eStatus.eNA)
         {
             cm.Parameters.AddWithValue("@ContractStatus", _contractStatus);
         }
