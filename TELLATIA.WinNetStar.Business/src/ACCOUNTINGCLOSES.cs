@@ -18,22 +18,22 @@ namespace TELLATIA.WinNetStar.Business
         public Boolean FindHardCloseByDate(DateTime period)
         {
 
-            Boolean FoundEarlier = false;
-            foreach (AccountingClose var in this)
+            Boolean Found = false;
+            foreach (AccountingClose close in this)
             {
                 // A non-short-circuit & is used, so both comparisons always run; with plain bools
                 // and strings the outcome matches &&.
-                if ((var.PeriodToDate == period) & (var.CloseType == "Hard"))
+                if ((close.PeriodToDate == period) & (close.CloseType == "Hard"))
                 {
-                    if ((var.CloseDate == DateTime.MinValue) == false)
+                    if ((close.CloseDate == DateTime.MinValue) == false)
                     {
-	                    FoundEarlier = true;
+	                    Found = true;
 	                    break;
                     }
                     break;
                 }
             }
-            return FoundEarlier;
+            return Found;
         }
 	    #endregion
 
@@ -63,15 +63,12 @@ namespace TELLATIA.WinNetStar.Business
         {
 	        // DateTime.MinValue is the signal for "no date filter", which sends ExecuteFetch to
 	        // the by-company procedure.
-	        FilterCriteria filterCriteria1 = new FilterCriteria(CompanyID, DateTime.MinValue);
-	        return DataPortal.Fetch<AccountingCloses>(filterCriteria1);
+	        return DataPortal.Fetch<AccountingCloses>(new FilterCriteria(CompanyID, DateTime.MinValue));
         }
 
         public static AccountingCloses GetAccountingCloses(Int32 CompanyID, DateTime TransactionDate)
         {
-	        FilterCriteria objFilterCriteria = new FilterCriteria(CompanyID, TransactionDate);
-	        AccountingCloses Returnitem = DataPortal.Fetch<AccountingCloses>(objFilterCriteria);
-            return Returnitem;
+	        return DataPortal.Fetch<AccountingCloses>(new FilterCriteria(CompanyID, TransactionDate));
         }
 
         /// <summary>
@@ -83,20 +80,20 @@ namespace TELLATIA.WinNetStar.Business
 
             DateTime SoftDate = DateTime.MinValue;
             Int32 SoftIdx = -1;
-            foreach (AccountingClose var in this)
+            foreach (AccountingClose close in this)
             {
-	            if (var.CloseType == "Soft")
+	            if (close.CloseType == "Soft")
 	            {
-	                SoftDate = var.PeriodToDate;
-	                SoftIdx = this.IndexOf(var);
+	                SoftDate = close.PeriodToDate;
+	                SoftIdx = this.IndexOf(close);
 	                break;
 	            }
             }
-            foreach (AccountingClose var in this)
+            foreach (AccountingClose close in this)
             {
 	            // SoftIdx is tested in the same condition, so with no soft close this loop runs
 	            // but removes nothing.
-	            if ((var.CloseType == "Hard") & (var.PeriodToDate >= SoftDate) & (var.CloseDate != DateTime.MinValue) & (SoftIdx != -1))
+	            if ((close.CloseType == "Hard") & (close.PeriodToDate >= SoftDate) & (close.CloseDate != DateTime.MinValue) & (SoftIdx != -1))
 	            {
                     // RemoveItem moves the soft close to DeletedList, so its row is deleted on the
                     // next save.
