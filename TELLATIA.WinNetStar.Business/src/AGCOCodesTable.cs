@@ -82,7 +82,7 @@ namespace TELLATIA.WinNetStar.Business
     /// </summary>
     public void AddOrUpdateCode(String Code, String Abbrev, String Desc)
     {
-      AGCOCodesTableValue aValue = this.FindOrderClassByCode(Code);
+      AGCOCodesTableValue aValue = this.FindByCode(Code);
       if (aValue == null)
       {
         aValue = this.AddNew();
@@ -101,7 +101,7 @@ namespace TELLATIA.WinNetStar.Business
     /// Returns the first match in list order; a null Code here or on a row throws
     /// NullReferenceException on Trim.
     /// </summary>
-    private AGCOCodesTableValue FindOrderClassByCode(String Code)
+    private AGCOCodesTableValue FindByCode(String Code)
     {
       foreach (AGCOCodesTableValue aValue in this)
       {

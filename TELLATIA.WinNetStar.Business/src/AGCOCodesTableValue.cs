@@ -22,7 +22,7 @@ namespace TELLATIA.WinNetStar.Business
     /// Shared across all instances and only decremented, so unsaved rows get -1, -2, -3 and never
     /// clash with real ids.
     /// </summary>
-    private static int _lastOrderClassId;
+    private static int _lastId;
     private int _databaseId = 0;
     private String _code = String.Empty;
     private String _description = String.Empty;
@@ -251,7 +251,7 @@ namespace TELLATIA.WinNetStar.Business
       ValidationRules.CheckRules();
       MarkAsChild();
       // Interlocked keeps ids unique when rows are created on several threads.
-      _databaseId = System.Threading.Interlocked.Decrement(ref _lastOrderClassId);
+      _databaseId = System.Threading.Interlocked.Decrement(ref _lastId);
     }
 
     private AGCOCodesTableValue(SafeDataReader dr)
