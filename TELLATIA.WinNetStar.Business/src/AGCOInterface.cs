@@ -177,15 +177,15 @@ namespace TELLATIA.WinNetStar.Business
         /// Creates the sub XML part response portion of the XML parts lookup response. This part is used when a catalog entry with a replacement alternate is to be sent to AGCO
         /// </summary>
         /// <param name="pdi">The catalog item providing description, bin and cost to send for this response item</param>
-        /// <param name="npa">The replacement salesable item providing partnumber, AFS, cost, and list price for this response item</param>
+        /// <param name="subPart">The replacement salesable item providing partnumber, AFS, cost, and list price for this response item</param>
         /// <param name="SubFlag">Flag to indicate if this is a substitution response</param>
         /// <param name="MultiSubFlag">Flag to indicate if this contains multiple substitution responses</param>
         /// <returns>XML PartRespItem string</returns>
-        private string CreateXML_SubPartRespItem(TELLATIA.WinNetStar.Business.ProductItem pdi, TELLATIA.WinNetStar.Business.ReplacementItemLink npa, bool SubFlag, bool MultiSubFlag)
+        private string CreateXML_SubPartRespItem(TELLATIA.WinNetStar.Business.ProductItem pdi, TELLATIA.WinNetStar.Business.ReplacementItemLink subPart, bool SubFlag, bool MultiSubFlag)
         {
             //function to format the actual substitution part, appendned by OpenXML_PartResponse will call this if there are subs to report
-            string Desc = EncodeHTMLCharacters(npa.Description);
-            string Bin = EncodeHTMLCharacters(npa.Bin);
+            string Desc = EncodeHTMLCharacters(subPart.Description);
+            string Bin = EncodeHTMLCharacters(subPart.Bin);
             string XML_PartRespItem = string.Empty;
             XML_PartRespItem += "<PartRespItem>";
             XML_PartRespItem += "<SubFlag>" + SubFlag.ToString() + "</SubFlag>";
@@ -193,25 +193,25 @@ namespace TELLATIA.WinNetStar.Business
             XML_PartRespItem += "<AdditionalMatchFlag>false</AdditionalMatchFlag>";
             XML_PartRespItem += "<FromBusSysFlag>true</FromBusSysFlag>";
             XML_PartRespItem += "<Vendor></Vendor>";
-            XML_PartRespItem += "<Part>" + npa.PartNumber + "</Part>";
+            XML_PartRespItem += "<Part>" + subPart.PartNumber + "</Part>";
             XML_PartRespItem += "<PartDesc>" + Desc + "</PartDesc>";
 
             //if catalog is the source, PC Bin illustrates this
-            if (npa.ProductId == 0)
+            if (subPart.ProductId == 0)
 				XML_PartRespItem += "<Bin>Catalog</Bin>";
 			else
 				XML_PartRespItem += "<Bin>" + Bin + "</Bin>";
 
             XML_PartRespItem += "<Qty>0.000000</Qty>"; //suggested by AGCO as what we should return for queantity requested.
 
-            XML_PartRespItem += "<QtyOnHand>" + npa.AFS + "</QtyOnHand>";
+            XML_PartRespItem += "<QtyOnHand>" + subPart.AFS + "</QtyOnHand>";
             // The on-order quantity for a substitute is always reported as zero.
             XML_PartRespItem += "<QtyOnOrder>0.0</QtyOnOrder>"; //no backorders at AGCO, this field represents what we will return QoO for all parts at 0.
             // Cost is the store total cost; List, Sell and Sell2 all carry the same list total.
-            XML_PartRespItem += "<Cost>" + npa.CostStoreTotal.ToString() + "</Cost>"; //Testing at AGCO proved that cost is returned for all 4 prices
-            XML_PartRespItem += "<List>" + npa.ListStoreTotal.ToString() + "</List>";
-            XML_PartRespItem += "<Sell>" + npa.ListStoreTotal.ToString() + "</Sell>";
-            XML_PartRespItem += "<Sell2>" + npa.ListStoreTotal.ToString() + "</Sell2>";
+            XML_PartRespItem += "<Cost>" + subPart.CostStoreTotal.ToString() + "</Cost>"; //Testing at AGCO proved that cost is returned for all 4 prices
+            XML_PartRespItem += "<List>" + subPart.ListStoreTotal.ToString() + "</List>";
+            XML_PartRespItem += "<Sell>" + subPart.ListStoreTotal.ToString() + "</Sell>";
+            XML_PartRespItem += "<Sell2>" + subPart.ListStoreTotal.ToString() + "</Sell2>";
             XML_PartRespItem += "<Notes></Notes>";
 			        XML_PartRespItem += "</PartRespItem>\r\n";
 
@@ -504,23 +504,23 @@ namespace TELLATIA.WinNetStar.Business
             // Splitting on "<PickItem>" leaves the header as the first chunk. That chunk has no
             // Part tag, so the empty-part check below drops it. Each later chunk holds one item's
             // Part and Qty.
-            string[] PickLists = sMessage.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
+            string[] Chunks = sMessage.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
             PicklistDetail oPLD = null;
             string strPart = string.Empty;
             string strQty = string.Empty;
 
-            foreach (string _Item in PickLists)
+            foreach (string Chunk in Chunks)
             {
                 //Part
-                strPart = AGCOTagParser("Part", _Item);
+                strPart = AGCOTagParser("Part", Chunk);
 
                 // Because the Part tag is searched inside each chunk, a header that did contain a
                 // Part tag would become an extra line.
                 if (!string.IsNullOrEmpty(strPart)) //filter header line
                 {
                     //Qty
-                    strQty = AGCOTagParser("Qty", _Item);
+                    strQty = AGCOTagParser("Qty", Chunk);
                     // A missing Qty and one that cannot be converted both end up as 1. For example
                     // "<Qty>abc</Qty>" requests 1, and "<Qty>2.5</Qty>" requests 2.5.
                     if (string.IsNullOrEmpty(strQty))
@@ -922,10 +922,10 @@ namespace TELLATIA.WinNetStar.Business
             string sReturn = string.Empty;
 
             //Fix what is passed in for the line number
-            int iMemoLength = (POLine.POLNumberName.Length-4);
+            int iPartLength = (POLine.POLNumberName.Length-4);
            
             //Get the Part Number as passed back from findline
-            string sItemNumber = POLine.POLNumberName.Substring(0,iMemoLength);
+            string sItemNumber = POLine.POLNumberName.Substring(0,iPartLength);
 
             //Get the part number from the object
             sItemNumber = POLine.PartNumber;
