@@ -47,13 +47,13 @@ namespace TELLATIA.WinNetStar.Business
             public int FPME;
             public int CompanyID;
             public bool UnRecOnly;
-            public FilterCriteria(int g, DateTime s, DateTime e, int f, int c, bool unreconly)
+            public FilterCriteria(int glAccountID, DateTime startDate, DateTime endDate, int fpme, int companyID, bool unreconly)
             {
-                GLAccountID = g;
-                StartDate = s;
-                EndDate = e;
-                FPME = f;
-                CompanyID = c;
+                GLAccountID = glAccountID;
+                StartDate = startDate;
+                EndDate = endDate;
+                FPME = fpme;
+                CompanyID = companyID;
                 UnRecOnly = unreconly;
             }
         }

@@ -200,9 +200,9 @@ namespace TELLATIA.WinNetStar.Business
             public int PartyID;
             public int CompanyID;
 
-            public Criteria(int m, int partyID, int coID)
+            public Criteria(int mode, int partyID, int coID)
             {
-                Mode = m;
+                Mode = mode;
                 PartyID = partyID;
                 CompanyID = coID;
             }
@@ -262,44 +262,44 @@ namespace TELLATIA.WinNetStar.Business
             if (_partyID == 0)
                 _partyID = dr.GetInt32("PartyID");
 
-            decimal fAmt = dr.GetDecimal("Amount");
+            decimal amount = dr.GetDecimal("Amount");
 
-            _totalBalance += fAmt;
+            _totalBalance += amount;
 
 
             // capture negative balances, and zero balances as part of the current bucket
-            if (fAmt < 0)
+            if (amount < 0)
             {
-                _bucketCurrent += fAmt;
+                _bucketCurrent += amount;
             }
             else  // positive amounts
             {
                 //determine which bucket this item is aging into
                 DateTime dtAging = dr.GetDateTime("AgingDate");
-                TimeSpan t = DateTime.Now.Subtract(dtAging);
-                if (t.Days < 1)  // treat same day as current
+                TimeSpan age = DateTime.Now.Subtract(dtAging);
+                if (age.Days < 1)  // treat same day as current
                 {
-                    _bucketCurrent += fAmt;
+                    _bucketCurrent += amount;
                 }
-                else if (t.Days >= 1 && t.Days <= 30)
+                else if (age.Days >= 1 && age.Days <= 30)
                 {
-                    _bucket30 += fAmt;
+                    _bucket30 += amount;
                 }
-                else if (t.Days >= 31 && t.Days <= 60)
+                else if (age.Days >= 31 && age.Days <= 60)
                 {
-                    _bucket60 += fAmt;
+                    _bucket60 += amount;
                 }
-                else if (t.Days >= 61 && t.Days <= 90)
+                else if (age.Days >= 61 && age.Days <= 90)
                 {
-                    _bucket90 += fAmt;
+                    _bucket90 += amount;
                 }
-                else if (t.Days >= 91 && t.Days <= 120)
+                else if (age.Days >= 91 && age.Days <= 120)
                 {
-                    _bucket120 += fAmt;
+                    _bucket120 += amount;
                 }
-                else if (t.Days >= 121)
+                else if (age.Days >= 121)
                 {
-                    _bucket120Plus += fAmt;
+                    _bucket120Plus += amount;
                 }
             }
         }

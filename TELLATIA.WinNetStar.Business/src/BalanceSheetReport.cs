@@ -318,17 +318,17 @@ namespace TELLATIA.WinNetStar.Business
 
             public bool is13Cols;
 
-            public FilterCriteria(int co, DateTime c, DateTime p)
+            public FilterCriteria(int co, DateTime currentDate, DateTime priorDate)
             {
                 CompanyID = co;
-                CurrentDate = c;
-                PriorDate = p;
+                CurrentDate = currentDate;
+                PriorDate = priorDate;
             }
-            public FilterCriteria(int co, DateTime c, DateTime p, DateTime p1, DateTime p2)
+            public FilterCriteria(int co, DateTime currentDate, DateTime priorDate, DateTime p1, DateTime p2)
             {
                 CompanyID = co;
-                CurrentDate = c;
-                PriorDate = p;
+                CurrentDate = currentDate;
+                PriorDate = priorDate;
                 PriorDate1 = p1;
                 PriorDate2 = p2;
                 is4Cols = true;

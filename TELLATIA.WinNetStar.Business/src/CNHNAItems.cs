@@ -49,9 +49,9 @@ namespace TELLATIA.WinNetStar.Business
         {
             public int LocationID = 0;
 
-            public FilterCriteria(int l)
+            public FilterCriteria(int locationID)
             {
-                LocationID = l;
+                LocationID = locationID;
             }
         }
         /// <summary>

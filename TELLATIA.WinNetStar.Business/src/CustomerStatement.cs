@@ -126,15 +126,15 @@ namespace TELLATIA.WinNetStar.Business
             public bool ExcludeFullyPaidInvoices;
             public bool IncludeJEMemo;
 
-            public FilterCriteria(int co, byte[] cu, DateTime f, DateTime t, int d, bool e, bool i)
+            public FilterCriteria(int companyID, byte[] customerIDs, DateTime fromDate, DateTime toDate, int documentID, bool excludeFullyPaidInvoices, bool includeJEMemo)
             {
-                CompanyID = co;
-                CustomerIDs = cu;
-                FromDate = f;
-                ToDate = t;
-                DocumentID = d;
-                ExcludeFullyPaidInvoices = e;
-                IncludeJEMemo = i;
+                CompanyID = companyID;
+                CustomerIDs = customerIDs;
+                FromDate = fromDate;
+                ToDate = toDate;
+                DocumentID = documentID;
+                ExcludeFullyPaidInvoices = excludeFullyPaidInvoices;
+                IncludeJEMemo = includeJEMemo;
             }
         }
 
