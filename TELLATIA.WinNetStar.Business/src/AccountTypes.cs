@@ -55,37 +55,37 @@ namespace TELLATIA.WinNetStar.Business
         /// <returns>A reference to the fetched <see cref="AccountTypes"/> object.</returns>
         public static AccountTypes GetAccountTypes(int locationid, bool bManufacturerCardsOnly)
         {
-            AccountTypes _list = DataPortal.Fetch<AccountTypes>(new Criteria(typeof(AccountTypes)));
+            AccountTypes types = DataPortal.Fetch<AccountTypes>(new Criteria(typeof(AccountTypes)));
 
             MfgCreditPrograms mcps = MfgCreditPrograms.GetMfgCreditPrograms(locationid);
             if (mcps != null)
             {
-                for (int index = _list.Count-1; index > -1; index--)
+                for (int index = types.Count-1; index > -1; index--)
                 {
-                    bool remove = false;
+                    bool keep = false;
                     foreach (MfgCreditProgram mcp in mcps)
                     {
-                        if (_list[index].Value == mcp.ProgramName)
+                        if (types[index].Value == mcp.ProgramName)
                         {
-                            if (bManufacturerCardsOnly && (_list[index].Value == "DOT Number" || _list[index].Value == "American Express" || _list[index].Value == "Visa" || _list[index].Value == "MasterCard" || _list[index].Value == "Discover"))
+                            if (bManufacturerCardsOnly && (types[index].Value == "DOT Number" || types[index].Value == "American Express" || types[index].Value == "Visa" || types[index].Value == "MasterCard" || types[index].Value == "Discover"))
                             {
-                                remove = false;
+                                keep = false;
                                 break;
                             }
-                            else if(!(bManufacturerCardsOnly || (_list[index].Value == "DOT Number" || _list[index].Value == "American Express" || _list[index].Value == "Visa" || _list[index].Value == "MasterCard" || _list[index].Value == "Discover")))
+                            else if(!(bManufacturerCardsOnly || (types[index].Value == "DOT Number" || types[index].Value == "American Express" || types[index].Value == "Visa" || types[index].Value == "MasterCard" || types[index].Value == "Discover")))
                             {
-                                remove = false;
+                                keep = false;
                                 break;
                             }
-                            remove = true;
+                            keep = true;
                             break;
                         }
                     }
-                    if (!remove)
+                    if (!keep)
                     {
                         try
                         {
-                            _list.RemoveAt(index);
+                            types.RemoveAt(index);
                         }
                         catch
                         {
@@ -94,7 +94,7 @@ namespace TELLATIA.WinNetStar.Business
                     }
                 }
             }
-            return _list;
+            return types;
         }
 
         /// <summary>
