@@ -185,12 +185,12 @@ namespace TELLATIA.WinNetStar.Business
         if (target.CloseType == "Hard")
             return true;
 
-        AccountingCloses pcoll = (AccountingCloses)target.Parent;
-        if (pcoll != null)
+        AccountingCloses closes = (AccountingCloses)target.Parent;
+        if (closes != null)
         {
-            foreach (AccountingClose tar in pcoll)
+            foreach (AccountingClose other in closes)
             {
-                if (tar.CloseType == "Hard" && target.CloseDate < tar.CloseDate && tar != target)
+                if (other.CloseType == "Hard" && target.CloseDate < other.CloseDate && other != target)
                     return false;
             }
         }
@@ -209,13 +209,13 @@ namespace TELLATIA.WinNetStar.Business
         if (target.CloseType == "Soft")
             return true;
         
-        AccountingCloses pcoll = (AccountingCloses)target.Parent;
+        AccountingCloses closes = (AccountingCloses)target.Parent;
 
-        if (pcoll != null)
+        if (closes != null)
         {
-            foreach (AccountingClose tar in pcoll)
+            foreach (AccountingClose other in closes)
             {
-                if (tar.CloseType == "Hard" && target.CloseType == "Hard" && tar.CloseDate > target.CloseDate && tar != target)
+                if (other.CloseType == "Hard" && target.CloseType == "Hard" && other.CloseDate > target.CloseDate && other != target)
                     return false;
             }
         }
@@ -235,13 +235,13 @@ namespace TELLATIA.WinNetStar.Business
         if (target._closeType == "Soft")
             return true;
 
-        AccountingCloses pcoll = (AccountingCloses)target.Parent;
+        AccountingCloses closes = (AccountingCloses)target.Parent;
 
-        if (pcoll != null)
+        if (closes != null)
         {
-            foreach (AccountingClose tar in pcoll)
+            foreach (AccountingClose other in closes)
             {
-                if (tar.CloseType == "Hard" && target.CloseType == "Hard" && target.PeriodNumber > tar.PeriodNumber && tar.ClosedBy == string.Empty && tar != target)
+                if (other.CloseType == "Hard" && target.CloseType == "Hard" && target.PeriodNumber > other.PeriodNumber && other.ClosedBy == string.Empty && other != target)
                     return false;
             }
         }
@@ -258,11 +258,11 @@ namespace TELLATIA.WinNetStar.Business
         if (target.CloseType == "Hard")
             return true;
 
-        AccountingCloses pcoll = (AccountingCloses)target.Parent;
-        if (pcoll != null)
+        AccountingCloses closes = (AccountingCloses)target.Parent;
+        if (closes != null)
         {
-            foreach (AccountingClose tar in pcoll)
-                if (tar.CloseType == "Soft" && tar != target)
+            foreach (AccountingClose other in closes)
+                if (other.CloseType == "Soft" && other != target)
                 {
                     e.Description = "Only one Soft Close Date is allowed.";
                     return false;
