@@ -126,9 +126,9 @@ namespace TELLATIA.WinNetStar.Business
         private static bool LocationExists(int[] intArray, int iLocation)
         {
             //return true if specified location exists in the array
-            foreach (int lstIterator in intArray)
+            foreach (int location in intArray)
             {
-                if (lstIterator == iLocation)
+                if (location == iLocation)
                 {
                     return true;
                 }
@@ -138,11 +138,11 @@ namespace TELLATIA.WinNetStar.Business
         private static bool DepartmentExists(string[] stringArray, string sDepartment)
         {
             //return true if specified department exists in the array
-            foreach (string lstIterator in stringArray)
+            foreach (string department in stringArray)
             {
                 // Both sides are trimmed, so "01 " matches "01". A null entry or department would
                 // throw.
-                if (lstIterator.Trim() == sDepartment.Trim())
+                if (department.Trim() == sDepartment.Trim())
                 {
                     return true;
                 }
@@ -201,10 +201,8 @@ namespace TELLATIA.WinNetStar.Business
                             lineParent.BalancePrior += lineChild.BalancePrior;
 
                             //set the child balances to zero
-                            BudgetProfitLossReportLine sLine = lineChild;
-                            BudgetProfitLossReportLine cLine = lineChild;
-                            cLine.BalanceCurrent = 0;
-                            sLine.BalancePrior = 0;
+                            lineChild.BalanceCurrent = 0;
+                            lineChild.BalancePrior = 0;
                         }
                     }
                     lineParent.DollarChange = lineParent.BalanceCurrent - lineParent.BalancePrior;
