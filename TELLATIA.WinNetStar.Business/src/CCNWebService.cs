@@ -932,7 +932,7 @@ namespace TELLATIA.WinNetStar.Business
 
 				if (k == NumberOfInputMessages)
 				{
-					for (iLine = iLine; iLine < myPO.PurchaseOrder.PurchaseOrderLines.Count; iLine++)
+					for (; iLine < myPO.PurchaseOrder.PurchaseOrderLines.Count; iLine++)
 					{
 						Line = myPO.PurchaseOrder.PurchaseOrderLines[iLine];
 						if (Line.POLType == "Item" && Line.POLStatus == "Open")
@@ -942,7 +942,7 @@ namespace TELLATIA.WinNetStar.Business
 				else
 				{
 					iCount = 0;
-					for (iLine = iLine; iCount < MaxRowCount;)
+					while (iCount < MaxRowCount)
 					{
 						Line = myPO.PurchaseOrder.PurchaseOrderLines[iLine];
 						if (Line.POLType == "Item" && Line.POLStatus == "Open")
@@ -1031,7 +1031,7 @@ namespace TELLATIA.WinNetStar.Business
 
 				if (k == NumberOfInputMessages)
 				{
-					for (iLine = iLine; iLine < myReturn.Items.Count; iLine++)
+					for (; iLine < myReturn.Items.Count; iLine++)
 					{
 						Item = myReturn.Items[iLine];
 						InqMessage += this.ProcessReturnLine(Item, true);
@@ -1178,7 +1178,7 @@ namespace TELLATIA.WinNetStar.Business
 				InqMessage += myPO.PurchaseOrder.Interface_OrderClass.PadRight(2, ' ');
 				if (k == NumberOfInputMessages)
 				{
-					for (iLine = iLine; iLine < myPO.PurchaseOrder.PurchaseOrderLines.Count; iLine++)
+					for (; iLine < myPO.PurchaseOrder.PurchaseOrderLines.Count; iLine++)
 					{
 						Line = myPO.PurchaseOrder.PurchaseOrderLines[iLine];
 						if (Line.POLType == "Item" && Line.POLStatus != "Closed")
@@ -1190,7 +1190,7 @@ namespace TELLATIA.WinNetStar.Business
 				else
 				{
 					iCount = 0;
-					for (iLine = iLine; iCount < MaxRowCount;)
+					while (iCount < MaxRowCount)
 					{
 						Line = myPO.PurchaseOrder.PurchaseOrderLines[iLine];
 						if (Line.POLType == "Item" && Line.POLStatus != "Closed")
@@ -1372,7 +1372,7 @@ namespace TELLATIA.WinNetStar.Business
 				InqMessage += UserInfo.InterfaceLocationCode.PadLeft(8, '0');
 				if (k == NumberOfInputMessages)
 				{
-					for (iLine = iLine; iLine < BOParams.Count; iLine += 3)
+					for (; iLine < BOParams.Count; iLine += 3)
 					{
 						PSO = (string)BOParams[iLine];
 						PartNumber = (string)BOParams[iLine + 1];
@@ -1392,7 +1392,7 @@ namespace TELLATIA.WinNetStar.Business
 				else
 				{
 					iCount = 0;
-					for (iLine = iLine; iCount < MaxRowCount;)
+					while (iCount < MaxRowCount)
 					{
 						PSO = (string)BOParams[iLine];
 						PartNumber = (string)BOParams[iLine + 1];
@@ -1423,8 +1423,8 @@ namespace TELLATIA.WinNetStar.Business
 		public string ParseBOCancelResponse(string IXRAREXReplyMsg)
 		{
 			string Response = string.Empty;
-			string components = string.Empty;
-            string statusStr;
+			string ErrorText = string.Empty;
+            string PartNumber;
             string PSO;
 
             //Strip XML Crap Wrapper
@@ -1442,10 +1442,10 @@ namespace TELLATIA.WinNetStar.Business
 			{
 				Msg = "DB570102" + msg;
 				//Check for Errors
-				components = this.ParseBOCancelForErrors(Msg);
-				if (!string.IsNullOrEmpty(components))
+				ErrorText = this.ParseBOCancelForErrors(Msg);
+				if (!string.IsNullOrEmpty(ErrorText))
 				{
-					return components;
+					return ErrorText;
 				}
 
 				int Index = 54;
@@ -1455,40 +1455,40 @@ namespace TELLATIA.WinNetStar.Business
 					while (true)
 					{
 						PSO = Msg.Substring(Index + 1, 7).Trim();
-						statusStr = Msg.Substring(Index + 8, 20).Trim();
+						PartNumber = Msg.Substring(Index + 8, 20).Trim();
 						if (Msg[Index] == 'E')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "This is not a valid IXRAREX PSO number");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "This is not a valid IXRAREX PSO number");
 							Response += Environment.NewLine;
 						}
 						else if (Msg[Index] == 'N')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "The PSO specified has no backordered parts");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "The PSO specified has no backordered parts");
 							Response += Environment.NewLine;
 						}
 						else if (Msg[Index] == 'U')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "The PSO specified was not entered by this dealer");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "The PSO specified was not entered by this dealer");
 							Response += Environment.NewLine;
 						}
 						if (Msg[Index + 31] == 'E')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "This is not a valid IXRAREX part number");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "This is not a valid IXRAREX part number");
 							Response += Environment.NewLine;
 						}
 						else if (Msg[Index + 31] == 'M')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "This is not a valid MFR ID in the IXRAREX Scheme");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "This is not a valid MFR ID in the IXRAREX Scheme");
 							Response += Environment.NewLine;
 						}
 						else if (Msg[Index + 31] == 'N')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "The part number specified is not backordered");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "The part number specified is not backordered");
 							Response += Environment.NewLine;
 						}
 						else if (Msg[Index + 31] == 'U')
 						{
-							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, statusStr, "Part number not on this PSO");
+							Response += string.Format("Error on PSO - {0} and Part - {1}: {2}", PSO, PartNumber, "Part number not on this PSO");
 							Response += Environment.NewLine;
 						}
 
@@ -1515,7 +1515,7 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			string ReturnPSO = string.Empty;
 			string Response = string.Empty;
-			string components = string.Empty;
+			string ErrorText = string.Empty;
 			Response = this.SimpleTagParser(IXRAREXReplyMsg);
 			Response = Response.Substring(Response.IndexOf("DB"));
 			Response = this.CleanUpParsedMessage(Response);
@@ -1538,10 +1538,10 @@ namespace TELLATIA.WinNetStar.Business
 				{
 					Msg = "DB030" + msg;
 					//Check for Errors
-					components = this.ParseOrderHeaderForErrors(Msg);
-					if (!string.IsNullOrEmpty(components))
+					ErrorText = this.ParseOrderHeaderForErrors(Msg);
+					if (!string.IsNullOrEmpty(ErrorText))
 					{
-						return components;
+						return ErrorText;
 					}
 					//Process Header
 					ReturnPSO = Response.Substring(45, 7).Trim();
@@ -1550,10 +1550,10 @@ namespace TELLATIA.WinNetStar.Business
 				{
 					Msg = "DB030" + msg;
 					//Check for Errors
-					components = this.ParseOrderBodyForErrors(Msg);
-					if (!string.IsNullOrEmpty(components))
+					ErrorText = this.ParseOrderBodyForErrors(Msg);
+					if (!string.IsNullOrEmpty(ErrorText))
 					{
-						return components;
+						return ErrorText;
 					}
 				}
 			}
@@ -1568,7 +1568,7 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			string ReturnPSO = string.Empty;
 			string Response = string.Empty;
-			string components = string.Empty;
+			string ErrorText = string.Empty;
 			Response = this.SimpleTagParser(IXRAREXReplyMsg);
 			Response = Response.Substring(Response.IndexOf("DB"));
 			Response = this.CleanUpParsedMessage(Response);
@@ -1591,10 +1591,10 @@ namespace TELLATIA.WinNetStar.Business
 				{
 					Msg = "DB030" + msg;
 					//Check for Errors
-					components = this.ParseReturnOrderHeaderForErrors(Msg);
-					if (!string.IsNullOrEmpty(components))
+					ErrorText = this.ParseReturnOrderHeaderForErrors(Msg);
+					if (!string.IsNullOrEmpty(ErrorText))
 					{
-						return components;
+						return ErrorText;
 					}
 					//Process Header
 					ReturnPSO = Response.Substring(45, 7).Trim();
@@ -1603,10 +1603,10 @@ namespace TELLATIA.WinNetStar.Business
 				{
 					Msg = "DB030" + msg;
 					//Check for Errors
-					components = this.ParseReturnOrderBodyForErrors(Msg, orderReturn);
-					if (!string.IsNullOrEmpty(components))
+					ErrorText = this.ParseReturnOrderBodyForErrors(Msg, orderReturn);
+					if (!string.IsNullOrEmpty(ErrorText))
 					{
-						return components;
+						return ErrorText;
 					}
 
 					foreach (IXRAREXReturnItem Item in orderReturn.Items)
@@ -1640,14 +1640,14 @@ namespace TELLATIA.WinNetStar.Business
 			string drop1Config = Response.Substring(73, 3).Trim();
 			string drop2Config = Response.Substring(76, 3).Trim();
 			int Index = 79;
-			string placeholder = string.Empty;
+			string CodeValue = string.Empty;
 
 			//Process Drop1
 			for (int i = 0; i < 30; i++)
 			{
-				placeholder = Response.Substring(Index, 3).Trim();
+				CodeValue = Response.Substring(Index, 3).Trim();
 				Index += 3;
-				if (string.IsNullOrEmpty(placeholder))
+				if (string.IsNullOrEmpty(CodeValue))
 				{
 					Index += 15;
 					continue;
@@ -1657,24 +1657,24 @@ namespace TELLATIA.WinNetStar.Business
 				Code.CodeType = "DEPOT";
 				Code.OrgID = LocID;
 				Code.InterfaceName = "CCNWeb";
-				Code.Code = placeholder;
+				Code.Code = CodeValue;
 				Code.Description1 = Response.Substring(Index, 12).Trim();
 				Index += 12;
 				Code.Description2 = Response.Substring(Index, 3).Trim();
 				Index += 3;
 
-				if (placeholder == drop1Config)
+				if (CodeValue == drop1Config)
 					Code.Boolean1 = true;
-				if (placeholder == drop2Config)
+				if (CodeValue == drop2Config)
 					Code.Boolean2 = true;
 			}
 
 			//Process Drop2
 			for (int i = 0; i < 30; i++)
 			{
-				placeholder = Response.Substring(Index, 4).Trim();
+				CodeValue = Response.Substring(Index, 4).Trim();
 				Index += 4;
-				if (string.IsNullOrEmpty(placeholder))
+				if (string.IsNullOrEmpty(CodeValue))
 				{
 					Index += 25;
 					continue;
@@ -1684,7 +1684,7 @@ namespace TELLATIA.WinNetStar.Business
 				Code.CodeType = "SHIP";
 				Code.OrgID = LocID;
 				Code.InterfaceName = "CCNWeb";
-				Code.Code = placeholder;
+				Code.Code = CodeValue;
 				Code.Description1 = Response.Substring(Index, 25).Trim();
 				Index += 25;
 			}
@@ -1694,7 +1694,7 @@ namespace TELLATIA.WinNetStar.Business
 			{		
 				try
 				{
-					placeholder = Response.Substring(Index, 2).Trim();
+					CodeValue = Response.Substring(Index, 2).Trim();
 					Index += 2;
 				}
 				catch
@@ -1702,7 +1702,7 @@ namespace TELLATIA.WinNetStar.Business
 					break;
 				}
 
-				if (string.IsNullOrEmpty(placeholder))
+				if (string.IsNullOrEmpty(CodeValue))
 				{
 					Index += 26;
 					continue;
@@ -1712,7 +1712,7 @@ namespace TELLATIA.WinNetStar.Business
 				Code.CodeType = "ORDER";
 				Code.OrgID = LocID;
 				Code.InterfaceName = "CCNWeb";
-				Code.Code = placeholder;
+				Code.Code = CodeValue;
 				Code.Description1 = Response.Substring(Index, 25).Trim();
 				Index += 25;
 				ParameterID = Response.Substring(Index, 1).Trim();
@@ -1745,14 +1745,14 @@ namespace TELLATIA.WinNetStar.Business
 				string drop1Config = Response.Substring(73, 3).Trim();
 				string drop2Config = Response.Substring(76, 3).Trim();
 				int Index = 79;
-				string placeholder = string.Empty;
+				string CodeValue = string.Empty;
 
 				//Process Drop1
 				for (int i = 0; i < 30; i++)
 				{
-					placeholder = Response.Substring(Index, 3).Trim();
+					CodeValue = Response.Substring(Index, 3).Trim();
 					Index += 3;
-					if (string.IsNullOrEmpty(placeholder))
+					if (string.IsNullOrEmpty(CodeValue))
 					{
 						Index += 15;
 						continue;
@@ -1762,24 +1762,24 @@ namespace TELLATIA.WinNetStar.Business
 					Code.CodeType = "DEPOT";
 					Code.OrgID = LocID;
 					Code.InterfaceName = "CCNWeb";
-					Code.Code = placeholder;
+					Code.Code = CodeValue;
 					Code.Description1 = Response.Substring(Index, 12).Trim();
 					Index += 12;
 					Code.Description2 = Response.Substring(Index, 3).Trim();
 					Index += 3;
 
-					if (placeholder == drop1Config)
+					if (CodeValue == drop1Config)
 						Code.Boolean1 = true;
-					if (placeholder == drop2Config)
+					if (CodeValue == drop2Config)
 						Code.Boolean2 = true;
 				}
 
 				//Process Drop2
 				for (int i = 0; i < 30; i++)
 				{
-					placeholder = Response.Substring(Index, 4).Trim();
+					CodeValue = Response.Substring(Index, 4).Trim();
 					Index += 4;
-					if (string.IsNullOrEmpty(placeholder))
+					if (string.IsNullOrEmpty(CodeValue))
 					{
 						Index += 25;
 						continue;
@@ -1789,7 +1789,7 @@ namespace TELLATIA.WinNetStar.Business
 					Code.CodeType = "SHIP";
 					Code.OrgID = LocID;
 					Code.InterfaceName = "CCNWeb";
-					Code.Code = placeholder;
+					Code.Code = CodeValue;
 					Code.Description1 = Response.Substring(Index, 25).Trim();
 					Index += 25;
 				}
@@ -1799,7 +1799,7 @@ namespace TELLATIA.WinNetStar.Business
 				{
 					try
 					{
-						placeholder = Response.Substring(Index, 2).Trim();
+						CodeValue = Response.Substring(Index, 2).Trim();
 						Index += 2;
 					}
 					catch
@@ -1807,7 +1807,7 @@ namespace TELLATIA.WinNetStar.Business
 						break;
 					}
 
-					if (string.IsNullOrEmpty(placeholder))
+					if (string.IsNullOrEmpty(CodeValue))
 					{
 						Index += 26;
 						continue;
@@ -1817,7 +1817,7 @@ namespace TELLATIA.WinNetStar.Business
 					Code.CodeType = "ORDER";
 					Code.OrgID = LocID;
 					Code.InterfaceName = "CCNWeb";
-					Code.Code = placeholder;
+					Code.Code = CodeValue;
 					Code.Description1 = Response.Substring(Index, 25).Trim();
 					Index += 25;
 					ParameterID = Response.Substring(Index, 1).Trim();
@@ -1833,12 +1833,12 @@ namespace TELLATIA.WinNetStar.Business
 				Response = this.SimpleTagParser(IXRAREXReplyMsg2);
 				Response = Response.Substring(Response.IndexOf("DB"));
 				Index = 1489;
-				placeholder = string.Empty;
+				CodeValue = string.Empty;
 				for (int i = 0; i < 15; i++)
 				{
 					try
 					{
-						placeholder = Response.Substring(Index, 2).Trim();
+						CodeValue = Response.Substring(Index, 2).Trim();
 						Index += 2;
 					}
 					catch
@@ -1846,7 +1846,7 @@ namespace TELLATIA.WinNetStar.Business
 						break;
 					}
 
-					if (string.IsNullOrEmpty(placeholder))
+					if (string.IsNullOrEmpty(CodeValue))
 					{
 						Index += 26;
 						continue;
@@ -1856,7 +1856,7 @@ namespace TELLATIA.WinNetStar.Business
 					Code.CodeType = "RETURN";
 					Code.OrgID = LocID;
 					Code.InterfaceName = "CCNWeb";
-					Code.Code = placeholder;
+					Code.Code = CodeValue;
 					Code.Description1 = Response.Substring(Index, 25).Trim();
 					Index += 25;
 					ParameterID = Response.Substring(Index, 1).Trim();
@@ -1878,7 +1878,7 @@ namespace TELLATIA.WinNetStar.Business
 		{
 			ArrayList Response = new ArrayList();
 			string ResponseStr = string.Empty;
-			string components = string.Empty;
+			string ErrorText = string.Empty;
 
 			//Strip XML Crap Wrapper
 			string ResponseMsg = this.SimpleTagParser(IXRAREXReplyMsg);
@@ -1922,11 +1922,11 @@ namespace TELLATIA.WinNetStar.Business
 				foreach (string msg in mesages)
 				{
 					//Check for Errors
-					components = this.ParseForErrors(msg, split[0]);
-					if (!string.IsNullOrEmpty(components))
+					ErrorText = this.ParseForErrors(msg, split[0]);
+					if (!string.IsNullOrEmpty(ErrorText))
 					{
 						Response.Clear();
-						Response.Add(components);
+						Response.Add(ErrorText);
 						return Response;
 					}
 
