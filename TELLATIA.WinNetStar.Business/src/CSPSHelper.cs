@@ -81,10 +81,10 @@ namespace TELLATIA.WinNetStar.Business
                     // This line needs a returnCode table with at least one row and a description
                     // column. Any other description is raised as an exception carrying that text.
                     // This exception is not a WebException, so it reaches the caller.
-                    string sCode = (string)ds.Tables["returnCode"].Rows[0]["description"];
-                    if (sCode != "OK")
+                    string sDescription = (string)ds.Tables["returnCode"].Rows[0]["description"];
+                    if (sDescription != "OK")
                     {
-                        throw new Exception(sCode);
+                        throw new Exception(sDescription);
                     }
                 }
             }
