@@ -28,20 +28,20 @@ namespace TELLATIA.WinNetStar.Business
 		}
 		protected override void DataPortal_Execute()
 		{
-			using (var cmd = new SqlConnection(Database.WinNetStarAppConnection))
+			using (var cn = new SqlConnection(Database.WinNetStarAppConnection))
 			{
-				cmd.Open();
+				cn.Open();
 
-				using (var CancelriegForeclosure = cmd.CreateCommand())
+				using (var cm = cn.CreateCommand())
 				{
-					CancelriegForeclosure.CommandType = CommandType.StoredProcedure;
+					cm.CommandType = CommandType.StoredProcedure;
 					// A timeout of 0 means no limit, so a large clear is never cut off by ADO.NET.
-					CancelriegForeclosure.CommandTimeout = 0;
-					CancelriegForeclosure.CommandText = "ClearRentalInvoices";
+					cm.CommandTimeout = 0;
+					cm.CommandText = "ClearRentalInvoices";
 					
-					CancelriegForeclosure.Parameters.AddWithValue("@CompanyID", _companyID);
+					cm.Parameters.AddWithValue("@CompanyID", _companyID);
 
-					CancelriegForeclosure.ExecuteNonQuery();
+					cm.ExecuteNonQuery();
 				}
 			}
 		}

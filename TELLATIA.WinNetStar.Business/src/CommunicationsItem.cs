@@ -637,20 +637,19 @@ namespace TELLATIA.WinNetStar.Business
 
         private void DataPortal_Fetch(Criteria criteria)
         {
-            // Despite its name, tr is the connection and t is the transaction.
-            using (var tr = new SqlConnection(Database.WinNetStarAppConnection))
+            using (var cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
-                tr.Open();
-                SqlTransaction t = tr.BeginTransaction();
+                cn.Open();
+                SqlTransaction tr = cn.BeginTransaction();
                 try
                 {
-                    ExecuteFetch(t, criteria);
-                    t.Commit();
+                    ExecuteFetch(tr, criteria);
+                    tr.Commit();
                 }
                 catch
                 {
                     // The bare throw keeps the original stack trace after the rollback.
-                    t.Rollback();
+                    tr.Rollback();
                     throw;
                 }
             }
@@ -691,22 +690,22 @@ namespace TELLATIA.WinNetStar.Business
         //Insert Root.
         protected override void DataPortal_Insert()
         {
-            using (var tr = new SqlConnection(Database.WinNetStarAppConnection))
+            using (var cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
-                tr.Open();
-                SqlTransaction t = tr.BeginTransaction();
+                cn.Open();
+                SqlTransaction tr = cn.BeginTransaction();
                 try
                 {
                     // The insert runs before UpdateChildren so that _id already holds the new key
                     // when children are saved.
-                    ExecuteInsert(t, null);  //Call the true insert method
-                    UpdateChildren(t);
+                    ExecuteInsert(tr, null);  //Call the true insert method
+                    UpdateChildren(tr);
 
-                    t.Commit();
+                    tr.Commit();
                 }
                 catch
                 {
-                    t.Rollback();
+                    tr.Rollback();
                     throw;
                 }
             }
@@ -715,23 +714,23 @@ namespace TELLATIA.WinNetStar.Business
         //Update Root.
         protected override void DataPortal_Update()
         {
-            using (var tr = new SqlConnection(Database.WinNetStarAppConnection))
+            using (var cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
-                tr.Open();
-                SqlTransaction t = tr.BeginTransaction();
+                cn.Open();
+                SqlTransaction tr = cn.BeginTransaction();
                 try
                 {
                     // The stored procedure runs only when IsDirty is true. UpdateChildren runs
                     // either way.
                     if (this.IsDirty)
-                        ExecuteUpdate(t, null);  //Only call true update method if item is dirty
-                    UpdateChildren(t);
+                        ExecuteUpdate(tr, null);  //Only call true update method if item is dirty
+                    UpdateChildren(tr);
 
-                    t.Commit();
+                    tr.Commit();
                 }
                 catch
                 {
-                    t.Rollback();
+                    tr.Rollback();
                     throw;
                 }
             }
@@ -747,18 +746,18 @@ namespace TELLATIA.WinNetStar.Business
         //Delete Root
         private void DataPortal_Delete(Criteria criteria)
         {
-            using (var tr = new SqlConnection(Database.WinNetStarAppConnection))
+            using (var cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
-                tr.Open();
-                SqlTransaction t = tr.BeginTransaction();
+                cn.Open();
+                SqlTransaction tr = cn.BeginTransaction();
                 try
                 {
-                    ExecuteDelete(t, criteria);
-                    t.Commit();
+                    ExecuteDelete(tr, criteria);
+                    tr.Commit();
                 }
                 catch
                 {
-                    t.Rollback();
+                    tr.Rollback();
                     throw;
                 }
             }
