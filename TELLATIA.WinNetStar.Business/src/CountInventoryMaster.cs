@@ -107,11 +107,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                Decimal intResult;
-                intResult = 0.00M;
-
-
-                return intResult;
+                return 0.00M;
             }//endget
         }
 
@@ -376,8 +372,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 throw new System.Security.SecurityException("User not authorized to view a CountInventoryMaster");
             }
-            CountInventoryMaster returnObject = DataPortal.Fetch<CountInventoryMaster>(new CountInventoryMaster.Criteria(id, 0, 0, 0));
-            return returnObject;
+            return DataPortal.Fetch<CountInventoryMaster>(new CountInventoryMaster.Criteria(id, 0, 0, 0));
         }//End GetMasterDocument
 
 

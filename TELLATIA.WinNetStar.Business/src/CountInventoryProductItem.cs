@@ -192,11 +192,11 @@ namespace TELLATIA.WinNetStar.Business
                     return 0;
 
                 //get the amount of years
-                int ilYear = DateTime.Today.Year - this._lastSaleDate.Date.Year;
+                int years = DateTime.Today.Year - this._lastSaleDate.Date.Year;
                 //convert years to months
-                int ilNewYear = ilYear * 12;
+                int yearsInMonths = years * 12;
                 //subtract the months
-                return (ilNewYear - (this._lastSaleDate.Date.Month - DateTime.Today.Month));
+                return (yearsInMonths - (this._lastSaleDate.Date.Month - DateTime.Today.Month));
             }
         }
 
