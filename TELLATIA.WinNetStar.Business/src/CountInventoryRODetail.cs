@@ -672,7 +672,7 @@ namespace TELLATIA.WinNetStar.Business
 				}
 			}
 		}
-		CountInventoryMaster.eStatus _status = 0;
+		CountInventoryMaster.eStatus _status = CountInventoryMaster.eStatus.eNA;
 		public CountInventoryMaster.eStatus Status
 		{
 			get { return _status; }

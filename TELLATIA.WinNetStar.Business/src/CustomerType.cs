@@ -175,11 +175,11 @@ namespace TELLATIA.WinNetStar.Business
 
 			switch (target._id)
 			{
-				case 2: //Internal
+				case (int)Customer.LCustomerType.Internal:
 					if (target._description != "Internal")
 						return false;
 					break;
-				case 3: //Warranty
+				case (int)Customer.LCustomerType.Warranty:
 					if (target._description != "Warranty")
 						return false;
 					break;
