@@ -198,11 +198,11 @@ namespace TELLATIA.WinNetStar.Business
         {
             StringBuilder TempString = new StringBuilder();
 
-            string[] splitit = select.Split(',');
+            string[] selectColumns = select.Split(',');
             ArrayList removefrom = new ArrayList();
-            for (int i = 0; i < splitit.Length; i++)
+            for (int i = 0; i < selectColumns.Length; i++)
             {
-                removefrom.Add(splitit[i]);
+                removefrom.Add(selectColumns[i]);
             }
 
             TempString.Append("from Customer c ");
@@ -355,12 +355,12 @@ namespace TELLATIA.WinNetStar.Business
 
         public string ReplaceSelect(string select)
         {
-            string[] sDataReader = select.Split(',');
+            string[] selectColumns = select.Split(',');
             ArrayList alSelect = new ArrayList();
 
-            for (int i = 0; i < sDataReader.Length; i++)
+            for (int i = 0; i < selectColumns.Length; i++)
             {
-                alSelect.Add(sDataReader[i]);
+                alSelect.Add(selectColumns[i]);
             }
 
 			ArrayList aSelect = new ArrayList();
@@ -1199,107 +1199,105 @@ namespace TELLATIA.WinNetStar.Business
 
         public string ReplaceWhere(string stringselect)
         {
-            ArrayList alIndex = new ArrayList();
-            ArrayList alIndex2 = new ArrayList();
+            ArrayList alStartIndexes = new ArrayList();
+            ArrayList alEndIndexes = new ArrayList();
             ArrayList alText = new ArrayList();
             ArrayList alScrambleText = new ArrayList();
 
             //figure out where the where clause items start.
-            int indexOpen = 0;
-            int indexClosed = 0;
+            int searchFrom = 0;
+            int foundAt = 0;
 
-            while (indexOpen < stringselect.Length && indexClosed > -1)
+            while (searchFrom < stringselect.Length && foundAt > -1)
             {
-                indexClosed = stringselect.IndexOf('[', indexOpen);
+                foundAt = stringselect.IndexOf('[', searchFrom);
 
-                if (indexClosed == -1)
+                if (foundAt == -1)
                 {
                     break;
                 }
-                alIndex.Add(indexClosed);
+                alStartIndexes.Add(foundAt);
 
-                indexOpen = indexClosed + 1;
+                searchFrom = foundAt + 1;
             }
 
             //figure out where the where clause items end.
-            indexOpen = 0;
-            indexClosed = 0;
+            searchFrom = 0;
+            foundAt = 0;
 
-            while (indexOpen < stringselect.Length && indexClosed > -1)
+            while (searchFrom < stringselect.Length && foundAt > -1)
             {
-                indexClosed = stringselect.IndexOf(']', indexOpen);
+                foundAt = stringselect.IndexOf(']', searchFrom);
 
-                if (indexClosed == -1)
+                if (foundAt == -1)
                 {
                     break;
                 }
-                alIndex2.Add(indexClosed);
+                alEndIndexes.Add(foundAt);
 
-                indexOpen = indexClosed + 1;
+                searchFrom = foundAt + 1;
             }
 
             //add the text to the arraylist
-            for (int i = 0; i < alIndex.Count; i++)
+            for (int i = 0; i < alStartIndexes.Count; i++)
             {
-                String Text = stringselect.Substring((int) alIndex[i],
-                                (int) alIndex2[i] - (int) alIndex[i] + 1);
+                String Text = stringselect.Substring((int) alStartIndexes[i],
+                                (int) alEndIndexes[i] - (int) alStartIndexes[i] + 1);
                 
                 alText.Add(Text);
                 alScrambleText.Add(ReplaceCompare(Text));
             }
 
-            String TempScramble = stringselect, TempScramble2 = String.Empty;
+            String TempScramble = stringselect;
 
             //Replace the criteria with the actual table name
             for (int i = 0; i < alText.Count; i++)
             {
-                TempScramble2 = TempScramble.Replace((String)alText[i],
+                TempScramble = TempScramble.Replace((String)alText[i],
                                         (String)alScrambleText[i]);
-
-                TempScramble = TempScramble2;
             }
 
             String result = TempScramble.Replace("[", "").Replace("]", "");
 
             //This puts a [ in before the field name.
-            indexOpen = 0;
-            indexClosed = 0;
+            searchFrom = 0;
+            foundAt = 0;
 
-            while (indexOpen < result.Length && indexClosed > -1)
+            while (searchFrom < result.Length && foundAt > -1)
             {
-                indexClosed = result.IndexOf("fv.", indexOpen);
+                foundAt = result.IndexOf("fv.", searchFrom);
 
-                if (indexClosed == -1)
+                if (foundAt == -1)
                 {
                     break;
                 }
-                result = result.Insert(indexClosed + 3, "[");
+                result = result.Insert(foundAt + 3, "[");
                 
-                indexOpen = indexClosed + 4;
+                searchFrom = foundAt + 4;
             }
 
             //This puts a ] in after the field name
-            indexOpen = 0;
-            indexClosed = 0;
+            searchFrom = 0;
+            foundAt = 0;
 			
-            while (indexOpen < result.Length && indexClosed > -1)
+            while (searchFrom < result.Length && foundAt > -1)
             {
-                indexClosed = result.IndexOf("fv.[UserDefinedField", indexOpen);
+                foundAt = result.IndexOf("fv.[UserDefinedField", searchFrom);
 
-                if (indexClosed == -1)
+                if (foundAt == -1)
                 {
                     break;
                 }
-                int indexDoubleClosed = result.IndexOf(" ", indexClosed + 4);
+                int fieldEnd = result.IndexOf(" ", foundAt + 4);
 
-                if (indexDoubleClosed == -1)
+                if (fieldEnd == -1)
                 {
                     break;
                 }
 
-                result = result.Insert(indexDoubleClosed, "]");
+                result = result.Insert(fieldEnd, "]");
 
-                indexOpen = indexDoubleClosed + 1;
+                searchFrom = fieldEnd + 1;
 
             }
 			
