@@ -27,8 +27,8 @@ namespace TELLATIA.WinNetStar.Business
             {
                 // AddNew goes through AddNewCore, so each copy is created as a new child already
                 // in the list before its values are set.
-                var self = AddNew();
-                self.CloneEngineItem(item);
+                var copy = AddNew();
+                copy.CloneEngineItem(item);
             }
         }
         #region Overrides

@@ -723,8 +723,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 // The object counts as valid only when its own rules pass and the line-item
                 // collection is valid as well. Taxes are not part of this result.
-                bool rtnValue = base.IsValid && _invoiceItems.IsValid;
-                return rtnValue;
+                return base.IsValid && _invoiceItems.IsValid;
             }
         }
 
@@ -734,8 +733,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 // Changes to line items mark the invoice as dirty even when none of its own fields
                 // changed, so a save is still triggered. Taxes are not part of this result.
-                bool rtnValue = base.IsDirty || _invoiceItems.IsDirty;
-                return rtnValue;
+                return base.IsDirty || _invoiceItems.IsDirty;
             }
         }
 
@@ -820,17 +818,17 @@ namespace TELLATIA.WinNetStar.Business
         {
             Type type = target.GetType();
             System.Reflection.PropertyInfo prop = type.GetProperty(e.PropertyName);
-            string AccountNumber = (string)prop.GetValue(target, null);
+            string text = (string)prop.GetValue(target, null);
             bool myReturn = true;
             // An empty value passes this rule, so on its own it does not make the field required.
             // Pair it with hasAccountNumber when a value must be present.
-            if (AccountNumber.Length > 0)
+            if (text.Length > 0)
             {
-                for (int i = 0; i < AccountNumber.Length; i++)
+                for (int i = 0; i < text.Length; i++)
                 {
                     // char.IsNumber accepts any Unicode numeric character, including digits from
                     // other scripts and some numeric symbols, not only ASCII 0-9.
-                    if (!char.IsNumber(AccountNumber[i]))
+                    if (!char.IsNumber(text[i]))
                     {
                         e.Description = e.PropertyFriendlyName + " contains invalid characters";
                         myReturn = false;

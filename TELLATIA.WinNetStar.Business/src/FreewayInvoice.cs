@@ -49,12 +49,6 @@ namespace TELLATIA.WinNetStar.Business
             // and its own broken rules. The clone is also what the caller gets back when trimming
             // succeeds.
             FreewayInvoice fwObjValidated = fwObj.Clone();
-            // MaxLength and Interval are shared by both loops and are overwritten on every rule,
-            // so neither keeps a meaning between iterations.
-            int MaxLength = 0;
-            // Interval holds the MaxLength argument text first and then the trimmed value. The two
-            // uses never overlap within one rule.
-            string Interval = string.Empty;
             // The loop reads the broken rules of fwObj, not of the copy. Writing a value through a
             // setter on the copy calls PropertyHasChanged there, which reruns the copy's rules.
             // Enumerating the copy's collection here would walk a collection that the loop body
@@ -67,11 +61,12 @@ namespace TELLATIA.WinNetStar.Business
                     // by name. Rules that have no MaxLength argument fall through with nothing
                     // written.
                     RuleDescription rd = RuleDescription.Parse(br.RuleName);
-                    if (rd.Arguments.TryGetValue("MaxLength", out Interval))
+                    string maxLengthText;
+                    if (rd.Arguments.TryGetValue("MaxLength", out maxLengthText))
                     {
                         // An empty MaxLength argument is skipped so that int.Parse is never handed
                         // an empty string.
-                        if (Interval.Length > 0)
+                        if (maxLengthText.Length > 0)
                         {
                             // The property value is read from fwObj through reflection and cut to
                             // MaxLength characters. For example, a MaxLength of "20" and a
@@ -79,9 +74,9 @@ namespace TELLATIA.WinNetStar.Business
                             // already no longer than MaxLength, or is null, Substring or ToString
                             // throws, and the empty catch skips that rule with the copy's value
                             // unchanged.
-                            MaxLength = int.Parse(Interval);
-                            Interval = fwObj.GetType().GetProperty(br.Property).GetValue(fwObj, null).ToString()
-                                      .Substring(0, MaxLength);
+                            int maxLength = int.Parse(maxLengthText);
+                            string trimmedValue = fwObj.GetType().GetProperty(br.Property).GetValue(fwObj, null).ToString()
+                                      .Substring(0, maxLength);
                             // The property is looked up again by the same name. The write goes to
                             // the copy, while the value was read from fwObj.
                             var propertyInfo = fwObj.GetType().GetProperty(br.Property);
@@ -90,7 +85,7 @@ namespace TELLATIA.WinNetStar.Business
                             // cloned. Because the write goes through the public setter, its
                             // authorization check and change tracking run as they would for any
                             // caller.
-                            propertyInfo.SetValue(fwObjValidated, Interval, null);
+                            propertyInfo.SetValue(fwObjValidated, trimmedValue, null);
                         }
                     }
                 }
@@ -119,19 +114,20 @@ namespace TELLATIA.WinNetStar.Business
                         try
                         {
                             RuleDescription rd = RuleDescription.Parse(br.RuleName);
-                            if (rd.Arguments.TryGetValue("MaxLength", out Interval))
+                            string maxLengthText;
+                            if (rd.Arguments.TryGetValue("MaxLength", out maxLengthText))
                             {
-                                if (Interval.Length > 0)
+                                if (maxLengthText.Length > 0)
                                 {
                                     // Example: a MaxLength of "10" and a 14-character value write
                                     // the first 10 characters to the item's clone. A value that is
                                     // already short enough throws in Substring and is left as it
                                     // is.
-                                    MaxLength = int.Parse(Interval);
-                                    Interval = fwiitem.GetType().GetProperty(br.Property).GetValue(fwiitem, null).ToString()
-                                              .Substring(0, MaxLength);
+                                    int maxLength = int.Parse(maxLengthText);
+                                    string trimmedValue = fwiitem.GetType().GetProperty(br.Property).GetValue(fwiitem, null).ToString()
+                                              .Substring(0, maxLength);
                                     var propertyInfo = fwiitem.GetType().GetProperty(br.Property);
-                                    propertyInfo.SetValue(fwiitemValidated, Interval, null);
+                                    propertyInfo.SetValue(fwiitemValidated, trimmedValue, null);
                                 }
                             }
                         }
