@@ -901,20 +901,20 @@ namespace TELLATIA.WinNetStar.Business
 
             foreach (ProductUpdateItem item in this._productUpdates)
             {
-                UpdateInventoryCommandItem item2 = new UpdateInventoryCommandItem();
-                item2.LocationID = this._locationId;
-                item2.ProductDetailID = item.ProductDetailID;
-                item2.ProductCost = item.ProductCost;
-                item2.DocumentDate = this._date.Date;
+                UpdateInventoryCommandItem commandItem = new UpdateInventoryCommandItem();
+                commandItem.LocationID = this._locationId;
+                commandItem.ProductDetailID = item.ProductDetailID;
+                commandItem.ProductCost = item.ProductCost;
+                commandItem.DocumentDate = this._date.Date;
 
-                obj.List.Add(item2);
+                obj.List.Add(commandItem);
             }
 
             // put the string together
-            string str1 = JsonConvert.SerializeObject(obj);
+            string json = JsonConvert.SerializeObject(obj);
 
             // get the bytes from the content
-            var jsonDataBytes = System.Text.Encoding.ASCII.GetBytes(str1);
+            var jsonDataBytes = System.Text.Encoding.ASCII.GetBytes(json);
 
             // set the request
             httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
@@ -922,7 +922,7 @@ namespace TELLATIA.WinNetStar.Business
             httpWebRequest.ContentType = "application/json";
 
             // set the length
-            httpWebRequest.ContentLength = str1.Length;
+            httpWebRequest.ContentLength = json.Length;
 
             // write the data
             Stream stream = httpWebRequest.GetRequestStream();
@@ -936,7 +936,7 @@ namespace TELLATIA.WinNetStar.Business
             var encoding = System.Text.Encoding.GetEncoding(1252);
 
             StreamReader loResponseStream = new StreamReader(httpWebResponse.GetResponseStream(), encoding);
-            string str2 = loResponseStream.ReadToEnd();
+            string reply = loResponseStream.ReadToEnd();
 
             // close the response stream
             loResponseStream.Close();
