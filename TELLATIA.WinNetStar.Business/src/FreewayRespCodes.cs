@@ -30,16 +30,16 @@ namespace TELLATIA.WinNetStar.Business
                 dataTable.Columns.Add(new DataColumn(info.Name, info.PropertyType));
             }
             // An empty collection gives a table with the full column set and no rows.
-            foreach (FreewayRespCode pi in listTags)
+            foreach (FreewayRespCode respCode in listTags)
             {
-                DataRow o = dataTable.NewRow();
+                DataRow dataRow = dataTable.NewRow();
                 // Reflection is rerun for each item; the property order matches the column pass
                 // above, so values land under their own columns.
                 foreach (PropertyInfo info in typeof(FreewayRespCode).GetProperties())
                 {
-                    o[info.Name] = info.GetValue(pi, null);
+                    dataRow[info.Name] = info.GetValue(respCode, null);
                 }
-                dataTable.Rows.Add(o);
+                dataTable.Rows.Add(dataRow);
             }
             return dataTable;
 
