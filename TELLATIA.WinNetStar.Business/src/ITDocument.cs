@@ -267,21 +267,21 @@ namespace TELLATIA.WinNetStar.Business
             _transaction.DocumentDate = _document.PostedDate;
 
             //now reposition all items to reflect the credits and debits of the transfer
-            int s = 1;
+            int surrogateKey = 1;
 
             // Each transfer line yields a credit line for the from item and a debit line for the
-            // to item, sharing surrogate key s (1, 2, 3, ...).
+            // to item, sharing one surrogate key (1, 2, 3, ...).
             foreach (InventoryTransferDetail detail in this._inventoryTransfer.Details)
             {
                 detail.DocumentDate = this._inventoryTransfer.DocumentDate;
                 detail.PostedDate = this._inventoryTransfer.PostedDate;
-                detail.SurrogateKey = s;
+                detail.SurrogateKey = surrogateKey;
 
                 // Amounts are rounded to two places before splitting, so e.g. 12.345 posts as
                 // 12.35 on both the credit and the debit side.
-                NewTransactionDetail(detail, detail.ItemNumberFrom, detail.ItemNumberFromConcat, detail.GLAccountIDFrom, detail.GLAccountDescFrom, (decimal)SqlDecimal.Round(detail.Amount, 2), detail.QuantityFrom, s, true);//show up as crediting the from item (it is going down) 
-                NewTransactionDetail(detail, detail.ItemNumberTo, detail.ItemNumberToConcat, detail.GLAccountIDTo, detail.GLAccountDescTo, (decimal)SqlDecimal.Round(detail.Amount, 2), detail.QuantityTo, s, false); //show up as debiting the to item (it is going up)   
-                s++;  // up the surrogate key        
+                NewTransactionDetail(detail, detail.ItemNumberFrom, detail.ItemNumberFromConcat, detail.GLAccountIDFrom, detail.GLAccountDescFrom, (decimal)SqlDecimal.Round(detail.Amount, 2), detail.QuantityFrom, surrogateKey, true);//show up as crediting the from item (it is going down) 
+                NewTransactionDetail(detail, detail.ItemNumberTo, detail.ItemNumberToConcat, detail.GLAccountIDTo, detail.GLAccountDescTo, (decimal)SqlDecimal.Round(detail.Amount, 2), detail.QuantityTo, surrogateKey, false); //show up as debiting the to item (it is going up)   
+                surrogateKey++;  // up the surrogate key        
             }
 
 
