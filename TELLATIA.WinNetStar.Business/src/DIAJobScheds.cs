@@ -42,10 +42,10 @@ namespace TELLATIA.WinNetStar.Business
       public int LocationID;
       public int Inactive;
       
-      public FilterCriteria(int l, int i)
+      public FilterCriteria(int locationID, int inactive)
       {
-        LocationID = l;
-        Inactive = i;
+        LocationID = locationID;
+        Inactive = inactive;
       }
     }
     // this method will run at the datasource

@@ -20,11 +20,11 @@ namespace TELLATIA.WinNetStar.Business
             public DateTime StartDate;            
             public DateTime EndDate;
                         
-            public FilterCriteria(int c, DateTime s, DateTime e)
+            public FilterCriteria(int companyID, DateTime startDate, DateTime endDate)
             {
-                CompanyID = c;
-                StartDate = s;
-                EndDate = e;
+                CompanyID = companyID;
+                StartDate = startDate;
+                EndDate = endDate;
             }
         }
 

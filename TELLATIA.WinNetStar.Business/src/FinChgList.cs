@@ -63,11 +63,11 @@ namespace TELLATIA.WinNetStar.Business
             public int ID;
             public DateTime StartDate;
             public DateTime EndDate;
-            public FilterCriteria(int i, DateTime s, DateTime e )
+            public FilterCriteria(int companyID, DateTime startDate, DateTime endDate )
             {
-                ID = i;
-                StartDate = s;
-                EndDate = e;
+                ID = companyID;
+                StartDate = startDate;
+                EndDate = endDate;
             }
         }
 

@@ -63,11 +63,11 @@ namespace TELLATIA.WinNetStar.Business
             public DateTime Start;
             public DateTime End;
 
-            public FilterCriteria(int c, DateTime s, DateTime e)
+            public FilterCriteria(int companyID, DateTime start, DateTime end)
             {
-                ID = c;
-                Start = s;
-                End = e;
+                ID = companyID;
+                Start = start;
+                End = end;
             }
         }
         #region Factory Methods

@@ -77,11 +77,11 @@ namespace TELLATIA.WinNetStar.Business
       public string SupplierRefNumber = BLANK_VALUE;
       public Int32 PONumber = -1;
 
-      public FilterCriteria(int c, DateTime s, DateTime e, string documentstatus, string supplier, int documentnumber, string supplierrefnumber, int ponumber)
+      public FilterCriteria(int companyID, DateTime start, DateTime end, string documentstatus, string supplier, int documentnumber, string supplierrefnumber, int ponumber)
       {
-        this.CompanyID = c;
-        this.Start = s;
-        this.End = e;
+        this.CompanyID = companyID;
+        this.Start = start;
+        this.End = end;
         if (!string.IsNullOrEmpty(documentstatus))
           this.DocumentStatus = documentstatus;
         if (!string.IsNullOrEmpty(supplier))
@@ -107,12 +107,12 @@ namespace TELLATIA.WinNetStar.Business
       /// Leaves every general-search field at its default, because the duplicate-reference
       /// procedure reads only company, supplier and reference.
       /// </summary>
-      public FilterCriteria(int c, int s, string r)
+      public FilterCriteria(int companyID, int supplierID, string reference)
       {
         this.Mode = 1;
-        this.CompanyID = c;
-        this.SupplierID = s;
-        this.Reference = r;
+        this.CompanyID = companyID;
+        this.SupplierID = supplierID;
+        this.Reference = reference;
       }
 
     }

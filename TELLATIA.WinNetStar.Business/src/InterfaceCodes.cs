@@ -236,11 +236,11 @@ namespace TELLATIA.WinNetStar.Business
             public int LocationID;
             public int MfgID;
 
-            public FilterCriteria(int m, int l, int i)
+            public FilterCriteria(int mode, int locationID, int mfgID)
             {
-                this.Mode = m;
-                this.LocationID = l;
-                this.MfgID = i;
+                this.Mode = mode;
+                this.LocationID = locationID;
+                this.MfgID = mfgID;
             }
         }
 
