@@ -62,17 +62,17 @@ namespace TELLATIA.WinNetStar.Business
             public DateTime ComparativeTo;
             public string ReportType;
 
-            public FilterCriteria(int co, int loc, string deptId, DateTime pf, DateTime pt, 
-                                DateTime cf, DateTime ct, string rt)
+            public FilterCriteria(int co, int loc, string deptId, DateTime primaryFrom, DateTime primaryTo, 
+                                DateTime comparativeFrom, DateTime comparativeTo, string reportType)
             {
                 this.CompanyID = co;
                 this.LocationID = loc;
                 this.DeptID = deptId;
-                this.PrimaryFrom = pf;
-                this.PrimaryTo = pt;
-                this.ComparativeFrom = cf;
-                this.ComparativeTo = ct;
-                this.ReportType = rt;
+                this.PrimaryFrom = primaryFrom;
+                this.PrimaryTo = primaryTo;
+                this.ComparativeFrom = comparativeFrom;
+                this.ComparativeTo = comparativeTo;
+                this.ReportType = reportType;
             }
         }
 

@@ -601,16 +601,16 @@ namespace TELLATIA.WinNetStar.Business
             // 0 = regular
             // 1 = getbyinterfacename
 
-            public Criteria(int U)
+            public Criteria(int userDatabaseID)
             {
-                this.UserDatabaseID = U;
+                this.UserDatabaseID = userDatabaseID;
                 this.command = 0;
             }
-            public Criteria(int C, int L, string U)
+            public Criteria(int companyID, int locationID, string userName)
             {
-                this.CompanyID = C;
-                this.LocationID = L;
-                this.UserName = U;
+                this.CompanyID = companyID;
+                this.LocationID = locationID;
+                this.UserName = userName;
                 this.command = 0;
             }
             public Criteria(string interfaceName, int locationID) {
