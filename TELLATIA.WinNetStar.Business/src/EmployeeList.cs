@@ -358,656 +358,656 @@ namespace TELLATIA.WinNetStar.Business
 			string[] fields = select.Split(',');
 			// The field names are copied into a list so each test below is an exact, whole-name
 			// match instead of a substring test.
-			ArrayList houses = new ArrayList();
+			ArrayList fieldList = new ArrayList();
 			for (int i = 0; i < fields.Length; i++)
 			{
-				houses.Add(fields[i]);
+				fieldList.Add(fields[i]);
 			}
 			ArrayList result = new ArrayList();
 
-			if (houses.Contains("OrganizationName"))
+			if (fieldList.Contains("OrganizationName"))
 			{
 				result.Add("CASE WHEN (p.Party_Type_ID = 1) THEN (p.Organization_Name) ELSE ISNull(p.Last_Name,'') + ', ' + (IsNull(p.First_Name,'') + ' ' + IsNull(p.Middle_Name,'') + ' ' + " + " + IsNull(p.Suffix,'')) END AS Organization_Name");
 			}
-			if (houses.Contains("PersonName"))
+			if (fieldList.Contains("PersonName"))
 			{
 				result.Add("CASE WHEN (p.Party_Type_ID = 2) THEN (ISNull(p.Last_Name,'') + ', ' + IsNull(p.First_Name,'') + ' ' + IsNull(p.Middle_Name,'') + ' ' + " + "+ IsNull(p.Suffix,'')) ELSE '' END as Person_Name");
 			}
-			if (houses.Contains("DateOfBirth"))
+			if (fieldList.Contains("DateOfBirth"))
 			{
 				result.Add("p.Birth_Date as DateOfBirth");
 			}
-			if (houses.Contains("SocialSecurityNumber"))
+			if (fieldList.Contains("SocialSecurityNumber"))
 			{
 				result.Add("empE.E_Social_Security_Number as SocialSecurityNumber");
 			}
-			if (houses.Contains("Gender"))
+			if (fieldList.Contains("Gender"))
 			{
 				result.Add("empE.E_Gender as Gender");
 			}
-			if (houses.Contains("Salaried"))
+			if (fieldList.Contains("Salaried"))
 			{
 				// A C_Salaried value of 0 reads as 'Hourly'; any other value, including null,
 				// reads as 'Annual Salary'.
 				result.Add("CASE WHEN(empC.C_Salaried = 0) THEN 'Hourly' ELSE 'Annual Salary' END as Salaried");
 			}
-            if (houses.Contains("HomeLocation"))
+            if (fieldList.Contains("HomeLocation"))
 			{
 				result.Add("ecl.Company_Name + '/' + ecl.Location_Name as HomeLocation");
 			}
 			// Either name produces the one HireDate column, and only once even when both are
 			// requested.
-			if (houses.Contains("HireDate") || houses.Contains("HireDateString"))
+			if (fieldList.Contains("HireDate") || fieldList.Contains("HireDateString"))
 			{
 				result.Add("empC.C_Hire_Date as HireDate");
 			}
-			if (houses.Contains("ReferenceID"))
+			if (fieldList.Contains("ReferenceID"))
 			{
 				result.Add("empC.C_Reference_ID as ReferenceID");
 			}
-			if (houses.Contains("JobTitle"))
+			if (fieldList.Contains("JobTitle"))
 			{
 				result.Add("jt.Description as JobTitle");
 			}
-			if (houses.Contains("LastReviewDate") || houses.Contains("LastReviewDateString"))
+			if (fieldList.Contains("LastReviewDate") || fieldList.Contains("LastReviewDateString"))
 			{
 				result.Add("empC.C_Last_Review_Date as LastReviewDate");
 			}
-			if (houses.Contains("ReleaseDate") || houses.Contains("ReleaseDateString"))
+			if (fieldList.Contains("ReleaseDate") || fieldList.Contains("ReleaseDateString"))
 			{
 				result.Add("empC.C_Release_Date as ReleaseDate");
 			}
-			if (houses.Contains("LastRaiseDate") || houses.Contains("LastRaiseDateString"))
+			if (fieldList.Contains("LastRaiseDate") || fieldList.Contains("LastRaiseDateString"))
 			{
 				result.Add("empC.C_Last_Raise_Date as LastRaiseDate");
 			}
-			if (houses.Contains("BillingOverride"))
+			if (fieldList.Contains("BillingOverride"))
 			{
 				result.Add("empC.C_Billing_Override as BillingOverride");
 			}
-			if (houses.Contains("PayRate"))
+			if (fieldList.Contains("PayRate"))
 			{
 				result.Add("empC.C_Pay_Rate as PayRate");
 			}
-			if (houses.Contains("EstHourlyCost"))
+			if (fieldList.Contains("EstHourlyCost"))
 			{
 				result.Add("empC.C_Est_Hourly_Cost as EstHourlyCost");
 			}
-			if (houses.Contains("EmployeeType"))
+			if (fieldList.Contains("EmployeeType"))
 			{
 				result.Add("empC.C_Employee_Type as EmployeeType");
 			}
-			if (houses.Contains("BilltoaddressAddress1"))
+			if (fieldList.Contains("BilltoaddressAddress1"))
 			{
 				result.Add("AddrBT.Address1 as BillToAddress_Address1");
 			}
-			if (houses.Contains("BilltoaddressAddress2"))
+			if (fieldList.Contains("BilltoaddressAddress2"))
 			{
 				result.Add("AddrBT.Address2 as BillToAddress_Address2");
 			}
-			if (houses.Contains("BilltoaddressCity"))
+			if (fieldList.Contains("BilltoaddressCity"))
 			{
 				result.Add("AddrBT.City as BillToAddress_City");
 			}
-			if (houses.Contains("BilltoaddressState"))
+			if (fieldList.Contains("BilltoaddressState"))
 			{
 				result.Add("AddrBT.State as BillToAddress_State");
 			}
-			if (houses.Contains("BilltoaddressPostalcode"))
+			if (fieldList.Contains("BilltoaddressPostalcode"))
 			{
 				result.Add("AddrBT.Postal_Code as BillToAddress_PostalCode");
 			}
-			if (houses.Contains("BilltoaddressCounty"))
+			if (fieldList.Contains("BilltoaddressCounty"))
 			{
 				result.Add("AddrBT.County as BillToAddress_County");
 			}
-			if (houses.Contains("BilltoaddressCountry"))
+			if (fieldList.Contains("BilltoaddressCountry"))
 			{
 				result.Add("AddrBT.Country as BillToAddress_Country");
 			}
-			if (houses.Contains("BusinessaddressAddress1"))
+			if (fieldList.Contains("BusinessaddressAddress1"))
 			{
 				result.Add("AddrA.Address1 as BusinessAddress_Address1");
 			}
-			if (houses.Contains("BusinessaddressAddress2"))
+			if (fieldList.Contains("BusinessaddressAddress2"))
 			{
 				result.Add("AddrA.Address2 as BusinessAddress_Address2");
 			}
-			if (houses.Contains("BusinessaddressCity"))
+			if (fieldList.Contains("BusinessaddressCity"))
 			{
 				result.Add("AddrA.City as BusinessAddress_City");
 			}
-			if (houses.Contains("BusinessaddressState"))
+			if (fieldList.Contains("BusinessaddressState"))
 			{
 				result.Add("AddrA.State as BusinessAddress_State");
 			}
-			if (houses.Contains("BusinessaddressPostalcode"))
+			if (fieldList.Contains("BusinessaddressPostalcode"))
 			{
 				result.Add("AddrA.Postal_Code as BusinessAddress_PostalCode");
 			}
-			if (houses.Contains("BusinessaddressCounty"))
+			if (fieldList.Contains("BusinessaddressCounty"))
 			{
 				result.Add("AddrA.County as BusinessAddress_County");
 			}
-			if (houses.Contains("BusinessaddressCountry"))
+			if (fieldList.Contains("BusinessaddressCountry"))
 			{
 				result.Add("AddrA.Country as BusinessAddress_Country");
 			}
-			if (houses.Contains("HomeaddressAddress1"))
+			if (fieldList.Contains("HomeaddressAddress1"))
 			{
 				result.Add("AddrH.Address1 as HomeAddress_Address1");
 			}
-			if (houses.Contains("HomeaddressAddress2"))
+			if (fieldList.Contains("HomeaddressAddress2"))
 			{
 				result.Add("AddrH.Address2  as HomeAddress_Address2");
 			}
-			if (houses.Contains("HomeaddressCity"))
+			if (fieldList.Contains("HomeaddressCity"))
 			{
 				result.Add("AddrH.City  as HomeAddress_City");
 			}
-			if (houses.Contains("HomeaddressState"))
+			if (fieldList.Contains("HomeaddressState"))
 			{
 				result.Add("AddrH.State  as HomeAddress_State");
 			}
-			if (houses.Contains("HomeaddressPostalcode"))
+			if (fieldList.Contains("HomeaddressPostalcode"))
 			{
 				result.Add("AddrH.Postal_Code  as HomeAddress_PostalCode");
 			}
-			if (houses.Contains("HomeaddressCounty"))
+			if (fieldList.Contains("HomeaddressCounty"))
 			{
 				result.Add("AddrH.County  as HomeAddress_County");
 			}
-			if (houses.Contains("HomeaddressCountry"))
+			if (fieldList.Contains("HomeaddressCountry"))
 			{
 				result.Add("AddrH.Country  as HomeAddress_Country");
 			}
-			if (houses.Contains("LegaladdressAddress1"))
+			if (fieldList.Contains("LegaladdressAddress1"))
 			{
 				result.Add("AddrL.Address1 as LegalAddress_Address1");
 			}
-			if (houses.Contains("LegaladdressAddress2"))
+			if (fieldList.Contains("LegaladdressAddress2"))
 			{
 				result.Add("AddrL.Address2 as LegalAddress_Address2");
 			}
-			if (houses.Contains("LegaladdressCity"))
+			if (fieldList.Contains("LegaladdressCity"))
 			{
 				result.Add("AddrL.City as LegalAddress_City");
 			}
-			if (houses.Contains("LegaladdressState"))
+			if (fieldList.Contains("LegaladdressState"))
 			{
 				result.Add("AddrL.State as LegalAddress_State");
 			}
-			if (houses.Contains("LegaladdressPostalcode"))
+			if (fieldList.Contains("LegaladdressPostalcode"))
 			{
 				result.Add("AddrL.Postal_Code as LegalAddress_PostalCode");
 			}
-			if (houses.Contains("LegaladdressCounty"))
+			if (fieldList.Contains("LegaladdressCounty"))
 			{
 				result.Add("AddrL.County as LegalAddress_County");
 			}
-			if (houses.Contains("LegaladdressCountry"))
+			if (fieldList.Contains("LegaladdressCountry"))
 			{
 				result.Add("AddrL.Country as LegalAddress_Country");
 			}
-			if (houses.Contains("OtheraddressAddress1"))
+			if (fieldList.Contains("OtheraddressAddress1"))
 			{
 				result.Add("AddrO.Address1 as OtherAddress_Address1");
 			}
-			if (houses.Contains("OtheraddressAddress2"))
+			if (fieldList.Contains("OtheraddressAddress2"))
 			{
 				result.Add("AddrO.Address2 as OtherAddress_Address2");
 			}
-			if (houses.Contains("OtheraddressCity"))
+			if (fieldList.Contains("OtheraddressCity"))
 			{
 				result.Add("AddrO.City as OtherAddress_City");
 			}
-			if (houses.Contains("OtheraddressState"))
+			if (fieldList.Contains("OtheraddressState"))
 			{
 				result.Add("AddrO.State as OtherAddress_State");
 			}
-			if (houses.Contains("OtheraddressPostalcode"))
+			if (fieldList.Contains("OtheraddressPostalcode"))
 			{
 				result.Add("AddrO.Postal_Code as OtherAddress_PostalCode");
 			}
-			if (houses.Contains("OtheraddressCounty"))
+			if (fieldList.Contains("OtheraddressCounty"))
 			{
 				result.Add("AddrO.County as OtherAddress_County");
 			}
-			if (houses.Contains("OtheraddressCountry"))
+			if (fieldList.Contains("OtheraddressCountry"))
 			{
 				result.Add("AddrO.Country as OtherAddress_Country");
 			}
-			if (houses.Contains("PostaladdressAddress1"))
+			if (fieldList.Contains("PostaladdressAddress1"))
 			{
 				result.Add("Addrp.Address1 as PostalAddress_Address1");
 			}
-			if (houses.Contains("PostaladdressAddress2"))
+			if (fieldList.Contains("PostaladdressAddress2"))
 			{
 				result.Add("Addrp.Address2 as PostalAddress_Address2");
 			}
-			if (houses.Contains("PostaladdressCity"))
+			if (fieldList.Contains("PostaladdressCity"))
 			{
 				result.Add("Addrp.City as PostalAddress_City");
 			}
-			if (houses.Contains("PostaladdressState"))
+			if (fieldList.Contains("PostaladdressState"))
 			{
 				result.Add("Addrp.State as PostalAddress_State");
 			}
-			if (houses.Contains("PostaladdressPostalcode"))
+			if (fieldList.Contains("PostaladdressPostalcode"))
 			{
 				result.Add("Addrp.Postal_Code as PostalAddress_PostalCode");
 			}
-			if (houses.Contains("PostaladdressCounty"))
+			if (fieldList.Contains("PostaladdressCounty"))
 			{
 				result.Add("Addrp.County as PostalAddress_County");
 			}
-			if (houses.Contains("PostaladdressCountry"))
+			if (fieldList.Contains("PostaladdressCountry"))
 			{
 				result.Add("Addrp.Country as PostalAddress_Country");
 			}
-			if (houses.Contains("WarehouseaddressAddress1"))
+			if (fieldList.Contains("WarehouseaddressAddress1"))
 			{
 				result.Add("Addrw.Address1 as WarehouseAddress_Address1");
 			}
-			if (houses.Contains("WarehouseaddressAddress2"))
+			if (fieldList.Contains("WarehouseaddressAddress2"))
 			{
 				result.Add("Addrw.Address2 as WarehouseAddress_Address2");
 			}
-			if (houses.Contains("WarehouseaddressCity"))
+			if (fieldList.Contains("WarehouseaddressCity"))
 			{
 				result.Add("Addrw.City as WarehouseAddress_City");
 			}
-			if (houses.Contains("WarehouseaddressState"))
+			if (fieldList.Contains("WarehouseaddressState"))
 			{
 				result.Add("Addrw.State as WarehouseAddress_State");
 			}
-			if (houses.Contains("WarehouseaddressPostalcode"))
+			if (fieldList.Contains("WarehouseaddressPostalcode"))
 			{
 				result.Add("Addrw.Postal_Code as WarehouseAddress_PostalCode");
 			}
-			if (houses.Contains("WarehouseaddressCounty"))
+			if (fieldList.Contains("WarehouseaddressCounty"))
 			{
 				result.Add("Addrw.County as WarehouseAddress_County");
 			}
-			if (houses.Contains("WarehouseaddressCountry"))
+			if (fieldList.Contains("WarehouseaddressCountry"))
 			{
 				result.Add("Addrw.Country as WarehouseAddress_Country");
 			}
-			if (houses.Contains("PrimarycontactTitle"))
+			if (fieldList.Contains("PrimarycontactTitle"))
 			{
 				result.Add("ConP.Title as PrimaryContact_Title");
 			}
-			if (houses.Contains("PrimarycontactName"))
+			if (fieldList.Contains("PrimarycontactName"))
 			{
 				result.Add("ISNull(ConP.Last_Name,'') + ', ' + ISNull(ConP.First_Name,'') as PrimaryContact_Name");
 			}
-			if (houses.Contains("PrimarycontactPhonenumber"))
+			if (fieldList.Contains("PrimarycontactPhonenumber"))
 			{
 				result.Add("'(' + ConP.Area_Code + ') ' + ConP.Phone_Number + ' ' + ISNull(ConP.Extension,'') as PrimaryContact_PhoneNumber");
 			}
-			if (houses.Contains("PrimarycontactMobilePhonenumber"))
+			if (fieldList.Contains("PrimarycontactMobilePhonenumber"))
 			{
 				result.Add("'(' + ConP.Mobile_Area_Code + ') ' + ConP.Mobile_Phone_Number as PrimaryContact_MobilePhoneNumber");
 			}
-			if (houses.Contains("PrimarycontactFaxnumber"))
+			if (fieldList.Contains("PrimarycontactFaxnumber"))
 			{
 				result.Add("'(' + ConP.Fax_Area_Code + ') ' + ConP.Fax_Phone_Number as PrimaryContact_FaxNumber");
 			}
-			if (houses.Contains("PrimarycontactEmail"))
+			if (fieldList.Contains("PrimarycontactEmail"))
 			{
 				result.Add("ConP.Electronic_Address as PrimaryContact_Email");
 			}
-			if (houses.Contains("BusinessEmail"))
+			if (fieldList.Contains("BusinessEmail"))
 			{
                 result.Add("ConEb.Electronic_Address as BusinessEmail");
 			}
-			if (houses.Contains("HomeEmail"))
+			if (fieldList.Contains("HomeEmail"))
 			{
 				result.Add("ConEh.Electronic_Address as HomeEmail");
 			}
-			if (houses.Contains("OtherEmail"))
+			if (fieldList.Contains("OtherEmail"))
 			{
 				result.Add("ConEo.Electronic_Address as OtherEmail");
 			}
-			if (houses.Contains("BusinessFaxNumber"))
+			if (fieldList.Contains("BusinessFaxNumber"))
 			{
 				result.Add("'(' + FaxB.Fax_Area_Code + ') ' + FaxB.Fax_Phone_Number as BusinessFaxNumber");
 			}
-			if (houses.Contains("HomeFaxNumber"))
+			if (fieldList.Contains("HomeFaxNumber"))
 			{
 				result.Add("'(' + FaxH.Fax_Area_Code + ') ' + FaxH.Fax_Phone_Number as HomeFaxNumber");
 			}
-			if (houses.Contains("OtherFaxNumber"))
+			if (fieldList.Contains("OtherFaxNumber"))
 			{
 				result.Add("'(' + FaxO.Fax_Area_Code + ') ' + FaxO.Fax_Phone_Number as OtherFaxNumber");
 			}
-			if (houses.Contains("BusinessPhoneNumber"))
+			if (fieldList.Contains("BusinessPhoneNumber"))
 			{
 				result.Add("'(' + PhoB.Area_Code + ') ' + PhoB.Phone_Number + ' ' + ISNull(PhoB.Extension,'') as BusinessPhoneNumber");
 			}
-			if (houses.Contains("HomePhoneNumber"))
+			if (fieldList.Contains("HomePhoneNumber"))
 			{
 				result.Add("'(' + PhoH.Area_Code + ') ' + PhoH.Phone_Number + ' ' + ISNull(PhoH.Extension,'') as HomePhoneNumber");
 			}
-			if (houses.Contains("OtherPhoneNumber"))
+			if (fieldList.Contains("OtherPhoneNumber"))
 			{
 				result.Add("'(' + PhoO.Area_Code + ') ' + PhoO.Phone_Number + ' ' + ISNull(PhoO.Extension,'') as OtherPhoneNumber");
 			}
-			if (houses.Contains("MobilePhoneNumber"))
+			if (fieldList.Contains("MobilePhoneNumber"))
 			{
 				result.Add("'(' + PhoM.Area_Code + ') ' + PhoM.Phone_Number + ' ' + ISNull(PhoM.Extension,'') as MobilePhoneNumber");
 			}
-            if (houses.Contains("AssistantPhoneNumber"))
+            if (fieldList.Contains("AssistantPhoneNumber"))
             {
                 result.Add("'(' + PhoA.Area_Code + ') ' + PhoA.Phone_Number + ' ' + ISNull(PhoA.Extension,'') as AssistantPhoneNumber");
             }
-			if (houses.Contains("WebPage"))
+			if (fieldList.Contains("WebPage"))
 			{
 				result.Add("Intn.Web_Page as WebPage");
 			}
-            if (houses.Contains("ShiptoaddressAttention"))
+            if (fieldList.Contains("ShiptoaddressAttention"))
 			{
 				result.Add("ShipTo.Attention  as ShipToAddress_Attention");
 			}
-			if (houses.Contains("ShiptoaddressAddress1"))
+			if (fieldList.Contains("ShiptoaddressAddress1"))
 			{
 				result.Add("ShipTo.Address1  as ShipToAddress_Address1");
 			}
-			if (houses.Contains("ShiptoaddressAddress2"))
+			if (fieldList.Contains("ShiptoaddressAddress2"))
 			{
 				result.Add("ShipTo.Address2  as ShipToAddress_Address2");
 			}
-			if (houses.Contains("ShiptoaddressCity"))
+			if (fieldList.Contains("ShiptoaddressCity"))
 			{
 				result.Add("ShipTo.City  as ShipToAddress_City");
 			}
-			if (houses.Contains("ShiptoaddressState"))
+			if (fieldList.Contains("ShiptoaddressState"))
 			{
 				result.Add("ShipTo.State  as ShipToAddress_State");
 			}
-			if (houses.Contains("ShiptoaddressPostalcode"))
+			if (fieldList.Contains("ShiptoaddressPostalcode"))
 			{
 				result.Add("ShipTo.Postal_Code  as ShipToAddress_PostalCode");
 			}
-			if (houses.Contains("ShiptoaddressCounty"))
+			if (fieldList.Contains("ShiptoaddressCounty"))
 			{
 				result.Add("ShipTo.County  as ShipToAddress_County");
 			}
-			if (houses.Contains("ShiptoaddressCountry"))
+			if (fieldList.Contains("ShiptoaddressCountry"))
 			{
 				result.Add("ShipTo.Country  as ShipToAddress_Country");
 			}
-			if (houses.Contains("ShipToAddressPhoneNumber"))
+			if (fieldList.Contains("ShipToAddressPhoneNumber"))
 			{
 				result.Add("'(' + ShipTo.Area_Code + ') ' + ShipTo.Phone_Number as ShipToAddress_PhoneNumber");
 			}
-			if (houses.Contains("ShipToTaxGroup"))
+			if (fieldList.Contains("ShipToTaxGroup"))
 			{
 				result.Add("stg.Name as ShipToTaxGroup");
 			}
-			if (houses.Contains("ShipToContactMechId"))
+			if (fieldList.Contains("ShipToContactMechId"))
 			{
 				result.Add("ShipTo.Contact_Mechanism_ID as ShipToContactMech_ID");
 			}
-			if (houses.Contains("ServiceTechnician"))
+			if (fieldList.Contains("ServiceTechnician"))
 			{
 				result.Add("empC.C_ServiceTech as ServiceTechnician");
 			}
-			if (houses.Contains("EServiceWriter"))
+			if (fieldList.Contains("EServiceWriter"))
 			{
 				result.Add("empC.E_ServiceWriter as EServiceWriter");
 			}
-            if (houses.Contains("IncludeInPayroll"))
+            if (fieldList.Contains("IncludeInPayroll"))
             {
                 // A missing payroll row reads as 0 here, while the other payroll columns stay
                 // null.
                 result.Add("ISNULL(pe.IncludeInPayroll,0) as IncludeInPayroll");
             }
-            if (houses.Contains("PayPeriodsPerYear"))
+            if (fieldList.Contains("PayPeriodsPerYear"))
             {
                 result.Add("pe.PayPeriodsPerYear");
             }
-            if (houses.Contains("FirstPayPeriodEndDate"))
+            if (fieldList.Contains("FirstPayPeriodEndDate"))
             {
                 result.Add("pe.FirstPayPeriodEndDate");
             }
-            if (houses.Contains("EmployeeLevel"))
+            if (fieldList.Contains("EmployeeLevel"))
             {
                 result.Add("pe.EmployeeLevel");
             }
-            if (houses.Contains("RegularHoursPerWeek"))
+            if (fieldList.Contains("RegularHoursPerWeek"))
             {
                 result.Add("pe.RegularHoursPerWeek");
             }
-            if (houses.Contains("PaidByDirectDeposit"))
+            if (fieldList.Contains("PaidByDirectDeposit"))
             {
                 result.Add("pe.PaidByDirectDeposit");
             }
-            if (houses.Contains("DirectDepositAcctType"))
+            if (fieldList.Contains("DirectDepositAcctType"))
             {
                 result.Add("pe.DirectDepositAcctType");
             }
-            if (houses.Contains("Citizenship"))
+            if (fieldList.Contains("Citizenship"))
             {
                 result.Add("empE.E_Citizenship as Citizenship");
             }
-            if (houses.Contains("Ethnicity"))
+            if (fieldList.Contains("Ethnicity"))
             {
                 result.Add("empE.E_Ethnicity as Ethnicity");
             }
-            if (houses.Contains("EEOJobCategory"))
+            if (fieldList.Contains("EEOJobCategory"))
             {
                 result.Add("empE.E_EEOJobCategory as EEOJobCategory");
             }
-            if (houses.Contains("W4FilingStatus"))
+            if (fieldList.Contains("W4FilingStatus"))
             {
                 result.Add("pe.W4FilingStatus");
             }
-            if (houses.Contains("StateTaxes"))
+            if (fieldList.Contains("StateTaxes"))
             {
                 result.Add("pe.StateTaxes");
             }
-            if (houses.Contains("Picture1"))
+            if (fieldList.Contains("Picture1"))
 			{
 				result.Add("pic.Picture1 as Picture1");
 			}
-			if (houses.Contains("UDF1"))
+			if (fieldList.Contains("UDF1"))
 			{
                 result.Add("fv.[UserDefinedField1] as UserDefinedField1");
 			}
-			if (houses.Contains("UDF2"))
+			if (fieldList.Contains("UDF2"))
 			{
 				result.Add("fv.[UserDefinedField2] as UserDefinedField2");
 			}
-			if (houses.Contains("UDF3"))
+			if (fieldList.Contains("UDF3"))
 			{
 				result.Add("fv.[UserDefinedField3] as UserDefinedField3");
 			}
-			if (houses.Contains("UDF4"))
+			if (fieldList.Contains("UDF4"))
 			{
 				result.Add("fv.[UserDefinedField4] as UserDefinedField4");
 			}
-			if (houses.Contains("UDF5"))
+			if (fieldList.Contains("UDF5"))
 			{
 				result.Add("fv.[UserDefinedField5] as UserDefinedField5");
 			}
-			if (houses.Contains("UDF6"))
+			if (fieldList.Contains("UDF6"))
 			{
 				result.Add("fv.[UserDefinedField6] as UserDefinedField6");
 			}
-			if (houses.Contains("UDF7"))
+			if (fieldList.Contains("UDF7"))
 			{
 				result.Add("fv.[UserDefinedField7] as UserDefinedField7");
 			}
-			if (houses.Contains("UDF8"))
+			if (fieldList.Contains("UDF8"))
 			{
 				result.Add("fv.[UserDefinedField8] as UserDefinedField8");
 			}
-			if (houses.Contains("UDF9"))
+			if (fieldList.Contains("UDF9"))
 			{
 				result.Add("fv.[UserDefinedField9] as UserDefinedField9");
 			}
-			if (houses.Contains("UDF10"))
+			if (fieldList.Contains("UDF10"))
 			{
 				result.Add("fv.[UserDefinedField10] as UserDefinedField10");
 			}
-			if (houses.Contains("UDF11"))
+			if (fieldList.Contains("UDF11"))
 			{
 				result.Add("fv.[UserDefinedField11] as UserDefinedField11");
 			}
-			if (houses.Contains("UDF12"))
+			if (fieldList.Contains("UDF12"))
 			{
 				result.Add("fv.[UserDefinedField12] as UserDefinedField12");
 			}
-			if (houses.Contains("UDF13"))
+			if (fieldList.Contains("UDF13"))
 			{
 				result.Add("fv.[UserDefinedField13] as UserDefinedField13");
 			}
-			if (houses.Contains("UDF14"))
+			if (fieldList.Contains("UDF14"))
 			{
 				result.Add("fv.[UserDefinedField14] as UserDefinedField14");
 			}
-			if (houses.Contains("UDF15"))
+			if (fieldList.Contains("UDF15"))
 			{
 				result.Add("fv.[UserDefinedField15] as UserDefinedField15");
 			}
-			if (houses.Contains("UDF16"))
+			if (fieldList.Contains("UDF16"))
 			{
 				result.Add("fv.[UserDefinedField16] as UserDefinedField16");
 			}
-			if (houses.Contains("UDF17"))
+			if (fieldList.Contains("UDF17"))
 			{
 				result.Add("fv.[UserDefinedField17] as UserDefinedField17");
 			}
-			if (houses.Contains("UDF18"))
+			if (fieldList.Contains("UDF18"))
 			{
 				result.Add("fv.[UserDefinedField18] as UserDefinedField18");
 			}
-			if (houses.Contains("UDF19"))
+			if (fieldList.Contains("UDF19"))
 			{
 				result.Add("fv.[UserDefinedField19] as UserDefinedField19");
 			}
-			if (houses.Contains("UDF20"))
+			if (fieldList.Contains("UDF20"))
 			{
 				result.Add("fv.[UserDefinedField20] as UserDefinedField20");
 			}
-			if (houses.Contains("UDF21"))
+			if (fieldList.Contains("UDF21"))
 			{
 				result.Add("fv.[UserDefinedField21] as UserDefinedField21");
 			}
-			if (houses.Contains("UDF22"))
+			if (fieldList.Contains("UDF22"))
 			{
 				result.Add("fv.[UserDefinedField22] as UserDefinedField22");
 			}
-			if (houses.Contains("UDF23"))
+			if (fieldList.Contains("UDF23"))
 			{
 				result.Add("fv.[UserDefinedField23] as UserDefinedField23");
 			}
-			if (houses.Contains("UDF24"))
+			if (fieldList.Contains("UDF24"))
 			{
 				result.Add("fv.[UserDefinedField24] as UserDefinedField24");
 			}
-			if (houses.Contains("UDF25"))
+			if (fieldList.Contains("UDF25"))
 			{
 				result.Add("fv.[UserDefinedField25] as UserDefinedField25");
 			}
-			if (houses.Contains("UDF26"))
+			if (fieldList.Contains("UDF26"))
 			{
 				result.Add("fv.[UserDefinedField26] as UserDefinedField26");
 			}
-			if (houses.Contains("UDF27"))
+			if (fieldList.Contains("UDF27"))
 			{
 				result.Add("fv.[UserDefinedField27] as UserDefinedField27");
 			}
-			if (houses.Contains("UDF28"))
+			if (fieldList.Contains("UDF28"))
 			{
 				result.Add("fv.[UserDefinedField28] as UserDefinedField28");
 			}
-			if (houses.Contains("UDF29"))
+			if (fieldList.Contains("UDF29"))
 			{
 				result.Add("fv.[UserDefinedField29] as UserDefinedField29");
 			}
-			if (houses.Contains("UDF30"))
+			if (fieldList.Contains("UDF30"))
 			{
 				result.Add("fv.[UserDefinedField30] as UserDefinedField30");
 			}
-			if (houses.Contains("UDF31"))
+			if (fieldList.Contains("UDF31"))
 			{
 				result.Add("fv.[UserDefinedField31] as UserDefinedField31");
 			}
-			if (houses.Contains("UDF32"))
+			if (fieldList.Contains("UDF32"))
 			{
 				result.Add("fv.[UserDefinedField32] as UserDefinedField32");
 			}
-			if (houses.Contains("UDF33"))
+			if (fieldList.Contains("UDF33"))
 			{
 				result.Add("fv.[UserDefinedField33] as UserDefinedField33");
 			}
-			if (houses.Contains("UDF34"))
+			if (fieldList.Contains("UDF34"))
 			{
 				result.Add("fv.[UserDefinedField34] as UserDefinedField34");
 			}
-			if (houses.Contains("UDF35"))
+			if (fieldList.Contains("UDF35"))
 			{
 				result.Add("fv.[UserDefinedField35] as UserDefinedField35");
 			}
-			if (houses.Contains("UDF36"))
+			if (fieldList.Contains("UDF36"))
 			{
 				result.Add("fv.[UserDefinedField36] as UserDefinedField36");
 			}
-			if (houses.Contains("UDF37"))
+			if (fieldList.Contains("UDF37"))
 			{
 				result.Add("fv.[UserDefinedField37] as UserDefinedField37");
 			}
-			if (houses.Contains("UDF38"))
+			if (fieldList.Contains("UDF38"))
 			{
 				result.Add("fv.[UserDefinedField38] as UserDefinedField38");
 			}
-			if (houses.Contains("UDF39"))
+			if (fieldList.Contains("UDF39"))
 			{
 				result.Add("fv.[UserDefinedField39] as UserDefinedField39");
 			}
-			if (houses.Contains("UDF40"))
+			if (fieldList.Contains("UDF40"))
 			{
 				result.Add("fv.[UserDefinedField40] as UserDefinedField40");
 			}
-			if (houses.Contains("UDF41"))
+			if (fieldList.Contains("UDF41"))
 			{
 				result.Add("fv.[UserDefinedField41] as UserDefinedField41");
 			}
-			if (houses.Contains("UDF42"))
+			if (fieldList.Contains("UDF42"))
 			{
 				result.Add("fv.[UserDefinedField42] as UserDefinedField42");
 			}
-			if (houses.Contains("UDF43"))
+			if (fieldList.Contains("UDF43"))
 			{
 				result.Add("fv.[UserDefinedField43] as UserDefinedField43");
 			}
-			if (houses.Contains("UDF44"))
+			if (fieldList.Contains("UDF44"))
 			{
 				result.Add("fv.[UserDefinedField44] as UserDefinedField44");
 			}
-			if (houses.Contains("UDF45"))
+			if (fieldList.Contains("UDF45"))
 			{
 				result.Add("fv.[UserDefinedField45] as UserDefinedField45");
 			}
-			if (houses.Contains("UDF46"))
+			if (fieldList.Contains("UDF46"))
 			{
 				result.Add("fv.[UserDefinedField46] as UserDefinedField46");
 			}
-			if (houses.Contains("UDF47"))
+			if (fieldList.Contains("UDF47"))
 			{
 				result.Add("fv.[UserDefinedField47] as UserDefinedField47");
 			}
-			if (houses.Contains("UDF48"))
+			if (fieldList.Contains("UDF48"))
 			{
 				result.Add("fv.[UserDefinedField48] as UserDefinedField48");
 			}
-			if (houses.Contains("UDF49"))
+			if (fieldList.Contains("UDF49"))
 			{
 				result.Add("fv.[UserDefinedField49] as UserDefinedField49");
 			}
-			if (houses.Contains("UDF50"))
+			if (fieldList.Contains("UDF50"))
 			{
 				result.Add("fv.[UserDefinedField50] as UserDefinedField50");
 			}
