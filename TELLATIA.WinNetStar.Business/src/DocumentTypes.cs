@@ -87,8 +87,7 @@ namespace TELLATIA.WinNetStar.Business
             if (!CanGetObject())
                 throw new System.Security.SecurityException("User not authorized to view a DocumentTypes");
             // -1 picks the transaction-detail procedure, which takes no parameter.
-            DocumentTypes returnvalue = DataPortal.Fetch<DocumentTypes>(new FilterCriteria(-1));
-            return returnvalue;
+            return DataPortal.Fetch<DocumentTypes>(new FilterCriteria(-1));
         }
         
         #endregion
