@@ -154,15 +154,15 @@ namespace TELLATIA.WinNetStar.Business
                 // Final check that total debits equal total credits across every line, after the
                 // rounding adjustment. A false return means the entries do not balance. Amounts
                 // already set on the items are not cleared.
-                decimal sumFrom = 0;
-                decimal sumTo = 0;
+                decimal sumDebit = 0;
+                decimal sumCredit = 0;
                 foreach (GLAllocationItem _glAllocationItem in GLAllocationItems)
                 {
-                    sumFrom = sumFrom + _glAllocationItem.DebitAmount;
-                    sumTo = sumTo + _glAllocationItem.CreditAmount;
+                    sumDebit = sumDebit + _glAllocationItem.DebitAmount;
+                    sumCredit = sumCredit + _glAllocationItem.CreditAmount;
                 }
 
-                if (sumFrom != sumTo)
+                if (sumDebit != sumCredit)
                 {
                     return false;
                 }
