@@ -1628,11 +1628,11 @@ namespace TELLATIA.WinNetStar.Business
           {
               switch (_documentTypeId)
               {
-                  case 8: //Parts
+                  case (int)Document.DocumentTypeInfo.ePOS: //Parts
                       return "POS Document";
-                  case 23:
+                  case (int)Document.DocumentTypeInfo.eWholegoodsPOS:
                       return "Wholegood POS Document";
-                  case 14: //Service
+                  case (int)Document.DocumentTypeInfo.eServiceSold: //Service
                       return "Service Document";
                   default:
                       return "";
