@@ -23,7 +23,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             _salesTaxPayableDetails = SalesTaxPayableDetails.NewSalesTaxPayableDetails();
             POSDocument pos = master.POSDocument;
-            if (pos.CustomerType == 2)
+            if (pos.CustomerType == (int)Customer.LCustomerType.Internal)
                 return;
 
             GenericSalesTaxCalculator engine = new GenericSalesTaxCalculator();

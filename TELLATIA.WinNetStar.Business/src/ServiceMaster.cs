@@ -1612,7 +1612,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 foreach (ServiceComplaint complaint in _posDocument.Complaints)
                 {
-                    if (complaint.ComplaintType == ServiceComplaint.eComplaintType.eInternal || _posDocument.CustomerTypeId == 2)
+                    if (complaint.ComplaintType == ServiceComplaint.eComplaintType.eInternal || _posDocument.CustomerTypeId == (int)Customer.LCustomerType.Internal)
                     {
                         internaldetail = _transaction.Details.AddNew();
                         internaldetail.PostedDate = _document.PostedDate;
@@ -1706,7 +1706,7 @@ namespace TELLATIA.WinNetStar.Business
             bool hasinternal = false;
             foreach (ServiceComplaint complaint in _posDocument.Complaints)
             {
-                if (complaint.ComplaintType == ServiceComplaint.eComplaintType.eInternal || _posDocument.CustomerTypeId == 2)
+                if (complaint.ComplaintType == ServiceComplaint.eComplaintType.eInternal || _posDocument.CustomerTypeId == (int)Customer.LCustomerType.Internal)
                 {
                     hasinternal = true;
                     break;
@@ -1725,14 +1725,14 @@ namespace TELLATIA.WinNetStar.Business
 
                 if (_wholegood.SalesStatus == Wholegood.eSalesStatus.eSold)
                 {
-                    ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == 2, wholegoodcogsdetail);
+                    ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == (int)Customer.LCustomerType.Internal, wholegoodcogsdetail);
                     // The same total is written to both the document balance and the stored
                     // wholegood amount.
                     ServiceDocument.AmountWholegood = _document.Balance = wholegoodcogsdetail.AmountDebit + wholegoodcogsdetail.AmountCredit;
                 }
                 else
                 {
-                    ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == 2, wholegoodinvdetail);
+                    ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == (int)Customer.LCustomerType.Internal, wholegoodinvdetail);
                     ServiceDocument.AmountWholegood = _document.Balance = wholegoodinvdetail.AmountDebit + wholegoodinvdetail.AmountCredit;
                 }
             }
@@ -1740,14 +1740,14 @@ namespace TELLATIA.WinNetStar.Business
             {
                 suspensedetail.AmountCredit = 0;
                 suspensedetail.AmountDebit = 0;
-                ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == 2, suspensedetail);
+                ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == (int)Customer.LCustomerType.Internal, suspensedetail);
                 ServiceDocument.AmountInventorySuspense = _document.Balance = suspensedetail.AmountDebit + suspensedetail.AmountCredit;
             }
             else
             {
                 // Without a wholegood or suspense target, costs go to the internal line.
                 // internaldetail may be null here when no complaint is internal.
-                ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == 2, internaldetail);
+                ProcessDetails(glaccounts, accounts, taxdetail, _posDocument.CustomerTypeId == (int)Customer.LCustomerType.Internal, internaldetail);
             }
         }
 

@@ -467,7 +467,7 @@ namespace TELLATIA.WinNetStar.Business
                     _taxDetails.Remove(removeitem);
                 }
 
-                if (_posDocument.CustomerType == 2)
+                if (_posDocument.CustomerType == (int)Customer.LCustomerType.Internal)
                 {
                     return;
                 }
@@ -1379,7 +1379,7 @@ namespace TELLATIA.WinNetStar.Business
                 AdjustTransactionDetail(OtherAccount, _posDocument.AmountOther, false);
                 _document.Balance += OtherAccount.AmountDebit + OtherAccount.AmountCredit;
             }
-            if (DirtyCoreReturnAccount == null && _posDocument.CustomerType == 2)
+            if (DirtyCoreReturnAccount == null && _posDocument.CustomerType == (int)Customer.LCustomerType.Internal)
             {
                 DirtyCoreReturnAccount = _transaction.Details.AddNew();
                 DirtyCoreReturnAccount.PostedDate = _document.PostedDate;
@@ -1390,7 +1390,7 @@ namespace TELLATIA.WinNetStar.Business
                 DirtyCoreReturnAccount.GlAccountDescription = glAccount.AccountDescription;
                 _document.Balance += DirtyCoreReturnAccount.AmountDebit + DirtyCoreReturnAccount.AmountCredit;
             }
-            if (WarrantyAccount == null && _posDocument.CustomerType == 3)
+            if (WarrantyAccount == null && _posDocument.CustomerType == (int)Customer.LCustomerType.Warranty)
             {
                 WarrantyAccount = _transaction.Details.AddNew();
                 WarrantyAccount.PostedDate = _document.PostedDate;
