@@ -1354,7 +1354,7 @@ namespace TELLATIA.WinNetStar.Business
                 _transaction.Details.Remove(detail);
 
             GLAccounts glaccounts = GLAccounts.GetGLAccountsCompany(companyid);
-            AccountCommand accounts = DataPortal.Execute<AccountCommand>(new AccountCommand(_posDocument.LocationId, _posDocument.CustomerTypeId, 14, _posDocument.MfgCreditTypeId));
+            AccountCommand accounts = DataPortal.Execute<AccountCommand>(new AccountCommand(_posDocument.LocationId, _posDocument.CustomerTypeId, (int)Document.DocumentTypeInfo.eServiceSold, _posDocument.MfgCreditTypeId));
             CreditCardRefs creditcards = CreditCardRefs.GetCreditCardRefs(_posDocument.LocationId);
 
             InventorySuspenseAccountCommand suspenseaccount = null;
@@ -1848,7 +1848,7 @@ namespace TELLATIA.WinNetStar.Business
 
         private void ProcessItemPost(ServiceDocumentDetail item, bool isInternal, TransactionDetail TaxAccount, GLAccounts glAccts, TransactionDetail InternalDetail, int customertypeid)
         {
-            AccountPartCommand accounts = DataPortal.Execute<AccountPartCommand>(new AccountPartCommand(item.ItemId, customertypeid, 14));
+            AccountPartCommand accounts = DataPortal.Execute<AccountPartCommand>(new AccountPartCommand(item.ItemId, customertypeid, (int)Document.DocumentTypeInfo.eServiceSold));
 
             item.InvAccountId = accounts.InvAccountID;
             item.CustomerRevaccountId = accounts.RevAccountID;
@@ -1879,7 +1879,7 @@ namespace TELLATIA.WinNetStar.Business
 
         private void ProcessCoreChargePost(ServiceDocumentDetail item, bool isInternal, TransactionDetail TaxAccount, GLAccounts glAccts, TransactionDetail InternalDetail, int customertypeid)
         {
-            AccountPartCommand accounts = DataPortal.Execute<AccountPartCommand>(new AccountPartCommand(item.ItemId, customertypeid, 14));
+            AccountPartCommand accounts = DataPortal.Execute<AccountPartCommand>(new AccountPartCommand(item.ItemId, customertypeid, (int)Document.DocumentTypeInfo.eServiceSold));
 
             item.InvAccountId = accounts.InvAccountID;
             item.CustomerRevaccountId = accounts.RevAccountID;
@@ -1898,7 +1898,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             // Core returns look accounts up by product and location, not by line, unlike items and
             // core charges.
-            AccountPartCommand accounts = DataPortal.Execute<AccountPartCommand>(new AccountPartCommand(item.ProductId, item.LocationId, customertypeid, 14));
+            AccountPartCommand accounts = DataPortal.Execute<AccountPartCommand>(new AccountPartCommand(item.ProductId, item.LocationId, customertypeid, (int)Document.DocumentTypeInfo.eServiceSold));
 
             if (isInternal)
             {
@@ -2199,7 +2199,7 @@ namespace TELLATIA.WinNetStar.Business
 
             var result = DataPortal.Create<ServiceMaster>(new Criteria(0, 0, 0, 0));
             result.DocumentDate = DateTime.Today;
-            result._document.TypeID = 14;
+            result._document.TypeID = (int)Document.DocumentTypeInfo.eServiceSold;
             result._posDocument.DocumentType = eDocumentType.eWholegoodInvoice;
             result.ResetInvoiceNumber();
             return result;
