@@ -70,10 +70,10 @@ namespace TELLATIA.WinNetStar.Business
             /// The first argument is the company and the second is the location, matching the order
             /// used by GetUndepositedReceipts.
             /// </summary>
-            public FilterCriteria(int l, int m)
+            public FilterCriteria(int companyID, int locationID)
             {
-                CompanyID = l;
-                LocationID = m;
+                CompanyID = companyID;
+                LocationID = locationID;
             }
         }
 
