@@ -80,14 +80,14 @@ namespace TELLATIA.WinNetStar.Business
             public Boolean NoBalance;
             public Boolean NoCreditBalance;
 
-            public FilterCriteria(int c, DateTime f, DateTime t, Boolean a, Boolean b, Boolean d)
+            public FilterCriteria(int companyID, DateTime fromDate, DateTime toDate, Boolean noActivity, Boolean noBalance, Boolean noCreditBalance)
             {
-                CompanyID = c;
-                FromDate = f;
-                ToDate = t;
-                NoActivity = a;
-                NoBalance = b;
-                NoCreditBalance = d;
+                CompanyID = companyID;
+                FromDate = fromDate;
+                ToDate = toDate;
+                NoActivity = noActivity;
+                NoBalance = noBalance;
+                NoCreditBalance = noCreditBalance;
             }
         }
         private void DataPortal_Fetch(FilterCriteria criteria)

@@ -527,9 +527,9 @@ namespace TELLATIA.WinNetStar.Business
 			public int Id;
             public int CompanyID;
 
-            public Criteria(int m, int id, int companyID)
+            public Criteria(int mode, int id, int companyID)
 				{
-				Mode = m; Id = id; CompanyID = companyID;
+				Mode = mode; Id = id; CompanyID = companyID;
 				}
 
             public Criteria()

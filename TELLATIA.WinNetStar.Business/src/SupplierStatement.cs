@@ -120,12 +120,12 @@ namespace TELLATIA.WinNetStar.Business
 
             public int IRBillDocID;
 
-            public FilterCriteria(int co, byte[] cu, DateTime f, DateTime t, int irbilldocid)
+            public FilterCriteria(int co, byte[] cu, DateTime fromDate, DateTime toDate, int irbilldocid)
             {
                 this.CompanyID = co;
                 this.CustomerIDs = cu;
-                this.FromDate = f;
-                this.ToDate = t;
+                this.FromDate = fromDate;
+                this.ToDate = toDate;
                 this.IRBillDocID = irbilldocid;
             }
         }

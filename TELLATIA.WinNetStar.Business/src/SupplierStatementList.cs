@@ -71,13 +71,13 @@ namespace TELLATIA.WinNetStar.Business
             public bool NoActivity;
             public bool NoBalance;
 			
-			public FilterCriteria(int c, DateTime f, DateTime t, bool a, bool b)
+			public FilterCriteria(int companyID, DateTime fromDate, DateTime toDate, bool noActivity, bool noBalance)
 				{
-                CompanyID = c;
-                FromDate = f;
-                ToDate = t;
-                NoActivity = a;
-                NoBalance = b;
+                CompanyID = companyID;
+                FromDate = fromDate;
+                ToDate = toDate;
+                NoActivity = noActivity;
+                NoBalance = noBalance;
 				}
             }
 

@@ -41,14 +41,14 @@ namespace TELLATIA.WinNetStar.Business
             public string Locs = BLANK_VALUE;
             public string DocType = BLANK_VALUE;
 
-            public FilterCriteria(int c, DateTime f, DateTime t,
+            public FilterCriteria(int companyID, DateTime fromDate, DateTime toDate,
                 string slocs, string sdoctype,
                 string sglaccttype, byte[] glids, int docrefid,
                 string sreference, string sname)
             {
-                CompanyID = c;
-                From = f;
-                To = t;
+                CompanyID = companyID;
+                From = fromDate;
+                To = toDate;
 
                 if (!string.IsNullOrEmpty(slocs))
                 {

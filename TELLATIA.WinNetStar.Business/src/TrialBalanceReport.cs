@@ -64,22 +64,22 @@ namespace TELLATIA.WinNetStar.Business
 
             public bool SortByType;
 
-            public FilterCriteria(int co, DateTime d, bool s)
+            public FilterCriteria(int co, DateTime date, bool sortByType)
             {
                 Mode = 1;
                 CompanyID = co;
-                Date = d;
-                SortByType = s;
+                Date = date;
+                SortByType = sortByType;
             }
 
-            public FilterCriteria(int co, int coa, DateTime f, DateTime t)
+            public FilterCriteria(int co, int coa, DateTime fromDate, DateTime toDate)
             {
                 Mode = 2;
                 CompanyID = co;
                 COAMapID = coa;
                 // In mode 2, Date holds the start of the range and Date2 the end.
-                Date = f;
-                Date2 = t;
+                Date = fromDate;
+                Date2 = toDate;
             }
         }
 

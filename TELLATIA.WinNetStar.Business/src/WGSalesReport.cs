@@ -46,16 +46,16 @@ namespace TELLATIA.WinNetStar.Business
             public string Customer = WGSR_BLANK_VALUE;
             public string Department = "ALL";
 
-            public FilterCriteria(int c, DateTime f, DateTime t, int l, int sys, string stock, string serial, 
+            public FilterCriteria(int companyID, DateTime fromDate, DateTime toDate, int locationID, int sys, string stock, string serial, 
                 string sales, string customer, string department)
             {
-                CompanyID = c;
-                From = f;
-                To = t;
+                CompanyID = companyID;
+                From = fromDate;
+                To = toDate;
 
-                if (l > 0)
+                if (locationID > 0)
                 {
-                    LocationID = l;
+                    LocationID = locationID;
                 }
                 if (sys > 0)
                 {
