@@ -32,9 +32,9 @@ namespace TELLATIA.WinNetStar.Business
 
         protected override object AddNewCore()
         {
-            WholegoodRentalRate newWholegoodRentalCost = WholegoodRentalRate.NewWholegoodRentalRate();
-            this.Add(newWholegoodRentalCost);
-            return newWholegoodRentalCost;
+            WholegoodRentalRate newWholegoodRentalRate = WholegoodRentalRate.NewWholegoodRentalRate();
+            this.Add(newWholegoodRentalRate);
+            return newWholegoodRentalRate;
         }
         
         #endregion
