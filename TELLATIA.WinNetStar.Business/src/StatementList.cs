@@ -140,14 +140,14 @@ namespace TELLATIA.WinNetStar.Business
                 // save.
                 DeletedList.Clear();
 
-                foreach (StatementListItem wltStatementList in this)
+                foreach (StatementListItem statementListItem in this)
                 {
                     // New items are inserted and existing ones updated; each child skips itself
                     // when it is not dirty.
-                    if (wltStatementList.IsNew)
-                        wltStatementList.Insert(cn);
+                    if (statementListItem.IsNew)
+                        statementListItem.Insert(cn);
                     else
-                        wltStatementList.Update(cn);
+                        statementListItem.Update(cn);
                 }
 
 
