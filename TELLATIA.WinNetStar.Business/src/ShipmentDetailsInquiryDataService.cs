@@ -143,12 +143,12 @@ namespace TELLATIA.WinNetStar.Business
                             retMe = CreateShipmentDetails(responseShipmentDetails);
                             break;
                         case WebServiceOperation.getTrackingDetails:
-                            getTrackingDetailsType details1 = new getTrackingDetailsType();
-                            details1.customerPrefix = credentials.CustomerPrefix;
-                            details1.customerCode = credentials.CustomerCode;
-                            details1.trackingNumber = _trackingNumber;
-                            details1.carrierCode = _carrierCode;
-                            getTrackingDetailsResponseType responseTrackingDetails = _dataServiceProxy.getTrackingDetails(credentials.UserID, credentials.DMSSource, details1);
+                            getTrackingDetailsType trackingDetails = new getTrackingDetailsType();
+                            trackingDetails.customerPrefix = credentials.CustomerPrefix;
+                            trackingDetails.customerCode = credentials.CustomerCode;
+                            trackingDetails.trackingNumber = _trackingNumber;
+                            trackingDetails.carrierCode = _carrierCode;
+                            getTrackingDetailsResponseType responseTrackingDetails = _dataServiceProxy.getTrackingDetails(credentials.UserID, credentials.DMSSource, trackingDetails);
                             _dataServiceProxy.Close();
                             CheckResponseForError(responseTrackingDetails.returnCode.description);
                             retMe = CreateTrackingDetails(responseTrackingDetails);
