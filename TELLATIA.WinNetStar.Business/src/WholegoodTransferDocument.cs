@@ -98,14 +98,14 @@ namespace TELLATIA.WinNetStar.Business
             // The document balance shows only the inventory amount. Liability, revenue and
             // cost-of-goods amounts do not affect it.
             _document.Balance = _transfer.InventoryAmount;
-            TransactionDetail item1 = null;
-            TransactionDetail item2 = null;
-            TransactionDetail item3 = null;
-            TransactionDetail item4 = null;
-            TransactionDetail item5 = null;
-            TransactionDetail item6 = null;
-            TransactionDetail item7 = null;
-            TransactionDetail item8 = null;
+            TransactionDetail inventoryDetail = null;
+            TransactionDetail transferInventoryDetail = null;
+            TransactionDetail liabilityDetail = null;
+            TransactionDetail transferLiabilityDetail = null;
+            TransactionDetail revenueDetail = null;
+            TransactionDetail transferRevenueDetail = null;
+            TransactionDetail cogsDetail = null;
+            TransactionDetail transferCogsDetail = null;
             foreach (TransactionDetail item in _transaction.Details)
             {
                 // The negative DocumentLineIDs -1 through -8 mark the system-generated balancing
@@ -116,28 +116,28 @@ namespace TELLATIA.WinNetStar.Business
                 switch (item.DocumentLineID)
                 {
                     case -1:
-                        item1 = item;
+                        inventoryDetail = item;
                         break;
                     case -2:
-                        item2 = item;
+                        transferInventoryDetail = item;
                         break;
                     case -3:
-                        item3 = item;
+                        liabilityDetail = item;
                         break;
                     case -4:
-                        item4 = item;
+                        transferLiabilityDetail = item;
                         break;
                     case -5:
-                        item5 = item;
+                        revenueDetail = item;
                         break;
                     case -6:
-                        item6 = item;
+                        transferRevenueDetail = item;
                         break;
                     case -7:
-                        item7 = item;
+                        cogsDetail = item;
                         break;
                     case -8:
-                        item8 = item;
+                        transferCogsDetail = item;
                         break;
                 }
             }
@@ -147,120 +147,120 @@ namespace TELLATIA.WinNetStar.Business
             // it as is, so the pair always nets to zero in TransBalance.
             if (_transfer.InventoryAccountId != _transfer.TransferInventoryAccountId && _transfer.InventoryAmount != 0)
             {
-                if (item1 == null)
+                if (inventoryDetail == null)
                 {
-                    item1 = _transaction.Details.AddNew();
-                    item1.GLAccountID = _transfer.InventoryAccountId;
-                    item1.GlAccountDescription = _transfer.InventoryAccountDescription;
-                    item1.ReferencedAccountId = _transfer.WholegoodId;
-                    item1.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item1.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item1.DocumentLineID = -1;
+                    inventoryDetail = _transaction.Details.AddNew();
+                    inventoryDetail.GLAccountID = _transfer.InventoryAccountId;
+                    inventoryDetail.GlAccountDescription = _transfer.InventoryAccountDescription;
+                    inventoryDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    inventoryDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    inventoryDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    inventoryDetail.DocumentLineID = -1;
                     // An empty surrogate key leaves the line to be treated as a new row when the
                     // transaction is saved.
-                    item1.gSurrogateKey = Guid.Empty;
-                    item1.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item1, _transfer.InventoryAmount, true);
+                    inventoryDetail.gSurrogateKey = Guid.Empty;
+                    inventoryDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(inventoryDetail, _transfer.InventoryAmount, true);
                 }
-                if (item2 == null)
+                if (transferInventoryDetail == null)
                 {
-                    item2 = _transaction.Details.AddNew();
-                    item2.GLAccountID = _transfer.TransferInventoryAccountId;
-                    item2.GlAccountDescription = _transfer.TransferInventoryAccountDescription;
-                    item2.ReferencedAccountId = _transfer.WholegoodId;
-                    item2.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item2.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item2.DocumentLineID = -2;
-                    item2.gSurrogateKey = Guid.Empty;
-                    item2.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item2, _transfer.InventoryAmount, false);
+                    transferInventoryDetail = _transaction.Details.AddNew();
+                    transferInventoryDetail.GLAccountID = _transfer.TransferInventoryAccountId;
+                    transferInventoryDetail.GlAccountDescription = _transfer.TransferInventoryAccountDescription;
+                    transferInventoryDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    transferInventoryDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    transferInventoryDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    transferInventoryDetail.DocumentLineID = -2;
+                    transferInventoryDetail.gSurrogateKey = Guid.Empty;
+                    transferInventoryDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(transferInventoryDetail, _transfer.InventoryAmount, false);
                 }
             }
             if (_transfer.LiabilityAccountId != _transfer.TransferLiabilityAccountId && _transfer.LiabilityAmount != 0)
             {
-                if (item3 == null)
+                if (liabilityDetail == null)
                 {
-                    item3 = _transaction.Details.AddNew();
-                    item3.GLAccountID = _transfer.LiabilityAccountId;
-                    item3.GlAccountDescription = _transfer.LiabilityAccountDescription;
-                    item3.ReferencedAccountId = _transfer.WholegoodId;
-                    item3.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item3.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item3.DocumentLineID = -3;
-                    item3.gSurrogateKey = Guid.Empty;
-                    item3.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item3, _transfer.LiabilityAmount, true);
+                    liabilityDetail = _transaction.Details.AddNew();
+                    liabilityDetail.GLAccountID = _transfer.LiabilityAccountId;
+                    liabilityDetail.GlAccountDescription = _transfer.LiabilityAccountDescription;
+                    liabilityDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    liabilityDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    liabilityDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    liabilityDetail.DocumentLineID = -3;
+                    liabilityDetail.gSurrogateKey = Guid.Empty;
+                    liabilityDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(liabilityDetail, _transfer.LiabilityAmount, true);
                 }
-                if (item4 == null)
+                if (transferLiabilityDetail == null)
                 {
-                    item4 = _transaction.Details.AddNew();
-                    item4.GLAccountID = _transfer.TransferLiabilityAccountId;
-                    item4.GlAccountDescription = _transfer.TransferLiabilityAccountDescription;
-                    item4.ReferencedAccountId = _transfer.WholegoodId;
-                    item4.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item4.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item4.DocumentLineID = -4;
-                    item4.gSurrogateKey = Guid.Empty;
-                    item4.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item4, _transfer.LiabilityAmount, false);
+                    transferLiabilityDetail = _transaction.Details.AddNew();
+                    transferLiabilityDetail.GLAccountID = _transfer.TransferLiabilityAccountId;
+                    transferLiabilityDetail.GlAccountDescription = _transfer.TransferLiabilityAccountDescription;
+                    transferLiabilityDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    transferLiabilityDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    transferLiabilityDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    transferLiabilityDetail.DocumentLineID = -4;
+                    transferLiabilityDetail.gSurrogateKey = Guid.Empty;
+                    transferLiabilityDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(transferLiabilityDetail, _transfer.LiabilityAmount, false);
                 }
             }
             if (_transfer.RevenueAccountId != _transfer.TransferRevenueAccountId && _transfer.RevenueAmount != 0)
             {
-                if (item5 == null)
+                if (revenueDetail == null)
                 {
-                    item5 = _transaction.Details.AddNew();
-                    item5.GLAccountID = _transfer.RevenueAccountId;
-                    item5.GlAccountDescription = _transfer.RevenueAccountDescription;
-                    item5.ReferencedAccountId = _transfer.WholegoodId;
-                    item5.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item5.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item5.DocumentLineID = -5;
-                    item5.gSurrogateKey = Guid.Empty;
-                    item5.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item5, _transfer.RevenueAmount, true);
+                    revenueDetail = _transaction.Details.AddNew();
+                    revenueDetail.GLAccountID = _transfer.RevenueAccountId;
+                    revenueDetail.GlAccountDescription = _transfer.RevenueAccountDescription;
+                    revenueDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    revenueDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    revenueDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    revenueDetail.DocumentLineID = -5;
+                    revenueDetail.gSurrogateKey = Guid.Empty;
+                    revenueDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(revenueDetail, _transfer.RevenueAmount, true);
                 }
-                if (item6 == null)
+                if (transferRevenueDetail == null)
                 {
-                    item6 = _transaction.Details.AddNew();
-                    item6.GLAccountID = _transfer.TransferRevenueAccountId;
-                    item6.GlAccountDescription = _transfer.TransferRevenueAccountDescription;
-                    item6.ReferencedAccountId = _transfer.WholegoodId;
-                    item6.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item6.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item6.DocumentLineID = -6;
-                    item6.gSurrogateKey = Guid.Empty;
-                    item6.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item6, _transfer.RevenueAmount, false);
+                    transferRevenueDetail = _transaction.Details.AddNew();
+                    transferRevenueDetail.GLAccountID = _transfer.TransferRevenueAccountId;
+                    transferRevenueDetail.GlAccountDescription = _transfer.TransferRevenueAccountDescription;
+                    transferRevenueDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    transferRevenueDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    transferRevenueDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    transferRevenueDetail.DocumentLineID = -6;
+                    transferRevenueDetail.gSurrogateKey = Guid.Empty;
+                    transferRevenueDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(transferRevenueDetail, _transfer.RevenueAmount, false);
                 }
             }
             if (_transfer.COGSAccountId != _transfer.TransferCOGSAccountId && _transfer.COGSAmount != 0)
             {
-                if (item7 == null)
+                if (cogsDetail == null)
                 {
-                    item7 = _transaction.Details.AddNew();
-                    item7.GLAccountID = _transfer.COGSAccountId;
-                    item7.GlAccountDescription = _transfer.COGSAccountDescription;
-                    item7.ReferencedAccountId = _transfer.WholegoodId;
-                    item7.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item7.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item7.DocumentLineID = -7;
-                    item7.gSurrogateKey = Guid.Empty;
-                    item7.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item7, _transfer.COGSAmount, true);
+                    cogsDetail = _transaction.Details.AddNew();
+                    cogsDetail.GLAccountID = _transfer.COGSAccountId;
+                    cogsDetail.GlAccountDescription = _transfer.COGSAccountDescription;
+                    cogsDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    cogsDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    cogsDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    cogsDetail.DocumentLineID = -7;
+                    cogsDetail.gSurrogateKey = Guid.Empty;
+                    cogsDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(cogsDetail, _transfer.COGSAmount, true);
                 }
-                if (item8 == null)
+                if (transferCogsDetail == null)
                 {
-                    item8 = _transaction.Details.AddNew();
-                    item8.GLAccountID = _transfer.TransferCOGSAccountId;
-                    item8.GlAccountDescription = _transfer.TransferCOGSAccountDescription;
-                    item8.ReferencedAccountId = _transfer.WholegoodId;
-                    item8.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
-                    item8.ReferenceType = Transaction.ReferenceType.eWholegood;
-                    item8.DocumentLineID = -8;
-                    item8.gSurrogateKey = Guid.Empty;
-                    item8.PostedDate = _document.PostedDate;
-                    AdjustTransactionDetail(item8, _transfer.COGSAmount, false);
+                    transferCogsDetail = _transaction.Details.AddNew();
+                    transferCogsDetail.GLAccountID = _transfer.TransferCOGSAccountId;
+                    transferCogsDetail.GlAccountDescription = _transfer.TransferCOGSAccountDescription;
+                    transferCogsDetail.ReferencedAccountId = _transfer.WholegoodId;
+                    transferCogsDetail.ReferencedAccountDescription = "(" + _transfer.WholegoodId.ToString() + ") " + _transfer.StockNumber;
+                    transferCogsDetail.ReferenceType = Transaction.ReferenceType.eWholegood;
+                    transferCogsDetail.DocumentLineID = -8;
+                    transferCogsDetail.gSurrogateKey = Guid.Empty;
+                    transferCogsDetail.PostedDate = _document.PostedDate;
+                    AdjustTransactionDetail(transferCogsDetail, _transfer.COGSAmount, false);
                 }
             }
         }
