@@ -502,7 +502,7 @@ namespace TELLATIA.WinNetStar.Business
         /// <summary>
         /// 0 is eRentalStatus.eNA.
         /// </summary>
-        private eRentalStatus _rentalStatus = 0;
+        private eRentalStatus _rentalStatus = eRentalStatus.eNA;
 
         /// <summary>
 		/// Gets or sets the fleet Number.
