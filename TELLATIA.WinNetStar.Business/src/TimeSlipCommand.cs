@@ -51,19 +51,19 @@ namespace TELLATIA.WinNetStar.Business
                 {
                     switch (_command)
                     {
-                        case 1:
+                        case (int)eCommandCriteria.UpdateProcessingDate:
                             SetProcessing(tr);
                             break;
-                        case 2:
+                        case (int)eCommandCriteria.RemoveProcessingDate:
                             RemoveProcessing(tr);
                             break;
-                        case 3:
+                        case (int)eCommandCriteria.IsProcessedTimeslip:
                             IsProcessed(tr);
                             break;
-                        case 4:
+                        case (int)eCommandCriteria.IsProcessedRepairOrder:
                             IsProcessedRepairOrder(tr);
                             break;
-                        case 5:
+                        case (int)eCommandCriteria.RepairOrderOpen:
                             CheckRepairOrder(tr);
                             break;
                     }
