@@ -2191,19 +2191,19 @@ namespace TELLATIA.WinNetStar.Business
                             NewTransactionDetail(de, internalinv.DatabaseId, internalinv.AccountDescription, de.RoundTotalCost, "", 0, Transaction.ReferenceType.eNA, counter, true, 0);
                             continue;
                         }
-                        GLAccount reeev = glAccts.GetItem(de.RevenueAccountId);
-                        GLAccount gcogs = glAccts.GetItem(de.CogsAccountId);
-                        GLAccount giinv = glAccts.GetItem(de.AccountId);
+                        GLAccount revenueAccount = glAccts.GetItem(de.RevenueAccountId);
+                        GLAccount cogsAccount = glAccts.GetItem(de.CogsAccountId);
+                        GLAccount inventoryAccount = glAccts.GetItem(de.AccountId);
 
 						// The stored ids are replaced with the DatabaseId of the looked-up
 						// accounts so the line keeps what was actually posted.
-						de.AccountId = giinv.DatabaseId;
-                        de.RevenueAccountId = reeev.DatabaseId;
-                        de.CogsAccountId = gcogs.DatabaseId;
+						de.AccountId = inventoryAccount.DatabaseId;
+                        de.RevenueAccountId = revenueAccount.DatabaseId;
+                        de.CogsAccountId = cogsAccount.DatabaseId;
 
-                        NewTransactionDetail(de, reeev.DatabaseId, reeev.AccountDescription, de.SubTotal, "", 0, Transaction.ReferenceType.eNA, counter, true, 0);
-                        NewTransactionDetail(de, gcogs.DatabaseId, gcogs.AccountDescription, de.RoundTotalCost, "", 0, Transaction.ReferenceType.eNA, counter, false, 0);
-                        NewTransactionDetail(de, giinv.DatabaseId, giinv.AccountDescription, de.RoundTotalCost, "(" + de.SupplierId.ToString() + ") " + de.SupplierReference,
+                        NewTransactionDetail(de, revenueAccount.DatabaseId, revenueAccount.AccountDescription, de.SubTotal, "", 0, Transaction.ReferenceType.eNA, counter, true, 0);
+                        NewTransactionDetail(de, cogsAccount.DatabaseId, cogsAccount.AccountDescription, de.RoundTotalCost, "", 0, Transaction.ReferenceType.eNA, counter, false, 0);
+                        NewTransactionDetail(de, inventoryAccount.DatabaseId, inventoryAccount.AccountDescription, de.RoundTotalCost, "(" + de.SupplierId.ToString() + ") " + de.SupplierReference,
                             de.SupplierId, Transaction.ReferenceType.eSupplier, counter, true, 0);
                         AdjustTransactionDetail(TaxAccount, de.RoundTax, true);
                         continue;
