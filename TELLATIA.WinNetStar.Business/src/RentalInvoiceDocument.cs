@@ -1093,7 +1093,6 @@ namespace TELLATIA.WinNetStar.Business
                 }
             }
         }
-        //Task 922
         private string _shipAddress1 = string.Empty;
         public string ShipAddress1
         {
@@ -1212,7 +1211,6 @@ namespace TELLATIA.WinNetStar.Business
                 }
             }
         }
-        //Task 922  END
 
         private string _locationOfUse = string.Empty;
         public string LocationOfUse
@@ -2686,7 +2684,6 @@ namespace TELLATIA.WinNetStar.Business
             _bodsNonTaxableAmount = dr.GetDecimal("BODSNonTaxableAmount");
             _bodsTaxableAmount = dr.GetDecimal("BODSTaxableAmount");
             _printMemoOnInvoice = dr.GetBoolean("PrintMemoOnInvoice");
-            //Task 922
             try
             {
                 _MfgCreditData = dr.GetString("MfgCreditData");
@@ -2703,7 +2700,6 @@ namespace TELLATIA.WinNetStar.Business
             _locationOfUse = dr.GetString("LocationOfUse");
             _accountingOverride = dr.GetInt32("AccountingOverride");
             _isFinalInvoice = dr.GetBoolean("IsFinalInvoice");
-            //Task 922 END
             try
             {
                 PrintInvoiceNumber = dr.GetString("PrintInvoiceNumber");
@@ -4222,7 +4218,6 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@BODSNonTaxableAmount", DBNull.Value);
             }
             cm.Parameters.AddWithValue("PrintMemoOnInvoice", _printMemoOnInvoice);
-            //task 922
             if (_shipAddress1.Length > 0)
             {
                 cm.Parameters.AddWithValue("@ShipAddress1", _shipAddress1);
@@ -4294,7 +4289,6 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@AccountingOverride", DBNull.Value);
             }
             cm.Parameters.AddWithValue("@IsFinalInvoice", _isFinalInvoice);
-            //task 922 END
 
             cm.Parameters.AddWithValue("@NewRentalInvoiceDocument_ID", _rentalinvoicedocumentId);
             // The same output pair as the insert is declared, so the update procedure is expected
