@@ -201,8 +201,7 @@ namespace TELLATIA.WinNetStar.Business
             // Runs DataPortal_Create locally, copying the criteria values straight into the fields
             // without raising property changes.
             var criteria = new Criteria(codetype,companyid,code, inactive);
-            var obj = DataPortal.Create<PayrollCodeListItem>(criteria);
-           return obj;
+            return DataPortal.Create<PayrollCodeListItem>(criteria);
         }
 
         internal static PayrollCodeListItem GetPayrollCodeListItem(SafeDataReader dr)

@@ -715,8 +715,7 @@ namespace TELLATIA.WinNetStar.Business
     /// </summary>
     public static FunctionalAreas GetFunctionalAreasAssociatedWithPermissions()
     {
-        FunctionalAreas x = Csla.DataPortal.Fetch<FunctionalAreas>(new FilterCriteria(true));
-        return x;
+        return Csla.DataPortal.Fetch<FunctionalAreas>(new FilterCriteria(true));
     }
 
     #endregion
