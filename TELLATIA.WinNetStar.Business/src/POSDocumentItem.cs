@@ -1237,7 +1237,7 @@ namespace TELLATIA.WinNetStar.Business
                 // counts as settled. Otherwise Remaining is compared with AmountAccount. With
                 // AmountAccount 1000: Remaining 1000 gives Open, 400 gives Partial, and 0 gives
                 // Closed.
-                if (_amountAccount == 0 || _customerType == 2)
+                if (_amountAccount == 0 || _customerType == (int)Customer.LCustomerType.Internal)
                 {
                     _invoiceStatus = POSMaster.POSStatus.eClosed;
                     // Zeroing Remaining keeps callers that compare Remaining with Total or

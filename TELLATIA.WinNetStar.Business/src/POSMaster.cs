@@ -1762,7 +1762,7 @@ namespace TELLATIA.WinNetStar.Business
             // CustomerType 2 is handled as internal: no tender lines, only an internal offset
             // account. Every other type posts the tenders. Since the first two tests cover all
             // values, the final else is never reached.
-            if (_posDocument.CustomerType != 2)
+            if (_posDocument.CustomerType != (int)Customer.LCustomerType.Internal)
             {
                 // Each tender line is only created when missing and its amount is non-zero, so a
                 // zero tender adds no zero-valued line.
@@ -1878,7 +1878,7 @@ namespace TELLATIA.WinNetStar.Business
                     AdjustTransactionDetail(otherTD, _posDocument.AmountOther, false);
                 }
             }
-            else if (_posDocument.CustomerType == 2)
+            else if (_posDocument.CustomerType == (int)Customer.LCustomerType.Internal)
             {
                 // The internal detail is created with no amount; ProcessDetails then accumulates
                 // the cost of each line onto it.
@@ -1897,7 +1897,7 @@ namespace TELLATIA.WinNetStar.Business
 
             // Must run after the tender and tax lines exist, since it adds tax onto taxTD and
             // internal costs onto internalTD.
-            ProcessDetails(accts, defaults, internalTD, taxTD, _posDocument.CustomerType == 2, customerrefid);
+            ProcessDetails(accts, defaults, internalTD, taxTD, _posDocument.CustomerType == (int)Customer.LCustomerType.Internal, customerrefid);
 
             // Balance is the net debit of the tender lines. The tax line is not added in, and
             // additionalTaxTD is only counted when it already exists on the transaction, since
