@@ -1780,11 +1780,11 @@ namespace TELLATIA.WinNetStar.Business
                     // not listed fall to the generic credit card text with the card reference.
                     switch (_posDocument.MfgCreditTypeId)
                     {
-                        case 1: creditcardTD.ReferencedAccountDescription = "Farm Plan (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
-                        case 2: creditcardTD.ReferencedAccountDescription = "IXRAREX (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
-                        case 3: creditcardTD.ReferencedAccountDescription = "AGCO (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
-						case 4: creditcardTD.ReferencedAccountDescription = "Fleet Charge (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
-                        case 7:
+                        case (int)Customer.eMfgCreditType.eFarmPlan: creditcardTD.ReferencedAccountDescription = "Farm Plan (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
+                        case (int)Customer.eMfgCreditType.eIXRAREX: creditcardTD.ReferencedAccountDescription = "IXRAREX (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
+                        case (int)Customer.eMfgCreditType.eAGCO: creditcardTD.ReferencedAccountDescription = "AGCO (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
+						case (int)Customer.eMfgCreditType.eFleetCharge: creditcardTD.ReferencedAccountDescription = "Fleet Charge (" + _posDocument.CustomerName + ") (" + customerrefid.ToString() + ")"; break;
+                        case (int)Customer.eMfgCreditType.eFreeway:
                             {
                                 ValidateCreditCardCommand cmd = new ValidateCreditCardCommand();
                                 creditcardTD.ReferencedAccountDescription = "Freeway (" + cmd.CreditCardType(_posDocument.MfgCreditAccount) + ") (" + customerrefid.ToString() + ")"; break;
