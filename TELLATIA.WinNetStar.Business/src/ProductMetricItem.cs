@@ -619,7 +619,7 @@ namespace TELLATIA.WinNetStar.Business
             get
             {
                 // Only pricing value 1 is checked for a secondary core charge.
-                if (Prices.GetPricingValue(1).PriceSCore == 0.00M)
+                if (Prices.GetPricingValue((int)ProductPricingType.OrderCost).PriceSCore == 0.00M)
                 {
                     return false;
                 }
@@ -1039,99 +1039,99 @@ namespace TELLATIA.WinNetStar.Business
 
         public decimal CostStoreWOCore
         {
-            get { return Prices.GetPricingValue(1).StorePriceWOCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.OrderCost).StorePriceWOCore; }
         }
 
         public decimal CostStorePCore
         {
-            get { return Prices.GetPricingValue(1).StorePricePCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.OrderCost).StorePricePCore; }
         }
 
         public decimal CostStoreTotal
         {
-            get { return Prices.GetPricingValue(1).StorePriceTotal; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.OrderCost).StorePriceTotal; }
         }
 
         public decimal ListStoreWOCore
         {
-            get { return Prices.GetPricingValue(2).StorePriceWOCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.List).StorePriceWOCore; }
         }
 
         public decimal ListStorePCore
         {
-            get { return Prices.GetPricingValue(2).StorePricePCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.List).StorePricePCore; }
         }
 
         public decimal ListStoreTotal
         {
-            get { return Prices.GetPricingValue(2).StorePriceTotal; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.List).StorePriceTotal; }
         }
 
         public decimal TradeStoreWOCore
         {
-            get { return Prices.GetPricingValue(3).StorePriceWOCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Trade).StorePriceWOCore; }
         }
 
         public decimal TradeStorePCore
         {
-            get { return Prices.GetPricingValue(3).StorePricePCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Trade).StorePricePCore; }
         }
 
         public decimal TradeStoreTotal
         {
-            get { return Prices.GetPricingValue(3).StorePriceTotal; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Trade).StorePriceTotal; }
         }
 
         public decimal Special1StoreWOCore
         {
-            get { return Prices.GetPricingValue(4).StorePriceWOCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special1).StorePriceWOCore; }
         }
 
         public decimal Special1StorePCore
         {
-            get { return Prices.GetPricingValue(4).StorePricePCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special1).StorePricePCore; }
         }
 
         public decimal Special1StoreTotal
         {
-            get { return Prices.GetPricingValue(4).StorePriceTotal; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special1).StorePriceTotal; }
         }
 
         public decimal Special2StoreWOCore
         {
-            get { return Prices.GetPricingValue(5).StorePriceWOCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special2).StorePriceWOCore; }
         }
 
         public decimal Special2StorePCore
         {
-            get { return Prices.GetPricingValue(5).StorePricePCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special2).StorePricePCore; }
         }
 
         public decimal Special2StoreTotal
         {
-            get { return Prices.GetPricingValue(5).StorePriceTotal; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special2).StorePriceTotal; }
         }
 
         public decimal Special3StoreWOCore
         {
-            get { return Prices.GetPricingValue(6).StorePriceWOCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special3).StorePriceWOCore; }
         }
 
         public decimal Special3StorePCore
         {
-            get { return Prices.GetPricingValue(6).StorePricePCore; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special3).StorePricePCore; }
         }
 
         public decimal Special3StoreTotal
         {
-            get { return Prices.GetPricingValue(6).StorePriceTotal; }
+            get { return Prices.GetPricingValue((int)ProductPricingType.Special3).StorePriceTotal; }
         }
 
         public decimal CostMargin
         {
             get
             {
-                return Prices.GetPricingValue(1).Margin;
+                return Prices.GetPricingValue((int)ProductPricingType.OrderCost).Margin;
             }
         }
 
@@ -1139,7 +1139,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                return Prices.GetPricingValue(2).Margin;
+                return Prices.GetPricingValue((int)ProductPricingType.List).Margin;
             }
         }
 
@@ -1147,7 +1147,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                return Prices.GetPricingValue(3).Margin;
+                return Prices.GetPricingValue((int)ProductPricingType.Trade).Margin;
             }
         }
 
@@ -1155,7 +1155,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                return Prices.GetPricingValue(4).Margin;
+                return Prices.GetPricingValue((int)ProductPricingType.Special1).Margin;
             }
         }
 
@@ -1163,7 +1163,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                return Prices.GetPricingValue(5).Margin;
+                return Prices.GetPricingValue((int)ProductPricingType.Special2).Margin;
             }
         }
 
@@ -1171,7 +1171,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                return Prices.GetPricingValue(6).Margin;
+                return Prices.GetPricingValue((int)ProductPricingType.Special3).Margin;
             }
         }
 

@@ -213,75 +213,75 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         public decimal CostStoreWOCore
         {
-            get { return this.Prices.GetPricingValue(1).StorePriceWOCore;}
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.OrderCost).StorePriceWOCore;}
         }
         public decimal CostStorePCore
         {
-            get { return this.Prices.GetPricingValue(1).StorePricePCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.OrderCost).StorePricePCore; }
         }
         public decimal CostStoreTotal
         {
-            get { return this.Prices.GetPricingValue(1).StorePriceTotal; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.OrderCost).StorePriceTotal; }
         }
         public decimal ListStoreWOCore
         {
-            get { return this.Prices.GetPricingValue(2).StorePriceWOCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.List).StorePriceWOCore; }
         }
         public decimal ListStorePCore
         {
-            get { return this.Prices.GetPricingValue(2).StorePricePCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.List).StorePricePCore; }
         }
         public decimal ListStoreTotal
         {
-            get { return this.Prices.GetPricingValue(2).StorePriceTotal; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.List).StorePriceTotal; }
         }
         public decimal TradeStoreWOCore
         {
-            get { return this.Prices.GetPricingValue(3).StorePriceWOCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Trade).StorePriceWOCore; }
         }
         public decimal TradeStorePCore
         {
-            get { return this.Prices.GetPricingValue(3).StorePricePCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Trade).StorePricePCore; }
         }
         public decimal TradeStoreTotal
         {
-            get { return this.Prices.GetPricingValue(3).StorePriceTotal; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Trade).StorePriceTotal; }
         }
         public decimal Special1StoreWOCore
         {
-            get { return this.Prices.GetPricingValue(4).StorePriceWOCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special1).StorePriceWOCore; }
         }
         public decimal Special1StorePCore
         {
-            get { return this.Prices.GetPricingValue(4).StorePricePCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special1).StorePricePCore; }
         }
         public decimal Special1StoreTotal
         {
-            get { return this.Prices.GetPricingValue(4).StorePriceTotal; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special1).StorePriceTotal; }
         }
         public decimal Special2StoreWOCore
         {
-            get { return this.Prices.GetPricingValue(5).StorePriceWOCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special2).StorePriceWOCore; }
         }
         public decimal Special2StorePCore
         {
-            get { return this.Prices.GetPricingValue(5).StorePricePCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special2).StorePricePCore; }
         }
         public decimal Special2StoreTotal
         {
-            get { return this.Prices.GetPricingValue(5).StorePriceTotal; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special2).StorePriceTotal; }
         }
         public decimal Special3StoreWOCore
         {
-            get { return this.Prices.GetPricingValue(6).StorePriceWOCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special3).StorePriceWOCore; }
         }
         public decimal Special3StorePCore
         {
-            get { return this.Prices.GetPricingValue(6).StorePricePCore; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special3).StorePricePCore; }
         }
         public decimal Special3StoreTotal
         {
-            get { return this.Prices.GetPricingValue(6).StorePriceTotal; }
+            get { return this.Prices.GetPricingValue((int)ProductPricingType.Special3).StorePriceTotal; }
         }
         public int LocationId
         {
