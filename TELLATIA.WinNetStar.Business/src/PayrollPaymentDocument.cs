@@ -57,16 +57,16 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                decimal intBalance = 0;
+                decimal balance = 0;
 
                 foreach (PayrollPaymentDetail ppd in _payrollPayment.PayrollPaymentDetails)
                 {
                     //BUG:Round Down-Round Up Fix
-                    intBalance -= (decimal)System.Data.SqlTypes.SqlDecimal.Round(ppd.Debit, 2);
-                    intBalance += (decimal)System.Data.SqlTypes.SqlDecimal.Round(ppd.Credit, 2);
+                    balance -= (decimal)System.Data.SqlTypes.SqlDecimal.Round(ppd.Debit, 2);
+                    balance += (decimal)System.Data.SqlTypes.SqlDecimal.Round(ppd.Credit, 2);
                 }
 
-                return intBalance;
+                return balance;
             }
         }
         /// <summary>
@@ -76,29 +76,29 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                decimal intDebit = 0;
+                decimal debit = 0;
 
                 foreach (PayrollPaymentDetail ppd in _payrollPayment.PayrollPaymentDetails)
                 {
-                    intDebit += ppd.Debit;
+                    debit += ppd.Debit;
                 }
 
-                return intDebit;
+                return debit;
             }
         }
         public decimal TransBalance
         {
             get
             {
-                decimal intBalance = 0;
+                decimal balance = 0;
 
                 foreach (TransactionDetail ttd in _transaction.Details)
                 {
-                    intBalance -= ttd.AmountDebit;
-                    intBalance += ttd.AmountCredit;
+                    balance -= ttd.AmountDebit;
+                    balance += ttd.AmountCredit;
                 }
 
-                return intBalance;
+                return balance;
             }
         }
 
