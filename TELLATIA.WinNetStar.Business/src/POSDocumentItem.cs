@@ -452,7 +452,7 @@ namespace TELLATIA.WinNetStar.Business
                 // string rather than "Unknown".
                 switch (_mfgCreditTypeId)
                 {
-                    case 1:
+                    case (int)Customer.eMfgCreditType.eFarmPlan:
                         return "Farm Plan";
                     default:
                         return "";
