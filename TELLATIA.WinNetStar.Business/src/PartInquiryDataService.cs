@@ -348,7 +348,7 @@ namespace TELLATIA.WinNetStar.Business
                             client.Close();
                             CheckResponseForError(respRemanInfo.returnCode.description);
 
-                            returnValue = CreateRemainInfoBO(respRemanInfo);
+                            returnValue = CreateRemanInfoBO(respRemanInfo);
                             break;
                         case WebServiceOperation.getVintageAvailability:
                             CSPS.PartInquiry.getVintageAvailabilityType getVintageAvailabilityReq = new CSPS.PartInquiry.getVintageAvailabilityType();
@@ -483,7 +483,7 @@ namespace TELLATIA.WinNetStar.Business
         /// Each reman part collects three independent number lists: new, reman and core. Each list
         /// is filled only when the service sends it.
         /// </summary>
-        private CSPS_PartRemans CreateRemainInfoBO(TELLATIA.WinNetStar.Business.CSPS.PartInquiry.getRemanInfoResponseType response)
+        private CSPS_PartRemans CreateRemanInfoBO(TELLATIA.WinNetStar.Business.CSPS.PartInquiry.getRemanInfoResponseType response)
         {
             // create BO
             CSPS_PartRemans cspsParts = CSPS_PartRemans.NewCSPS_PartRemans();
