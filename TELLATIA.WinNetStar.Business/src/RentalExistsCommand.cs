@@ -31,24 +31,24 @@ namespace TELLATIA.WinNetStar.Business
         }
         protected override void DataPortal_Execute()
         {
-            using (var cmd = new SqlConnection(Database.WinNetStarAppConnection))
+            using (var cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
-                cmd.Open();
+                cn.Open();
 
-                using (var CancelriegForeclosure = cmd.CreateCommand())
+                using (var cm = cn.CreateCommand())
                 {
-                    CancelriegForeclosure.CommandType = CommandType.StoredProcedure;
+                    cm.CommandType = CommandType.StoredProcedure;
                     // A timeout of 0 lets the procedure run with no time limit.
-                    CancelriegForeclosure.CommandTimeout = 0;
-                    CancelriegForeclosure.CommandText = "ExistsRentalInvoiceCreate";
-                    CancelriegForeclosure.Parameters.AddWithValue("@CompanyID", _companyID);
+                    cm.CommandTimeout = 0;
+                    cm.CommandText = "ExistsRentalInvoiceCreate";
+                    cm.Parameters.AddWithValue("@CompanyID", _companyID);
                     // Adding the bool value makes the parameter a bit type. Its false value only
                     // sets that type, because the procedure fills the output.
-                    CancelriegForeclosure.Parameters.AddWithValue("@Exists", _exists);
-                    CancelriegForeclosure.Parameters["@Exists"].Direction = ParameterDirection.Output;
-                    CancelriegForeclosure.ExecuteNonQuery();
+                    cm.Parameters.AddWithValue("@Exists", _exists);
+                    cm.Parameters["@Exists"].Direction = ParameterDirection.Output;
+                    cm.ExecuteNonQuery();
                     // This cast throws if the procedure leaves @Exists as NULL.
-                    _exists = (bool)CancelriegForeclosure.Parameters["@Exists"].Value;
+                    _exists = (bool)cm.Parameters["@Exists"].Value;
                 }
             }
         }
