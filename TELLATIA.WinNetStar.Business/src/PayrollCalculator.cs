@@ -2179,9 +2179,9 @@ namespace TELLATIA.WinNetStar.Business
         {
             PayrollTaxSupplementalItem _item;
             PayrollTaxSupplementalItems _items = PayrollTaxSupplementalItems.GetPayrollTaxSupplementalItems(pt.TaxingJurisdictionID, _TaxYear);
-            int o = Convert.ToInt32(pee.NumberOfExemptions);
+            int iExemptions = Convert.ToInt32(pee.NumberOfExemptions);
             decimal dAllowance = 0;
-            if (o <= 1)
+            if (iExemptions <= 1)
             {
                 _item = _items.Find("Standard Deduction", pee.FilingStatus, 0, 1);
             }
@@ -2196,20 +2196,20 @@ namespace TELLATIA.WinNetStar.Business
         {
             PayrollTaxSupplementalItem _item;
             PayrollTaxSupplementalItems _items = PayrollTaxSupplementalItems.GetPayrollTaxSupplementalItems(pt.TaxingJurisdictionID, _TaxYear);
-            int o = Convert.ToInt32(pee.NumberOfExemptions);
+            int iExemptions = Convert.ToInt32(pee.NumberOfExemptions);
             decimal dAllowance = 0;
             _item = _items.Find("Exemption Allowance", pee.FilingStatus, 1, 99);
-            dAllowance = (_item.Amount * o);
+            dAllowance = (_item.Amount * iExemptions);
             return dAllowance * -1;
         }
         private decimal CalculateColoradoAllowance(PayrollEmployeeExemption pee, PayrollTax pt)
         {
             PayrollTaxSupplementalItem _item;
             PayrollTaxSupplementalItems _items = PayrollTaxSupplementalItems.GetPayrollTaxSupplementalItems(pt.TaxingJurisdictionID, _TaxYear);
-            int o = Convert.ToInt32(pee.NumberOfExemptions);
+            int iExemptions = Convert.ToInt32(pee.NumberOfExemptions);
             decimal dAllowance = 0;
 
-            _item = _items.Find("Exemption Allowance", "ALL", o, o);
+            _item = _items.Find("Exemption Allowance", "ALL", iExemptions, iExemptions);
             dAllowance = (_item.Amount );
             return dAllowance * -1;
         }
@@ -2217,10 +2217,10 @@ namespace TELLATIA.WinNetStar.Business
         {
             PayrollTaxSupplementalItem _item;
             PayrollTaxSupplementalItems _items = PayrollTaxSupplementalItems.GetPayrollTaxSupplementalItems(pt.TaxingJurisdictionID, _TaxYear);
-            int o = Convert.ToInt32(pee.NumberOfExemptions);
+            int iExemptions = Convert.ToInt32(pee.NumberOfExemptions);
             decimal dAllowance = 0;
             decimal dMOAllowance = 0;
-            if (o > 0)
+            if (iExemptions > 0)
             {
                 _item = _items.Find("Exemption Allowance", pee.FilingStatus, 1, 1);
                 dMOAllowance = _item.Amount;
@@ -2229,20 +2229,20 @@ namespace TELLATIA.WinNetStar.Business
                     case "Single":
                     case "Married Filing Combined - Spouse Works":
                     case "Head of Household":
-                        if (o > 1)
+                        if (iExemptions > 1)
                         {
                             _item = _items.Find("Exemption Allowance", pee.FilingStatus, 2, 99);
-                            dMOAllowance += (_item.Amount * (o - 1));
+                            dMOAllowance += (_item.Amount * (iExemptions - 1));
                         }
                         break;
 
                     case "Married Filing Combined - Spouse Does Not Work":
                         _item = _items.Find("Exemption Allowance", pee.FilingStatus, 2, 2);
                         dMOAllowance += _item.Amount;
-                        if (o > 2)
+                        if (iExemptions > 2)
                         {
                             _item = _items.Find("Exemption Allowance", pee.FilingStatus, 3, 99);
-                            dMOAllowance += (_item.Amount) * (o - 2);
+                            dMOAllowance += (_item.Amount) * (iExemptions - 2);
                         }
                         break;
                 }
