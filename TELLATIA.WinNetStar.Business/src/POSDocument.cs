@@ -872,20 +872,20 @@ namespace TELLATIA.WinNetStar.Business
         {
             get
             {
-                bool a = Details.Voidable && !IsNew && (POSDocumentStatus == POSMaster.POSStatus.eOpen || _documentType != POSMaster.POSDocumentType.eInvoice) && DepositUnusedAmount == 0;
+                bool voidable = Details.Voidable && !IsNew && (POSDocumentStatus == POSMaster.POSStatus.eOpen || _documentType != POSMaster.POSDocumentType.eInvoice) && DepositUnusedAmount == 0;
 
                 if (_documentType == POSMaster.POSDocumentType.eInvoice)
                 {
                     if (_paymentType == POSMaster.POSPaymentType.eCash || _paymentType == POSMaster.POSPaymentType.eCredit || _paymentType == POSMaster.POSPaymentType.eCheck)
                     {
-                        a = true;
+                        voidable = true;
                     }
                 }
                 if (_isDeposit && _depositAppliedAmount != 0)
                 {
-                    a = false;
+                    voidable = false;
                 }
-                return a;
+                return voidable;
             }
 
             
