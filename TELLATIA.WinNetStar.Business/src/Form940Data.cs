@@ -12,7 +12,7 @@ namespace TELLATIA.WinNetStar.Business
 	/// This class is a root object.
 	/// </summary>
     [Serializable]
-	public class Form940Data : ReadOnlyBase<Form941Data>
+	public class Form940Data : ReadOnlyBase<Form940Data>
 	{
 		#region Variables and Properties
 		
