@@ -17,11 +17,10 @@ namespace TELLATIA.WinNetStar.Business
         public int AccountID = 0;
         public string AccountDescription = string.Empty;
 
-        public static void GetInventoryAdjustmentAccount(int locationid)
+        public static LocationInventoryAccountCommand GetInventoryAdjustmentAccount(int locationid)
         {
-            // The executed command returned by the data portal is discarded, so the account values
-            // are not available to the caller from this method.
-            DataPortal.Execute<LocationInventoryAccountCommand>(new LocationInventoryAccountCommand(locationid));
+            // The data portal returns the executed command; the caller reads the account values from it.
+            return DataPortal.Execute<LocationInventoryAccountCommand>(new LocationInventoryAccountCommand(locationid));
         }
 
         /// <summary>
