@@ -168,13 +168,11 @@ namespace TELLATIA.WinNetStar.Business
 			get
 			{
 				CanReadProperty("Description1", true);
-                // An empty Description1 falls back to Code when read. The getter raises
-                // PropertyHasChanged, so merely reading it can mark a fetched object dirty and
-                // lead to a save.
+                // An empty Description1 falls back to Code when read; the read leaves the
+                // field and the dirty state as they are.
                 if (String.IsNullOrEmpty(_description1))
                 {
-                    _description1 = _code;
-                    PropertyHasChanged("Description1");
+                    return _code;
                 }
                 return _description1;
 			}
