@@ -652,10 +652,10 @@ namespace TELLATIA.WinNetStar.Business
 
 		#region Factory Methods
 
-        internal static NewProductAssociation NewNewProductAssociation()
+        internal static NewProductAssociation NewNewProductAssociation(int locationid)
         {
 
-            return new NewProductAssociation();
+            return new NewProductAssociation(locationid);
         }
 
         internal static NewProductAssociation GetNewProductAssociation(Csla.Data.SafeDataReader dr)
@@ -668,8 +668,9 @@ namespace TELLATIA.WinNetStar.Business
 		/// Initializes a new instance of the <see cref="NewProductAssociation"/> class.
 		/// </summary>
 		/// <remarks> Do not use to create a Csla object. Use factory methods instead.</remarks>
-		private NewProductAssociation()
+		private NewProductAssociation(int locationid)
 		{
+            _locationid = locationid;
             // New objects get unique negative ids, -3, -4 and so on, counting down from -2 across
             // all instances, so unsaved rows never collide with database ids, which are positive.
             // Interlocked keeps concurrent creation from handing out the same id.
