@@ -46,8 +46,7 @@ namespace TELLATIA.WinNetStar.Business
         /// </summary>
         private SmartDate _lastModifiedDate = new SmartDate(System.DateTime.Now);
         /// <summary>
-        /// Loaded from the Description column but never sent to the insert or update procedures, so
-        /// a change to it is not saved by those paths.
+        /// Loaded from the Description column and sent to the insert and update procedures.
         /// </summary>
         private string _description = string.Empty;
         /// <summary>
@@ -532,6 +531,7 @@ namespace TELLATIA.WinNetStar.Business
         private void AddInsertParameters(SqlCommand cm)
         {
             cm.Parameters.AddWithValue("@Sales_Tax_Name", _salesTaxName);
+            cm.Parameters.AddWithValue("@Description", _description);
             cm.Parameters.AddWithValue("@Supplier_ID", _supplierId);
             cm.Parameters.AddWithValue("@Apply_Limits", _applyLimits);
             cm.Parameters.AddWithValue("@Tax_Limit_Type_ID", _taxLimitTypeId);
@@ -596,6 +596,7 @@ namespace TELLATIA.WinNetStar.Business
             // zero.
             cm.Parameters.AddWithValue("@Sales_Tax_Type_ID", _id);
             cm.Parameters.AddWithValue("@Sales_Tax_Name", _salesTaxName);
+            cm.Parameters.AddWithValue("@Description", _description);
             cm.Parameters.AddWithValue("@Supplier_ID", _supplierId);
             cm.Parameters.AddWithValue("@Apply_Limits", _applyLimits);
             cm.Parameters.AddWithValue("@Tax_Limit_Type_ID", _taxLimitTypeId);
