@@ -463,6 +463,7 @@ namespace TELLATIA.WinNetStar.Business
 				cm.Parameters.AddWithValue("@Postal_Code", _postalCode);
 			else
 				cm.Parameters.AddWithValue("@Postal_Code", DBNull.Value);
+			cm.Parameters.AddWithValue("@ReferenceID", _referenceId);
 			}
 
 		/// <summary>
@@ -525,6 +526,7 @@ namespace TELLATIA.WinNetStar.Business
 				cm.Parameters.AddWithValue("@Postal_Code", _postalCode);
 			else
 				cm.Parameters.AddWithValue("@Postal_Code", DBNull.Value);
+			cm.Parameters.AddWithValue("@ReferenceID", _referenceId);
 			}
 
 		/// <summary>
