@@ -40,7 +40,7 @@ namespace TELLATIA.WinNetStar.Business
         public static TimeSlips GetTimeSlipsForDocument(int documentid, bool displaycostdata)
         {
             // Company, location and employee are zero, and only documentid and displaycostdata
-            // matter because the document procedure takes just @DocumentID.
+            // matter because the document procedure takes just @DocumentID and @DisplayCostData.
             return DataPortal.Fetch<TimeSlips>(new FilterCriteria(0, 0, 0, DateTime.Now, DateTime.Now, 0, 0, 
                 documentid, false,"", false, displaycostdata));
         }
@@ -121,11 +121,12 @@ namespace TELLATIA.WinNetStar.Business
                 // query blocks instead of failing.
                 cm.CommandTimeout = 0;
                 // DocumentID is checked before LocationID, so a nonzero DocumentID always selects
-                // GetTimeSlipsByDoc and every other filter is ignored.
+                // GetTimeSlipsByDoc and every other filter but DisplayCostData is ignored.
                 if (criteria.DocumentID!= 0)
                 {
                     cm.CommandText = "GetTimeSlipsByDoc";
                     cm.Parameters.AddWithValue("@DocumentID", criteria.DocumentID);
+                    cm.Parameters.AddWithValue("@DisplayCostData", criteria.DisplayCostData);
                 }
                 else
                 {
