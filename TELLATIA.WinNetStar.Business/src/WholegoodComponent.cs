@@ -1156,7 +1156,7 @@ namespace TELLATIA.WinNetStar.Business
                 }
                 // Save runs outside the SqlTransaction passed in. A failure here does not roll
                 // back the component row.
-                _userdefinedfieldvalues.Save();
+                _userdefinedfieldvalues = _userdefinedfieldvalues.Save();
             }
         }
 
