@@ -608,8 +608,8 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@CustomerID", _customerID);
             cm.Parameters.AddWithValue("@CustomerName", _customerName);
             cm.Parameters.AddWithValue("@Inactive", _inactive);
-            // Empty strings are sent as DBNull so the stored procedure stores NULL, not "". Name
-            // and Inactive are always sent as values. Balance, activity, reference, e-mail,
+            // Empty strings are sent as DBNull so the stored procedure stores NULL, not "". Name,
+            // Inactive and ReferenceID are always sent as values. Balance, activity, e-mail,
             // grouping and custom fields are not saved here.
             if (_address1.Length > 0)
             {
@@ -651,6 +651,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 cm.Parameters.AddWithValue("@Postal_Code", System.DBNull.Value);
             }
+            cm.Parameters.AddWithValue("@ReferenceID", _referenceId);
 		}
 
 		#endregion
@@ -732,6 +733,7 @@ namespace TELLATIA.WinNetStar.Business
             {
                 cm.Parameters.AddWithValue("@Postal_Code", System.DBNull.Value);
             }
+            cm.Parameters.AddWithValue("@ReferenceID", _referenceId);
 		}
 
 		private void UpdateChildren(SqlConnection cn)
