@@ -46,9 +46,8 @@ namespace TELLATIA.WinNetStar.Business
 
       /// <summary>
       /// Walks the lines in DueDate order and returns the last one due on or before the date. A
-      /// date before the first due date returns that first line with its balances, payment amount
-      /// and payment number zeroed. Those are real property sets on a list item, so they mark it
-      /// dirty and a later save would write the zeros.
+      /// date before the first due date returns a copy of that first line with its balances, payment
+      /// amount and payment number zeroed; the line in the list is left unchanged.
       /// </summary>
       public LoanDetail FindPaymentNumberBasedOnDueDate(DateTime date)
       {
@@ -66,7 +65,7 @@ namespace TELLATIA.WinNetStar.Business
                   //if the days past statement date.. there is lost interest
                   if (date < detail.DueDate)
                   {
-                      result = detail;
+                      result = detail.Clone();
                       result.BalanceAfter = 0;
                       result.PaymentAmount = 0;
                       result.PaymentNumber = 0;
