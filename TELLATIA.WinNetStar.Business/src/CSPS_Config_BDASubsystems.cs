@@ -78,15 +78,18 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Deleted rows are not visited, so removing an item never reaches the database.
+        /// Removed rows are deleted first, then new rows are inserted and changed rows updated.
         /// </summary>
         protected override void DataPortal_Update()
         {
             this.RaiseListChangedEvents = false;
-            // loop through each non-deleted child object and call its Update() method
+            // delete each removed child object, then call Insert() or Update() on the others
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_BDASubsystem obj in DeletedList)
+                    obj.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (CSPS_Config_BDASubsystem obj in this)
                 {
                     // Rows are written one by one over a shared connection with no transaction; a
