@@ -98,17 +98,20 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Deleted rows are not visited here, so removing an item never reaches the database.
+        /// Removed rows are deleted first, then new rows are inserted and changed rows updated.
         /// </summary>
         protected override void DataPortal_Update()
         {
             // Events are not restored if a save throws, so the list stays silent after a failed
             // save.
             this.RaiseListChangedEvents = false;
-            // loop through each non-deleted child object and call its Update() method
+            // delete each removed child object, then call Insert() or Update() on the others
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_BuyBackType obj in DeletedList)
+                    obj.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (CSPS_Config_BuyBackType obj in this)
                 {
                     // Each row is written on its own over one shared connection with no
