@@ -83,8 +83,8 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// One connection, no transaction: rows saved before a failure stay saved, and removed rows
-        /// are not deleted.
+        /// One connection, no transaction: rows saved before a failure stay saved. Removed rows are
+        /// deleted first, then new rows are inserted and changed rows updated.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -92,6 +92,9 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_Carrier item in DeletedList)
+                    item.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (CSPS_Config_Carrier item in this)
                 {
                     if (item.IsNew)
