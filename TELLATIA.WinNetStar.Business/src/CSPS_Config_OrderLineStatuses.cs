@@ -110,8 +110,9 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// This saves new and changed items one command at a time on one connection, with no
-        /// transaction. A failure partway through leaves earlier rows already saved.
+        /// This deletes removed items first, then saves new and changed items, one command at a
+        /// time on one connection, with no transaction. A failure partway through leaves earlier
+        /// rows already saved.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -121,8 +122,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 cn.Open();
 
-                // The loop covers only items still in the list. Removed items are never deleted
-                // from the database.
+                foreach (CSPS_Config_OrderLineStatus objCSPS_Config_OrderLineStatus in DeletedList)
+                    objCSPS_Config_OrderLineStatus.DeleteSelf(cn);
+                DeletedList.Clear();
+
+                // The loop covers the items still in the list; removed items were deleted above.
                 foreach (CSPS_Config_OrderLineStatus objCSPS_Config_OrderLineStatus in this)
                 {
                     if (objCSPS_Config_OrderLineStatus.IsNew)
