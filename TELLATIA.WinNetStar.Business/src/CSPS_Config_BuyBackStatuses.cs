@@ -113,8 +113,8 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Inserts new items and updates edited ones on one connection with no transaction. Removed
-        /// items are not deleted.
+        /// Deletes removed items first, then inserts new items and updates edited ones, on one
+        /// connection with no transaction.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -123,6 +123,11 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_BuyBackStatus item in DeletedList)
+                {
+                    item.DeleteSelf(cn);
+                }
+                DeletedList.Clear();
                 foreach (CSPS_Config_BuyBackStatus item in this)
                 {
                     if (item.IsNew)
