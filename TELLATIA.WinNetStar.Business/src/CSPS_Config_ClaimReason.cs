@@ -726,6 +726,26 @@ namespace TELLATIA.WinNetStar.Business
                 cm.Parameters.AddWithValue("@InvoiceNumberRequired", DBNull.Value);
         }
 
+        internal void DeleteSelf(SqlConnection cn)
+        {
+            // A row that was never saved has nothing in the database to remove.
+            if (IsNew) return;
+            ExecuteDelete(cn);
+            MarkNew();
+        }
+
+        private void ExecuteDelete(SqlConnection cn)
+        {
+            using (SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandTimeout = 0;
+                cm.CommandType = CommandType.StoredProcedure;
+                cm.CommandText = "DeleteCSPS_ClaimReason";
+                cm.Parameters.AddWithValue("@Code", _code);
+                cm.ExecuteNonQuery();
+            }
+        }
+
         #endregion
     }
 }

@@ -91,8 +91,8 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Every item is visited, and each one skips itself unless dirty. Removed items are not
-        /// written here, so deletions never reach the database.
+        /// Removed items are deleted first. Then every item is visited, and each one skips itself
+        /// unless dirty.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -101,6 +101,11 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_ClaimReason item in DeletedList)
+                {
+                    item.DeleteSelf(cn);
+                }
+                DeletedList.Clear();
                 // All writes share one open connection but no transaction. A failure partway
                 // leaves the earlier rows saved.
                 foreach (CSPS_Config_ClaimReason item in this)

@@ -93,8 +93,9 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// This saves new and changed items one command at a time on one connection, with no
-        /// transaction. A failure partway through leaves earlier rows already saved.
+        /// This deletes removed items first, then saves new and changed items, one command at a
+        /// time on one connection, with no transaction. A failure partway through leaves earlier
+        /// rows already saved.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -104,8 +105,11 @@ namespace TELLATIA.WinNetStar.Business
             {
                 cn.Open();
 
-                // The loop covers only items still in the list. Removed items are never deleted
-                // from the database.
+                foreach (CSPS_Config_ClaimReason objCSPS_Config_ClaimReason in DeletedList)
+                    objCSPS_Config_ClaimReason.DeleteSelf(cn);
+                DeletedList.Clear();
+
+                // The loop covers the items still in the list; removed items were deleted above.
                 foreach (CSPS_Config_ClaimReason objCSPS_Config_ClaimReason in this)
                 {
                     if (objCSPS_Config_ClaimReason.IsNew)
