@@ -200,6 +200,26 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@Description", _description);
         }
 
+        internal void DeleteSelf(SqlConnection cn)
+        {
+            // A row that was never saved has nothing in the database to remove.
+            if (IsNew) return;
+            this.ExecuteDelete(cn);
+            MarkNew();
+        }
+
+        private void ExecuteDelete(SqlConnection cn)
+        {
+            using (SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandTimeout = 0;
+                cm.CommandType = System.Data.CommandType.StoredProcedure;
+                cm.CommandText = "DeleteCSPS_Warehouse";
+                cm.Parameters.AddWithValue("@Code", _code);
+                cm.ExecuteNonQuery();
+            }
+        }
+
         #endregion
     }
 }

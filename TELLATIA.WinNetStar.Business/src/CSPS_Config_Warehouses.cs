@@ -88,7 +88,7 @@ namespace TELLATIA.WinNetStar.Business
 
         /// <summary>
         /// All rows share one open connection but no transaction, so a failure midway leaves
-        /// earlier rows saved. Removed rows are never deleted here.
+        /// earlier rows saved. Removed rows are deleted first.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -96,6 +96,9 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_Warehouse obj in DeletedList)
+                    obj.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (CSPS_Config_Warehouse item in this)
                 {
                     // New rows go to Insert, loaded rows to Update; both skip rows that are not
