@@ -126,7 +126,7 @@ namespace TELLATIA.WinNetStar.Business
 
 		/// <summary>
 		/// Each child is saved on one shared connection with no transaction, so a failure partway
-		/// through leaves the earlier rows already saved. Removed items are not visited here.
+		/// through leaves the earlier rows already saved. Removed items are deleted first.
 		/// </summary>
 		protected override void DataPortal_Update()
 		{
@@ -134,6 +134,11 @@ namespace TELLATIA.WinNetStar.Business
 			using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
 			{
 				cn.Open();
+				foreach (CSPS_Config_RetailOrderTypeWarehouse obj in DeletedList)
+				{
+					obj.DeleteSelf(cn);
+				}
+				DeletedList.Clear();
 				foreach (CSPS_Config_RetailOrderTypeWarehouse obj in this)
 				{
 					if (obj.IsNew)
@@ -418,6 +423,29 @@ namespace TELLATIA.WinNetStar.Business
 			cm.Parameters.AddWithValue("@Sequence", _sequence);
 			cm.Parameters.AddWithValue("@UpgradeDowngrade", _upgradeDowngrade);
 			cm.Parameters.AddWithValue("@CarrierCode", _carrierCode);
+		}
+
+		internal void DeleteSelf(SqlConnection cn)
+		{
+			// A row that was never saved has nothing in the database to remove.
+			if (IsNew) return;
+			this.ExecuteDelete(cn);
+			MarkNew();
+		}
+
+		private void ExecuteDelete(SqlConnection cn)
+		{
+			using (SqlCommand cm = cn.CreateCommand())
+			{
+				cm.CommandTimeout = 0;
+				cm.CommandType = CommandType.StoredProcedure;
+				cm.CommandText = "DeleteCSPS_RetailOrderTypeWarehouse";
+				cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
+				cm.Parameters.AddWithValue("@RetailCode", _retailCode);
+				cm.Parameters.AddWithValue("@OrderTypeCode", _orderType);
+				cm.Parameters.AddWithValue("@WarehouseCode", _warehouseCode);
+				cm.ExecuteNonQuery();
+			}
 		}
 
 		private void UpdateChildren(SqlConnection cn)
