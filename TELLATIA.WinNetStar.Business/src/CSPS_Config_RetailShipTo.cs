@@ -449,6 +449,27 @@ namespace TELLATIA.WinNetStar.Business
 			cm.Parameters.AddWithValue("@LocationID", _locationID);
 		}
 
+		internal void DeleteSelf(SqlConnection cn)
+		{
+			// A row that was never saved has nothing in the database to remove.
+			if (IsNew) return;
+			this.ExecuteDelete(cn);
+			MarkNew();
+		}
+
+		private void ExecuteDelete(SqlConnection cn)
+		{
+			using (SqlCommand cm = cn.CreateCommand())
+			{
+				cm.CommandTimeout = 0;
+				cm.CommandType = CommandType.StoredProcedure;
+				cm.CommandText = "DeleteCSPS_RetailShipTo";
+				cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
+				cm.Parameters.AddWithValue("@Code", _code);
+				cm.ExecuteNonQuery();
+			}
+		}
+
 		private void UpdateChildren(SqlConnection cn)
 		{ }
 		#endregion

@@ -99,15 +99,19 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Deleted rows are not visited, so removing an item never reaches the database.
+        /// Removed rows are deleted from the database before the other rows are saved.
         /// </summary>
         protected override void DataPortal_Update()
         {
             this.RaiseListChangedEvents = false;
-            // loop through each non-deleted child object and call its Update() method
+            // delete the removed child objects, then loop through each non-deleted child object
+            // and call its Update() method
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_RetailShipTo obj in DeletedList)
+                    obj.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (CSPS_Config_RetailShipTo obj in this)
                 {
                     // Rows are written one by one over a shared connection with no transaction; a
