@@ -190,6 +190,26 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@Description", _description);
         }
 
+        internal void DeleteSelf(SqlConnection cn)
+        {
+            // A row that was never saved has nothing in the database to remove.
+            if (IsNew) return;
+            this.ExecuteDelete(cn);
+            MarkNew();
+        }
+
+        private void ExecuteDelete(SqlConnection cn)
+        {
+            using (SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandTimeout = 0;
+                cm.CommandType = CommandType.StoredProcedure;
+                cm.CommandText = "DeleteCSPS_SurchargeType";
+                cm.Parameters.AddWithValue("@Code", _code);
+                cm.ExecuteNonQuery();
+            }
+        }
+
         #endregion
 
     }

@@ -90,8 +90,8 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// New items are inserted and the others updated. Each item skips itself when unchanged.
-        /// Nothing is deleted and no transaction wraps the loop.
+        /// Removed items are deleted first, then new items are inserted and the others updated.
+        /// Each item skips itself when unchanged. No transaction wraps the loops.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -100,6 +100,11 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_SurchargeType obj in DeletedList)
+                {
+                    obj.DeleteSelf(cn);
+                }
+                DeletedList.Clear();
                 foreach (CSPS_Config_SurchargeType item in this)
                 {
                     if (item.IsNew)
