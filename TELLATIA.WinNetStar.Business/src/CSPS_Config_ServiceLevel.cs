@@ -328,6 +328,31 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@UpgradeDowngrade", _upgradeDowngrade);
         }
 
+        internal void DeleteSelf(SqlConnection cn)
+        {
+            // A row that was never saved has nothing in the database to remove.
+            if (IsNew) return;
+            this.ExecuteDelete(cn);
+            MarkNew();
+        }
+
+        private void ExecuteDelete(SqlConnection cn)
+        {
+            using (SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandTimeout = 0;
+                cm.CommandType = CommandType.StoredProcedure;
+                cm.CommandText = "DeleteCSPS_Config_ServiceLevel";
+                cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
+                cm.Parameters.AddWithValue("@RetailCode", _retailCode);
+                cm.Parameters.AddWithValue("@OrderTypeCode", _orderTypeCode);
+                cm.Parameters.AddWithValue("@WarehouseCode", _warehouseCode);
+                cm.Parameters.AddWithValue("@CarrierCode", _carrierCode);
+                cm.Parameters.AddWithValue("@UpgradeDowngrade", _upgradeDowngrade);
+                cm.ExecuteNonQuery();
+            }
+        }
+
 
         #endregion
 

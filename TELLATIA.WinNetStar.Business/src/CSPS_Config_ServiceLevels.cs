@@ -104,7 +104,7 @@ namespace TELLATIA.WinNetStar.Business
 
 		/// <summary>
 		/// New children are inserted and existing ones updated, all on one connection with no
-		/// transaction. Deleted items are not processed here.
+		/// transaction. Removed items are deleted first.
 		/// </summary>
 		protected override void DataPortal_Update()
 		{
@@ -112,6 +112,11 @@ namespace TELLATIA.WinNetStar.Business
 			using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
 			{
 				cn.Open();
+				foreach (CSPS_Config_ServiceLevel obj in DeletedList)
+				{
+					obj.DeleteSelf(cn);
+				}
+				DeletedList.Clear();
 				foreach (CSPS_Config_ServiceLevel obj in this)
 				{
 					if (obj.IsNew)
