@@ -295,6 +295,28 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@PaymentTerm", _paymentTerm);
         }
 
+        internal void DeleteSelf(SqlConnection cn)
+        {
+            // A row that was never saved has nothing in the database to remove.
+            if (IsNew) return;
+            this.ExecuteDelete(cn);
+            MarkNew();
+        }
+
+        private void ExecuteDelete(SqlConnection cn)
+        {
+            using (SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandTimeout = 0;
+                cm.CommandType = System.Data.CommandType.StoredProcedure;
+                cm.CommandText = "DeleteCSPS_OrderType";
+                cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
+                cm.Parameters.AddWithValue("@ContractCode", _contractCode);
+                cm.Parameters.AddWithValue("@Code", _code);
+                cm.ExecuteNonQuery();
+            }
+        }
+
         #endregion
     }
 }

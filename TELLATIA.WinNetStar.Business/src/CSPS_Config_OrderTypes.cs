@@ -116,8 +116,8 @@ namespace TELLATIA.WinNetStar.Business
         }
 
         /// <summary>
-        /// Rows are saved one by one on one connection with no transaction; removed rows are not
-        /// deleted.
+        /// Rows are saved one by one on one connection with no transaction; removed rows are
+        /// deleted first.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -125,6 +125,9 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (CSPS_Config_OrderType obj in DeletedList)
+                    obj.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (CSPS_Config_OrderType item in this)
                 {
                     if (item.IsNew)
