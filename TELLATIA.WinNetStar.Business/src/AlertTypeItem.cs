@@ -515,6 +515,25 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@NeedsTemporaryHold", _needsTemporaryHold);
         }
 
+        internal void DeleteSelf(SqlConnection cn)
+        {
+            // An item that was never saved has nothing in the database to remove.
+            if (IsNew) return;
+            ExecuteDelete(cn);
+            MarkNew();
+        }
+
+        private void ExecuteDelete(SqlConnection cn)
+        {
+            using (SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandType = CommandType.StoredProcedure;
+                cm.CommandText = "DeleteAlertType";
+                cm.Parameters.AddWithValue("@AlertTypeID", _id);
+                cm.ExecuteNonQuery();
+            }
+        }
+
         private void UpdateChildren(SqlConnection cn)
         {
 

@@ -107,8 +107,7 @@ namespace TELLATIA.WinNetStar.Business
         #region Data Access - Update region:
 
         /// <summary>
-        /// Only inserts and updates are done; removed items are never deleted here, because
-        /// DeletedList is not processed.
+        /// Removed items are deleted first, then new and changed items are inserted or updated.
         /// </summary>
         protected override void DataPortal_Update()
         {
@@ -117,6 +116,9 @@ namespace TELLATIA.WinNetStar.Business
             using (SqlConnection cn = new SqlConnection(Database.WinNetStarAppConnection))
             {
                 cn.Open();
+                foreach (AlertTypeItem item in DeletedList)
+                    item.DeleteSelf(cn);
+                DeletedList.Clear();
                 foreach (AlertTypeItem item in this)
                 {
                     // Each child skips itself when clean, so this loop calls into every item but
