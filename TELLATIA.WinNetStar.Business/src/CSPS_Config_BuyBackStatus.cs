@@ -21,6 +21,10 @@ namespace TELLATIA.WinNetStar.Business
 
         private string _code = string.Empty;
         private string _description = string.Empty;
+        /// <summary>
+        /// The Code the row is stored under, so a save after a Code edit removes the old row.
+        /// </summary>
+        private string _savedCode = string.Empty;
 
         #endregion
 
@@ -144,6 +148,7 @@ namespace TELLATIA.WinNetStar.Business
             // empty.
             _code = dr.GetString("Code");
             _description = dr.GetString("Description");
+            _savedCode = _code;
         }
 
         /// <summary>
@@ -170,6 +175,7 @@ namespace TELLATIA.WinNetStar.Business
                 AddInsertParameters(cm, parent);
 
                 cm.ExecuteNonQuery();
+                _savedCode = _code;
             }
         }
 
@@ -201,6 +207,11 @@ namespace TELLATIA.WinNetStar.Business
                 AddUpdateParameters(cm, parent);
 
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by Code, so after a Code edit the old row is removed
+                // once the new one is saved.
+                if (_savedCode != _code)
+                    ExecuteDelete(cn);
+                _savedCode = _code;
             }
         }
 
@@ -225,7 +236,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_BuyBackStatus";
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
