@@ -47,6 +47,10 @@ namespace TELLATIA.WinNetStar.Business
         private string _notesRequired = string.Empty;
         private string _surchargesRequired = string.Empty;
         private string _invoiceNumberRequired = string.Empty;
+        /// <summary>
+        /// The Code the row is stored under, so a save after a Code edit removes the old row.
+        /// </summary>
+        private string _savedCode = string.Empty;
 
         #endregion
 
@@ -478,6 +482,7 @@ namespace TELLATIA.WinNetStar.Business
             _notesRequired = dr.GetString("NotesRequired");
             _surchargesRequired = dr.GetString("SurchargesRequired");
             _invoiceNumberRequired = dr.GetString("InvoiceNumberRequired");
+            _savedCode = _code;
         }
 
         /// <summary>
@@ -505,6 +510,7 @@ namespace TELLATIA.WinNetStar.Business
                 AddInsertParameters(cm, parent);
 
                 cm.ExecuteNonQuery();
+                _savedCode = _code;
             }
         }
 
@@ -630,6 +636,11 @@ namespace TELLATIA.WinNetStar.Business
                 AddUpdateParameters(cm, parent);
 
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by Code, so after a Code edit the old row is removed
+                // once the new one is saved.
+                if (_savedCode != _code)
+                    ExecuteDelete(cn);
+                _savedCode = _code;
             }
         }
 
@@ -741,7 +752,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_ClaimReason";
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
