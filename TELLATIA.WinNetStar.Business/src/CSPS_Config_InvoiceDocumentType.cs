@@ -22,6 +22,10 @@ namespace TELLATIA.WinNetStar.Business
 		/// </summary>
 		private string _code = string.Empty;
 		private string _description = string.Empty;
+		/// <summary>
+		/// The Code the row is stored under, so a save after a Code edit removes the old row.
+		/// </summary>
+		private string _savedCode = string.Empty;
 
         #endregion
 
@@ -151,6 +155,7 @@ namespace TELLATIA.WinNetStar.Business
 			// trimmed nor marked as changes.
 			_code = dr.GetString("Code");
 			_description = dr.GetString("Description");
+			_savedCode = _code;
         }
 
         internal void Insert(SqlConnection cn, CSPS_Config_InvoiceDocumentTypes parent)
@@ -177,6 +182,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "InsertUpdateCSPS_InvoiceDocumentType";
                 AddInsertParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _savedCode = _code;
             }
         }
 
@@ -210,6 +216,11 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "InsertUpdateCSPS_InvoiceDocumentType";
                 AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by Code, so after a Code edit the old row is removed
+                // once the new one is saved.
+                if (_savedCode != _code)
+                    ExecuteDelete(cn);
+                _savedCode = _code;
             }
         }
 
@@ -234,7 +245,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = System.Data.CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_InvoiceDocumentType";
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
