@@ -22,6 +22,10 @@ namespace TELLATIA.WinNetStar.Business
 		/// </summary>
 		private string _code = string.Empty;
 		private string _description = string.Empty;
+		/// <summary>
+		/// The Code the row is stored under, so a save after a Code edit removes the old row.
+		/// </summary>
+		private string _savedCode = string.Empty;
 
         #endregion
 
@@ -150,6 +154,7 @@ namespace TELLATIA.WinNetStar.Business
 			// trimmed nor marked as changes.
 			_code = dr.GetString("Code");
 			_description = dr.GetString("Description");
+			_savedCode = _code;
         }
 
         internal void Insert(SqlConnection cn, CSPS_Config_OrderLineStatuses parent)
@@ -176,6 +181,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "InsertUpdateCSPS_OrderLineStatus";
                 AddInsertParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _savedCode = _code;
             }
         }
 
@@ -209,6 +215,11 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "InsertUpdateCSPS_OrderLineStatus";
                 AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by Code, so after a Code edit the old row is removed
+                // once the new one is saved.
+                if (_savedCode != _code)
+                    ExecuteDelete(cn);
+                _savedCode = _code;
             }
         }
 
@@ -233,7 +244,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = System.Data.CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_OrderLineStatus";
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
