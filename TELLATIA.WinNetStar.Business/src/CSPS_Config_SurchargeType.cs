@@ -18,6 +18,10 @@ namespace TELLATIA.WinNetStar.Business
 
         private string _code = string.Empty;
         private string _description = string.Empty;
+        /// <summary>
+        /// The Code the row is stored under, so a save after a Code edit removes the old row.
+        /// </summary>
+        private string _savedCode = string.Empty;
 
         [System.ComponentModel.DataObjectField(true, false)]
         public string Code
@@ -128,6 +132,7 @@ namespace TELLATIA.WinNetStar.Business
         {
             _code = dr.GetString("Code");
             _description = dr.GetString("Description");
+            _savedCode = _code;
         }
 
         /// <summary>
@@ -152,6 +157,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "InsertUpdateCSPS_SurchargeType";
                 this.AddInsertParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _savedCode = _code;
             }
         }
 
@@ -181,6 +187,11 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandText = "InsertUpdateCSPS_SurchargeType";
                 this.AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by Code, so after a Code edit the old row is removed
+                // once the new one is saved.
+                if (_savedCode != _code)
+                    this.ExecuteDelete(cn);
+                _savedCode = _code;
             }
         }
 
@@ -205,7 +216,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_SurchargeType";
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
