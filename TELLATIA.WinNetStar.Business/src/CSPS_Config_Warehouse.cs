@@ -19,6 +19,10 @@ namespace TELLATIA.WinNetStar.Business
         #region " Properties "
 
         private int _code = default(int);
+        /// <summary>
+        /// The Code the row is stored under, so a save after a Code edit removes the old row.
+        /// </summary>
+        private int _savedCode = default(int);
         [System.ComponentModel.DataObjectField(true, false)]
         public int Code
         {
@@ -131,6 +135,7 @@ namespace TELLATIA.WinNetStar.Business
             _code = dr.GetInt32("Code");
             // Stored values are taken as read, without the trim the setter applies.
             _description = dr.GetString("Description");
+            _savedCode = _code;
         }
 
         /// <summary>
@@ -158,6 +163,7 @@ namespace TELLATIA.WinNetStar.Business
 
                 AddInsertParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _savedCode = _code;
 
             }
         }
@@ -191,6 +197,11 @@ namespace TELLATIA.WinNetStar.Business
 
                 AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by Code, so after a Code edit the old row is removed
+                // once the new one is saved.
+                if (_savedCode != _code)
+                    ExecuteDelete(cn);
+                _savedCode = _code;
             }
         }
 
@@ -215,7 +226,7 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = System.Data.CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_Warehouse";
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
