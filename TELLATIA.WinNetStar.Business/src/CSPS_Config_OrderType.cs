@@ -130,6 +130,13 @@ namespace TELLATIA.WinNetStar.Business
             }
         }
 
+        /// <summary>
+        /// The key the row is stored under, so a save after a key edit removes the old row.
+        /// </summary>
+        private string _savedCustomerCode = string.Empty;
+        private string _savedContractCode = string.Empty;
+        private int _savedCode = default(int);
+
         #endregion
         
         #region " Business Methods "
@@ -215,6 +222,9 @@ namespace TELLATIA.WinNetStar.Business
             _description = dr.GetString("Description");
             _paymentTermCode = dr.GetString("PaymentTermCode");
             _paymentTerm = dr.GetString("PaymentTerm");
+            _savedCustomerCode = _customerCode;
+            _savedContractCode = _contractCode;
+            _savedCode = _code;
         }
 
         /// <summary>
@@ -242,6 +252,9 @@ namespace TELLATIA.WinNetStar.Business
 
                 AddInsertParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                _savedCustomerCode = _customerCode;
+                _savedContractCode = _contractCode;
+                _savedCode = _code;
 
             }
         }
@@ -282,6 +295,14 @@ namespace TELLATIA.WinNetStar.Business
 
                 AddUpdateParameters(cm, parent);
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by its key, so after a key edit the old row is
+                // removed once the new one is saved.
+                if (_savedCustomerCode != _customerCode || _savedContractCode != _contractCode
+                    || _savedCode != _code)
+                    ExecuteDelete(cn);
+                _savedCustomerCode = _customerCode;
+                _savedContractCode = _contractCode;
+                _savedCode = _code;
             }
         }
 
@@ -310,9 +331,9 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = System.Data.CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_OrderType";
-                cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
-                cm.Parameters.AddWithValue("@ContractCode", _contractCode);
-                cm.Parameters.AddWithValue("@Code", _code);
+                cm.Parameters.AddWithValue("@CustomerCode", _savedCustomerCode);
+                cm.Parameters.AddWithValue("@ContractCode", _savedContractCode);
+                cm.Parameters.AddWithValue("@Code", _savedCode);
                 cm.ExecuteNonQuery();
             }
         }
