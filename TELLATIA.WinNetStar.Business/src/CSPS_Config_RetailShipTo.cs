@@ -32,6 +32,11 @@ namespace TELLATIA.WinNetStar.Business
 		private string _address2 = string.Empty;
 		private bool _enabled;
 		private int _locationID;
+		/// <summary>
+		/// The key the row is stored under, so a save after a key edit removes the old row.
+		/// </summary>
+		private string _savedCustomerCode = string.Empty;
+		private int _savedCode;
 
 		/// <summary>
 		/// Unlike the other text properties, this setter neither maps null to empty nor calls
@@ -303,6 +308,8 @@ namespace TELLATIA.WinNetStar.Business
 			_freeText = dr.GetString("FreeText");
 			_enabled = dr.GetBoolean("Enabled");
 			_locationID = dr.GetInt32("LocationID");
+			_savedCustomerCode = _customerCode;
+			_savedCode = _code;
 		}
 
 		private void FetchChildren(SafeDataReader dr)
@@ -332,6 +339,8 @@ namespace TELLATIA.WinNetStar.Business
 
 				AddInsertParameters(cm, parent);
 				cm.ExecuteNonQuery();
+				_savedCustomerCode = _customerCode;
+				_savedCode = _code;
 			}
 		}
 
@@ -403,6 +412,12 @@ namespace TELLATIA.WinNetStar.Business
 
 				AddUpdateParameters(cm, parent);
 				cm.ExecuteNonQuery();
+				// The procedure finds the row by its key, so after a key edit the old row is
+				// removed once the new one is saved.
+				if (_savedCustomerCode != _customerCode || _savedCode != _code)
+					ExecuteDelete(cn);
+				_savedCustomerCode = _customerCode;
+				_savedCode = _code;
 			}
 		}
 
@@ -464,8 +479,8 @@ namespace TELLATIA.WinNetStar.Business
 				cm.CommandTimeout = 0;
 				cm.CommandType = CommandType.StoredProcedure;
 				cm.CommandText = "DeleteCSPS_RetailShipTo";
-				cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
-				cm.Parameters.AddWithValue("@Code", _code);
+				cm.Parameters.AddWithValue("@CustomerCode", _savedCustomerCode);
+				cm.Parameters.AddWithValue("@Code", _savedCode);
 				cm.ExecuteNonQuery();
 			}
 		}
