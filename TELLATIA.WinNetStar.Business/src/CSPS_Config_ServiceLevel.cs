@@ -171,6 +171,15 @@ namespace TELLATIA.WinNetStar.Business
         private int _orderTypeCode;
         private int _warehouseCode;
         private int _sequence;
+        /// <summary>
+        /// The key the row is stored under, so a save after a key edit removes the old row.
+        /// </summary>
+        private string _savedCustomerCode = string.Empty;
+        private int _savedRetailCode;
+        private int _savedOrderTypeCode;
+        private int _savedWarehouseCode;
+        private string _savedCarrierCode = string.Empty;
+        private string _savedUpgradeDowngrade = string.Empty;
 
         /// <summary>
         /// Rules are checked before MarkAsChild so a new object starts with its broken-rule state
@@ -222,6 +231,7 @@ namespace TELLATIA.WinNetStar.Business
             _warehouseDescription = dr.GetString("WarehouseDescription");
             _carrierCodeDescription = dr.GetString("CarrierCodeDescription");
             _displayText = dr.GetString("DisplayText");
+            KeepSavedKey();
             
 
         }
@@ -269,6 +279,7 @@ namespace TELLATIA.WinNetStar.Business
                 AddInsertParameters(cm, parent);
 
                 cm.ExecuteNonQuery();
+                KeepSavedKey();
             }
         }
          
@@ -316,6 +327,13 @@ namespace TELLATIA.WinNetStar.Business
                 AddUpdateParameters(cm, parent);
 
                 cm.ExecuteNonQuery();
+                // The procedure finds the row by its key, so after a key edit the old row is
+                // removed once the new one is saved.
+                if (_savedCustomerCode != _customerCode || _savedRetailCode != _retailCode
+                    || _savedOrderTypeCode != _orderTypeCode || _savedWarehouseCode != _warehouseCode
+                    || _savedCarrierCode != _carrierCode || _savedUpgradeDowngrade != _upgradeDowngrade)
+                    ExecuteDelete(cn);
+                KeepSavedKey();
             }
         }
         private void AddUpdateParameters(SqlCommand cm, CSPS_Config_ServiceLevels parent)
@@ -336,6 +354,19 @@ namespace TELLATIA.WinNetStar.Business
             MarkNew();
         }
 
+        /// <summary>
+        /// Records the key the row is now stored under.
+        /// </summary>
+        private void KeepSavedKey()
+        {
+            _savedCustomerCode = _customerCode;
+            _savedRetailCode = _retailCode;
+            _savedOrderTypeCode = _orderTypeCode;
+            _savedWarehouseCode = _warehouseCode;
+            _savedCarrierCode = _carrierCode;
+            _savedUpgradeDowngrade = _upgradeDowngrade;
+        }
+
         private void ExecuteDelete(SqlConnection cn)
         {
             using (SqlCommand cm = cn.CreateCommand())
@@ -343,12 +374,12 @@ namespace TELLATIA.WinNetStar.Business
                 cm.CommandTimeout = 0;
                 cm.CommandType = CommandType.StoredProcedure;
                 cm.CommandText = "DeleteCSPS_Config_ServiceLevel";
-                cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
-                cm.Parameters.AddWithValue("@RetailCode", _retailCode);
-                cm.Parameters.AddWithValue("@OrderTypeCode", _orderTypeCode);
-                cm.Parameters.AddWithValue("@WarehouseCode", _warehouseCode);
-                cm.Parameters.AddWithValue("@CarrierCode", _carrierCode);
-                cm.Parameters.AddWithValue("@UpgradeDowngrade", _upgradeDowngrade);
+                cm.Parameters.AddWithValue("@CustomerCode", _savedCustomerCode);
+                cm.Parameters.AddWithValue("@RetailCode", _savedRetailCode);
+                cm.Parameters.AddWithValue("@OrderTypeCode", _savedOrderTypeCode);
+                cm.Parameters.AddWithValue("@WarehouseCode", _savedWarehouseCode);
+                cm.Parameters.AddWithValue("@CarrierCode", _savedCarrierCode);
+                cm.Parameters.AddWithValue("@UpgradeDowngrade", _savedUpgradeDowngrade);
                 cm.ExecuteNonQuery();
             }
         }
