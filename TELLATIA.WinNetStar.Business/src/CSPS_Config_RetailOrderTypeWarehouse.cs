@@ -175,6 +175,13 @@ namespace TELLATIA.WinNetStar.Business
         private string _carrierCode = string.Empty;
         private string _orderTypeDescription = string.Empty;
 		private string _warehouseDescription = string.Empty;
+		/// <summary>
+		/// The key the row is stored under, so a save after a key edit removes the old row.
+		/// </summary>
+		private string _savedCustomerCode = string.Empty;
+		private int _savedRetailCode;
+		private int _savedOrderType;
+		private int _savedWarehouseCode;
 
         /// <summary>
         /// The four key setters do not call PropertyHasChanged, so changing a key alone does not
@@ -344,6 +351,7 @@ namespace TELLATIA.WinNetStar.Business
 			_carrierCode = dr.GetString("CarrierCode");
             _orderTypeDescription = dr.GetString("OrderTypeDescription");
             _warehouseDescription = dr.GetString("WarehouseDescription");
+			KeepSavedKey();
 		}
 
 		private void FetchChildren(SafeDataReader dr)
@@ -374,6 +382,7 @@ namespace TELLATIA.WinNetStar.Business
 
 				AddInsertParameters(cm, parent);
 				cm.ExecuteNonQuery();
+				KeepSavedKey();
 			}
 		}
 
@@ -411,6 +420,12 @@ namespace TELLATIA.WinNetStar.Business
 
 				AddUpdateParameters(cm, parent);
 				cm.ExecuteNonQuery();
+				// The procedure finds the row by its key, so after a key edit the old row is
+				// removed once the new one is saved.
+				if (_savedCustomerCode != _customerCode || _savedRetailCode != _retailCode
+					|| _savedOrderType != _orderType || _savedWarehouseCode != _warehouseCode)
+					ExecuteDelete(cn);
+				KeepSavedKey();
 			}
 		}
 
@@ -433,6 +448,17 @@ namespace TELLATIA.WinNetStar.Business
 			MarkNew();
 		}
 
+		/// <summary>
+		/// Records the key the row is now stored under.
+		/// </summary>
+		private void KeepSavedKey()
+		{
+			_savedCustomerCode = _customerCode;
+			_savedRetailCode = _retailCode;
+			_savedOrderType = _orderType;
+			_savedWarehouseCode = _warehouseCode;
+		}
+
 		private void ExecuteDelete(SqlConnection cn)
 		{
 			using (SqlCommand cm = cn.CreateCommand())
@@ -440,10 +466,10 @@ namespace TELLATIA.WinNetStar.Business
 				cm.CommandTimeout = 0;
 				cm.CommandType = CommandType.StoredProcedure;
 				cm.CommandText = "DeleteCSPS_RetailOrderTypeWarehouse";
-				cm.Parameters.AddWithValue("@CustomerCode", _customerCode);
-				cm.Parameters.AddWithValue("@RetailCode", _retailCode);
-				cm.Parameters.AddWithValue("@OrderTypeCode", _orderType);
-				cm.Parameters.AddWithValue("@WarehouseCode", _warehouseCode);
+				cm.Parameters.AddWithValue("@CustomerCode", _savedCustomerCode);
+				cm.Parameters.AddWithValue("@RetailCode", _savedRetailCode);
+				cm.Parameters.AddWithValue("@OrderTypeCode", _savedOrderType);
+				cm.Parameters.AddWithValue("@WarehouseCode", _savedWarehouseCode);
 				cm.ExecuteNonQuery();
 			}
 		}
