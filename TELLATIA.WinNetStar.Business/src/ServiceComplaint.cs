@@ -560,10 +560,19 @@ namespace TELLATIA.WinNetStar.Business
         private string _warrantyCustomerName = string.Empty;
         public string WarrantyCustomerName
         {
-            // No rights check or change marking; edits to this value alone do not make the object
-            // dirty, so they are not saved unless another field changes.
+            // No rights check; null is stored as an empty string, and a change marks the object
+            // dirty so an edit of this value alone is saved.
             get { return _warrantyCustomerName; }
-            set { _warrantyCustomerName = value; }
+            set
+            {
+                if (value == null) value = string.Empty;
+                if (!_warrantyCustomerName.Equals(value))
+                {
+                    _warrantyCustomerName = value;
+                    PropertyHasChanged("WarrantyCustomerName");
+
+                }
+            }
         }
 
         private int _status = 0;
