@@ -19,13 +19,13 @@ namespace TELLATIA.WinNetStar.Business
 		#region IUpdateInventory Members
 		/// <summary>
 		/// Holds every worker from the moment it is started until its completion handler runs; a
-		/// worker that ends with an error is never taken out of this list.
+		/// worker that ends with an error is taken out too.
 		/// </summary>
 		ArrayList _backgroundWorkers = new ArrayList();
 
 		/// <summary>
-		/// True while at least one started worker has not completed without error; false before any
-		/// work is started.
+		/// True while at least one started worker has not completed; false before any work is
+		/// started.
 		/// </summary>
 		public bool ProcessesRunning()
 		{
@@ -101,16 +101,16 @@ namespace TELLATIA.WinNetStar.Business
 		}
 
 		/// <summary>
-		/// Called on the thread that started the worker when it has a synchronization context. When
-		/// the work failed, the exception is thrown before the Remove, so that worker stays counted
-		/// as running.
+		/// Called on the thread that started the worker when it has a synchronization context. The
+		/// worker is removed first, so one whose work failed no longer counts as running when the
+		/// exception is thrown.
 		/// </summary>
 		private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			var bw = sender as BackgroundWorker;
+			_backgroundWorkers.Remove(bw);
 			if (e.Error != null) // If thread ended due to error
 				throw new Exception("Error: " + e.Error.Message);
-			_backgroundWorkers.Remove(bw);
 		}
 		#endregion
 	}
