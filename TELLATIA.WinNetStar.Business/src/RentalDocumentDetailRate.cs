@@ -90,8 +90,8 @@ namespace TELLATIA.WinNetStar.Business
         }
 		/// <summary>
 		/// Display text for RateType. The setter maps only these two exact labels, and any other
-		/// text, including "", sets eBlank. It writes the field directly, so no change notice is
-		/// raised and the rules are not rechecked.
+		/// text, including "", sets eBlank. It writes through RateType, so it checks write rights
+		/// and marks the object changed.
 		/// </summary>
 		public string TypeDesc
         {
@@ -114,13 +114,13 @@ namespace TELLATIA.WinNetStar.Business
 				switch (value)
                 {
 					case "Disc. Rate":
-						_rateType = eRateType.eDiscountRate;
+						RateType = eRateType.eDiscountRate;
 						break;
 					case "Full Rate":
-						_rateType = eRateType.eFullRate;
+						RateType = eRateType.eFullRate;
 						break;
 					default:
-						_rateType = eRateType.eBlank;
+						RateType = eRateType.eBlank;
 						break;
                 }
             }
