@@ -355,6 +355,9 @@ namespace TELLATIA.WinNetStar.Business
 
                 AddInsertParameters(cm);
                 cm.ExecuteNonQuery();
+                // Reads the key from the output parameter. If the procedure leaves it null, this
+                // cast throws.
+                _salesgroupSalestaxId = (int)cm.Parameters["@NewSalesGroup_SalesTax_ID"].Value;
             }
         }
 
@@ -367,6 +370,10 @@ namespace TELLATIA.WinNetStar.Business
             cm.Parameters.AddWithValue("@Last_Modified_By", _lastModifiedBy);
             // DBValue sends DBNull when the SmartDate is empty.
             cm.Parameters.AddWithValue("@Last_Modified_Date", _lastModifiedDate.DBValue);
+            // The current id, zero for a new object, is only a placeholder. The direction is set
+            // to Output next, so the value sent is ignored.
+            cm.Parameters.AddWithValue("@NewSalesGroup_SalesTax_ID", _salesgroupSalestaxId);
+            cm.Parameters["@NewSalesGroup_SalesTax_ID"].Direction = System.Data.ParameterDirection.Output;
         }
 
         /// <summary>
